@@ -1,0 +1,17 @@
+using System.Windows.Forms;
+using Rallato.Forms;
+
+namespace Rallato.Document.CommonUtils.HelperForms
+{
+    /// <summary>
+    /// Stored in a byte, and Undefined (0) is the value of an unassigned field.
+    /// </summary>
+    public enum EDivergeDocumentResult : byte
+    {
+        Undefined = 0,
+        SaveCanceled,
+        SaveFailed,
+        SavedAsNewDocument,
+        SavedChangesForAll
+    }
+}

@@ -1,0 +1,17 @@
+namespace Rallato.Common.Documents {
+	/// <summary>
+	/// Explicit values. LongKey shifts these left 8 bits, so renumbering changes every LongKey.
+	/// </summary>
+	public enum EAttachmentEntityType
+	{
+		Invalid = 0,
+		Patient = 1,
+		Provider = 2,
+		Employer = 3,
+		DentalCarrier = 4,
+		MedicalCarrier = 5,
+		ByReferral = 6,
+    ToReferral = 7,
+    Unfiled = 8
+	}
+}

@@ -1,0 +1,10 @@
+namespace Rallato.Common {
+  /// <summary>
+  /// Reported as ISigImage.SigDataType. Undefined is the zero default.
+  /// </summary>
+  public enum ESignatureDataType {
+    Undefined = 0,
+    InkStrokes,
+    Bitmap
+  }
+}

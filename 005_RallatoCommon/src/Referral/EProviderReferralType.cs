@@ -1,0 +1,11 @@
+namespace Rallato.Common.Referral 
+{
+	/// <summary>
+	/// Short-backed. By is 0 and so also the default.
+	/// </summary>
+	public enum EProviderReferralType: short
+	{
+		By = 0,
+		To
+	}
+}

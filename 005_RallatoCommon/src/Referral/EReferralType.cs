@@ -1,0 +1,13 @@
+namespace Rallato.Common.Referral 
+{
+	/// <summary>
+	/// To is 2 here but 1 in EProviderReferralType, so values do not map one-to-one between the
+	/// two.
+	/// </summary>
+	public enum EReferralType : short
+	{
+		ByPatient = 0,
+		ByOther,
+		To
+	}
+}

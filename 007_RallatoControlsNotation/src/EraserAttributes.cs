@@ -1,0 +1,20 @@
+using Microsoft.Ink;
+using Infragistics.Shared;
+using Persist;
+
+namespace Rallato.Controls.Notation
+{
+	/// <summary>
+	/// Holds an eraser size; nothing in the dialog reads or writes it.
+	/// </summary>
+	public class EraserAttributes
+	{
+		private int size;
+
+		public int Size
+		{
+			get { return size; }
+			set { size = value; }
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace Rallato.Perio.DataGrid
+{
+	/// <summary>
+	/// Holds no members; constructing it has no effect.
+	/// </summary>
+	public class FurcationMenu
+	{
+		public FurcationMenu()
+		{
+		}
+	}
+}

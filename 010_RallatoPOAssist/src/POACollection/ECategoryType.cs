@@ -1,0 +1,8 @@
+namespace Rallato.POAssist.POACollection
+{
+	public enum ECategoryType
+	{
+		Procedure,
+		Diagnostic
+	}
+}

@@ -29,13 +29,13 @@ namespace Rallato.Common.Documents {
 		}
 
 		/// <summary>
-		/// Shifts the type left 8 bits and adds the key. For example, Provider (2) with ForiegnKey
-		/// 5 gives 2 * 256 + 5 = 517.
+		/// Shifts the type left 32 bits and adds the key, so no two entities share a LongKey. For
+		/// example, Provider (2) with ForiegnKey 5 gives 2 * 2^32 + 5.
 		/// </summary>
 		public long LongKey {
 			get {
 				long retVal = (int)Type;
-				retVal <<= 8;
+				retVal <<= 32;
 				retVal += ForiegnKey;
 				return retVal;
 			}

@@ -1,6 +1,6 @@
 namespace Rallato.Common.Documents {
 	/// <summary>
-	/// Explicit values. LongKey shifts these left 8 bits, so renumbering changes every LongKey.
+	/// Explicit values. LongKey shifts these left 32 bits, so renumbering changes every LongKey.
 	/// </summary>
 	public enum EAttachmentEntityType
 	{

@@ -1,0 +1,27 @@
+#!/bin/bash
+# Builds the solution and runs every test project under Mono with xunit's console runner.
+# Prints one closing line "N passed, N failed"; exits non-zero on a build error or a failed test.
+cd "$(dirname "$0")"
+export MONO_IOMAP=all
+dotnet build Rallato.sln -nologo -v q || { echo "0 passed, 1 failed"; exit 1; }
+
+RUNNER="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+X=()
+[ -z "$DISPLAY" ] && X=(xvfb-run -a -s "-screen 0 1280x1024x24")
+passed=0; failed=0; status=0
+for proj in tests/*/*.csproj; do
+    dll="bin/$(basename "$proj" .csproj).dll"
+    out=$("${X[@]}" mono "$RUNNER" "$dll" -noshadow 2>&1); rc=$?
+    echo "$out"
+    line=$(echo "$out" | grep -E "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+" | tail -1)
+    if [ -z "$line" ]; then failed=$((failed+1)); status=1; continue; fi
+    t=$(echo "$line" | sed -E 's/.*Total: ([0-9]+).*/\1/')
+    e=$(echo "$line" | sed -E 's/.*Errors: ([0-9]+).*/\1/')
+    f=$(echo "$line" | sed -E 's/.*Failed: ([0-9]+).*/\1/')
+    s=$(echo "$line" | sed -E 's/.*Skipped: ([0-9]+).*/\1/')
+    passed=$((passed + t - f - s)); failed=$((failed + f + e))
+    [ $rc -ne 0 ] && status=1
+done
+echo "$passed passed, $failed failed"
+[ $failed -eq 0 ] && exit $status
+exit 1

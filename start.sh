@@ -1,11 +1,18 @@
 #!/bin/bash
 # start.sh NAME [ARGS]: runs program or example NAME (bin/NAME.exe) under Mono, building first if needed,
-# under xvfb-run when no display is set. Without NAME it runs the 002 example.
+# with the database started and its sample rows loaded; under xvfb-run when no display is set.
+# Without NAME it runs the 002 example.
 cd "$(dirname "$0")"
 NAME="${1:-CustomControlsExample}"; shift
 export MONO_IOMAP=all
-[ -f "bin/$NAME.exe" ] || dotnet build Rallato.sln -nologo -v q || exit 1
-if [ -z "$DISPLAY" ]; then
-    exec xvfb-run -a -s "-screen 0 1280x1024x24" mono "bin/$NAME.exe" "$@"
+export PELNERO_HOME="${PELNERO_HOME:-/tmp/pelnero-home}"
+mkdir -p "$PELNERO_HOME"
+if [ ! -f "bin/$NAME.exe" ] || [ ! -f bin/libRallatoNative.so ]; then
+    dotnet build Rallato.sln -nologo -v q && bash stubs/native/build.sh || exit 1
 fi
-exec mono "bin/$NAME.exe" "$@"
+bash db/start.sh || exit 1
+cd bin
+if [ -z "$DISPLAY" ]; then
+    exec xvfb-run -a -s "-screen 0 1280x1024x24" mono "$NAME.exe" "$@"
+fi
+exec mono "$NAME.exe" "$@"

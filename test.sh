@@ -3,15 +3,20 @@
 # Prints one closing line "N passed, N failed"; exits non-zero on a build error or a failed test.
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
-dotnet build Rallato.sln -nologo -v q || { echo "0 passed, 1 failed"; exit 1; }
+dotnet build Rallato.sln -nologo -v q && bash stubs/native/build.sh || { echo "0 passed, 1 failed"; exit 1; }
+
+# Settings and the database: PELNERO.INI in a fresh settings folder, a private MariaDB with the schema.
+export PELNERO_HOME=/tmp/pelnero-test-home
+rm -rf "$PELNERO_HOME"; mkdir -p "$PELNERO_HOME"
+bash db/start.sh || { echo "0 passed, 1 failed"; exit 1; }
 
 RUNNER="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 X=()
 [ -z "$DISPLAY" ] && X=(xvfb-run -a -s "-screen 0 1280x1024x24")
 passed=0; failed=0; status=0
 for proj in tests/*/*.csproj; do
-    dll="bin/$(basename "$proj" .csproj).dll"
-    out=$("${X[@]}" mono "$RUNNER" "$dll" -noshadow 2>&1); rc=$?
+    dll="$(basename "$proj" .csproj).dll"
+    out=$(cd bin && "${X[@]}" mono "$RUNNER" "$dll" -noshadow 2>&1); rc=$?
     echo "$out"
     line=$(echo "$out" | grep -E "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+" | tail -1)
     if [ -z "$line" ]; then failed=$((failed+1)); status=1; continue; fi

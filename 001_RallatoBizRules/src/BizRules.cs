@@ -220,7 +220,8 @@ namespace Rallato.BizRules
                         {
                             SetPunchTimeAndType(a_Row, i, ts2, type2);
                             SetPunchTimeAndType(a_Row, j, ts, type);
-                        
+                            ts = ts2;
+                            type = type2;
                         }
 
                     }

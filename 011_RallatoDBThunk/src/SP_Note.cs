@@ -88,6 +88,11 @@ namespace Rallato.DBThunk
 											"WHERE {1} = ? and {2}= ? and {3} = ?"
 				,  DxTableName.Note, NoteCol.Type, NoteCol.NoteId, NoteCol.Date );
 
+		internal static readonly string DELETE_NOTE_BYTYPEANDID	= string.Format(
+											"Delete from {0} " + 
+											"WHERE {1} = ? and {2}= ?"
+				,  DxTableName.Note, NoteCol.Type, NoteCol.NoteId );
+
 		internal static readonly string UPDATE_NOTETEXT_BYWHOLEKEY = string.Format(
 											"Update {0} SET ( {1} ) VALUES ( ? ) " + 
 											"WHERE {2} = ? AND {3} = ? AND {4} = ?"
@@ -343,9 +348,9 @@ namespace Rallato.DBThunk
 			// Existence is tested on type and id, ignoring the date.
 			if ( Sel_GetNoteCount( a_noteFlavor, a_noteId ) != 0 )
 			{
-				// This three-argument overload binds only type and id, leaving the statement's
-				// date placeholder without a parameter.
-				l_bTmp = SingleNote_NonQuery( DELETE_NOTE_BYWHOLEKEY, 
+				// This three-argument overload binds only type and id, so every dated row that
+				// shares them is deleted.
+				l_bTmp = SingleNote_NonQuery( DELETE_NOTE_BYTYPEANDID, 
 						a_noteFlavor, a_noteId, a_clinicId  );
 			}
 
@@ -655,8 +660,8 @@ namespace Rallato.DBThunk
 						long a_clinicId, bool a_insert )
 		{
 			IDbCommand l_iDbCommand = StoredProcBase.CreateCommand( a_command );
-			StoredProcBase.AddParameter( l_iDbCommand, NoteCol.Type,	DbType.Byte, 1 );
 			StoredProcBase.AddParameter( l_iDbCommand, NoteCol.Text,	DbType.AnsiStringFixedLength, 4000 );
+			StoredProcBase.AddParameter( l_iDbCommand, NoteCol.Type,	DbType.Byte, 1 );
 			StoredProcBase.AddParameter( l_iDbCommand, NoteCol.NoteId,	DbType.Int32, 1);
 			StoredProcBase.AddParameter( l_iDbCommand, NoteCol.Date,	DbType.DateTime, 1);
 			

@@ -3,7 +3,16 @@
 -- 011 DBThunk
 CREATE TABLE Practice (
   PracticeId INT NOT NULL PRIMARY KEY,
-  BiomEnabled SMALLINT NOT NULL DEFAULT 0
+  BiomEnabled SMALLINT NOT NULL DEFAULT 0,
+  Title VARCHAR(255) NULL,
+  Street VARCHAR(255) NULL,
+  Street2 VARCHAR(255) NULL,
+  City VARCHAR(255) NULL,
+  State VARCHAR(255) NULL,
+  Zip VARCHAR(255) NULL,
+  Phone VARCHAR(255) NULL,
+  FiscalMonth SMALLINT NOT NULL DEFAULT 1,
+  LastMonthEndClose DATETIME NULL
 );
 
 CREATE TABLE Note (
@@ -22,17 +31,6 @@ CREATE TABLE Alert (
   ApptSymbol TINYINT UNSIGNED NOT NULL DEFAULT 0,
   Always TINYINT UNSIGNED NOT NULL DEFAULT 0,
   Balance DECIMAL(12,2) NOT NULL DEFAULT 0
-);
-
-CREATE TABLE Insurance (
-  InsId INT NOT NULL PRIMARY KEY,
-  InsCoName VARCHAR(60) NOT NULL DEFAULT ''
-);
-
-CREATE TABLE Insured (
-  InsuredId INT NOT NULL PRIMARY KEY,
-  InsPlanId INT NOT NULL DEFAULT 0,
-  InsPartyId INT NOT NULL DEFAULT 0
 );
 
 CREATE TABLE TcSetup (
@@ -81,4 +79,504 @@ CREATE TABLE TcAttach (
   Punch16Time TIME NOT NULL DEFAULT '00:00:00',
   Punch16Type TINYINT NOT NULL DEFAULT 0,
   PRIMARY KEY (Attach2Id, PunchDate)
+);
+
+-- 016 Persist: the record locks of BeginEdit
+CREATE TABLE RecordLock (
+  TableName VARCHAR(64) NOT NULL,
+  RecordKey VARCHAR(255) NOT NULL,
+  Workstation VARCHAR(128) NOT NULL,
+  PRIMARY KEY (TableName, RecordKey)
+);
+
+-- 017 PORep records
+CREATE TABLE `Pat_dat` (
+  `PatId` INT NOT NULL AUTO_INCREMENT,
+  `FamilyId` INT NOT NULL DEFAULT 0,
+  `GuarantorId` INT NOT NULL DEFAULT 0,
+  `AddressId` INT NOT NULL DEFAULT 0,
+  `EmployerId` INT NOT NULL DEFAULT 0,
+  `ClaimInfoId` INT NOT NULL DEFAULT 0,
+  `PrimInsuredId` INT NOT NULL DEFAULT 0,
+  `SecInsuredId` INT NOT NULL DEFAULT 0,
+  `PrimMedInsuredId` INT NOT NULL DEFAULT 0,
+  `SecMedInsuredId` INT NOT NULL DEFAULT 0,
+  `FeeSchedule` INT NOT NULL DEFAULT 0,
+  `FirstName` VARCHAR(255) NULL,
+  `LastName` VARCHAR(255) NULL,
+  `MiddleName` VARCHAR(255) NULL,
+  `PreferredName` VARCHAR(255) NULL,
+  `Title` VARCHAR(255) NULL,
+  `Salutation` VARCHAR(255) NULL,
+  `SSN` VARCHAR(255) NULL,
+  `DriversLicense` VARCHAR(255) NULL,
+  `ChartNum` VARCHAR(255) NULL,
+  `Email` VARCHAR(255) NULL,
+  `Fax` VARCHAR(255) NULL,
+  `OtherPhone` VARCHAR(255) NULL,
+  `Pager` VARCHAR(255) NULL,
+  `WorkPhone` VARCHAR(255) NULL,
+  `WorkExt` VARCHAR(255) NULL,
+  `BestTime` VARCHAR(255) NULL,
+  `GuidId` VARCHAR(255) NULL,
+  `PrimProviderId` VARCHAR(4) NULL,
+  `SecProviderId` VARCHAR(4) NULL,
+  `Gender` VARCHAR(1) NULL,
+  `BirthDate` DATETIME NULL,
+  `FirstVisit` DATETIME NULL,
+  `LastVisit` DATETIME NULL,
+  `ConsentDate` DATETIME NULL,
+  `PatientAlert` SMALLINT NOT NULL DEFAULT 0,
+  `FamPos` SMALLINT NOT NULL DEFAULT 0,
+  `PrInsCDADepCode` SMALLINT NOT NULL DEFAULT 0,
+  `ScInsCDADepCode` SMALLINT NOT NULL DEFAULT 0,
+  `PrimInsRelation` SMALLINT NOT NULL DEFAULT 0,
+  `SecInsRelation` SMALLINT NOT NULL DEFAULT 0,
+  `PrimMedInsRelation` SMALLINT NOT NULL DEFAULT 0,
+  `SecMedInsRelation` SMALLINT NOT NULL DEFAULT 0,
+  `MedicalAlertMask` BIGINT NOT NULL DEFAULT 0,
+  `IsGuarantor` TINYINT(1) NOT NULL DEFAULT 0,
+  `IsHeadOfHouse` TINYINT(1) NOT NULL DEFAULT 0,
+  `IsInsSubcriber` TINYINT(1) NOT NULL DEFAULT 0,
+  `Status` INT NOT NULL DEFAULT 0,
+  `PrivacyFlags` INT NOT NULL DEFAULT 0,
+  PRIMARY KEY (`PatId`)
+);
+
+CREATE TABLE `Insured_dat` (
+  `InsuredId` INT NOT NULL AUTO_INCREMENT,
+  `InsPlanId` INT NOT NULL DEFAULT 0,
+  `InsPartyId` INT NOT NULL DEFAULT 0,
+  `IdNum` VARCHAR(255) NULL,
+  `Ins` SMALLINT NOT NULL DEFAULT 0,
+  `FamilyBenefits` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  `FamStdDeductMet` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  `FamPrvDeductMet` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  `FamOthDeductMet` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  `FamBenefitsLastYr` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  `FamStdDeductLastYr` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  `FamPrvDeductLastYr` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  `FamOthDeductLastYr` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  PRIMARY KEY (`InsuredId`)
+);
+
+
+
+CREATE TABLE `Address_dat` (
+  `AddressId` INT NOT NULL AUTO_INCREMENT,
+  `Phone` VARCHAR(255) NULL,
+  `Extension` VARCHAR(255) NULL,
+  `Street` VARCHAR(255) NULL,
+  `Street2` VARCHAR(255) NULL,
+  `City` VARCHAR(255) NULL,
+  `State` VARCHAR(255) NULL,
+  `Country` VARCHAR(255) NULL,
+  `Zip` VARCHAR(255) NULL,
+  PRIMARY KEY (`AddressId`)
+);
+
+CREATE TABLE `Emp_dat` (
+  `EmpId` INT NOT NULL AUTO_INCREMENT,
+  `Name` VARCHAR(255) NULL,
+  `Street` VARCHAR(255) NULL,
+  `Street2` VARCHAR(255) NULL,
+  `City` VARCHAR(255) NULL,
+  `State` VARCHAR(255) NULL,
+  `Zip` VARCHAR(255) NULL,
+  `Country` VARCHAR(255) NULL,
+  `Phone` VARCHAR(255) NULL,
+  `Extension` VARCHAR(255) NULL,
+  PRIMARY KEY (`EmpId`)
+);
+
+CREATE TABLE `Ins_dat` (
+  `InsId` INT NOT NULL AUTO_INCREMENT,
+  `EmpId` INT NOT NULL DEFAULT 0,
+  `FeeSchedule` INT NOT NULL DEFAULT 0,
+  `InsuranceTableId` INT NOT NULL DEFAULT 0,
+  `UCR` INT NOT NULL DEFAULT 0,
+  `InsCoName` VARCHAR(255) NULL,
+  `GroupName` VARCHAR(255) NULL,
+  `GroupNum` VARCHAR(255) NULL,
+  `Street` VARCHAR(255) NULL,
+  `Street2` VARCHAR(255) NULL,
+  `City` VARCHAR(255) NULL,
+  `State` VARCHAR(255) NULL,
+  `Zip` VARCHAR(255) NULL,
+  `Contact` VARCHAR(255) NULL,
+  `InitialADACodeChar` VARCHAR(1) NULL,
+  `UnionNum` VARCHAR(255) NULL,
+  `CarrierIdNumber` VARCHAR(255) NULL,
+  `SecondaryNumber` VARCHAR(255) NULL,
+  `TrojanNumber` VARCHAR(255) NULL,
+  `PayerId` VARCHAR(255) NULL,
+  `HMOCode` VARCHAR(255) NULL,
+  `NationalPlanId` VARCHAR(255) NULL,
+  `CarrierNote` VARCHAR(1000) NULL,
+  `RenewMonth` SMALLINT NOT NULL DEFAULT 0,
+  `ClaimFormat` SMALLINT NOT NULL DEFAULT 0,
+  `ElectronicFormat` SMALLINT NOT NULL DEFAULT 0,
+  `AltProcedureCodeId` SMALLINT NOT NULL DEFAULT 0,
+  `FeeScheduleType` SMALLINT NOT NULL DEFAULT 0,
+  `TimeLimit` SMALLINT NOT NULL DEFAULT 0,
+  `SourceOfPayment` SMALLINT NOT NULL DEFAULT 0,
+  `XRay` SMALLINT NOT NULL DEFAULT 0,
+  `InsuranceCoverage` SMALLINT NOT NULL DEFAULT 0,
+  `SecInsuranceCoverage` SMALLINT NOT NULL DEFAULT 0,
+  `InsuranceType` SMALLINT NOT NULL DEFAULT 0,
+  `InsuranceFlag` SMALLINT NOT NULL DEFAULT 0,
+  `ClaimType` SMALLINT NOT NULL DEFAULT 0,
+  `DiagPrint` SMALLINT NOT NULL DEFAULT 0,
+  `DNIGPN` SMALLINT NOT NULL DEFAULT 0,
+  `MaxCoveragePerson` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  `MaxCoverageFamily` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  `StdDeductPerson` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  `PrevDeductPerson` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  `OtherDeductPerson` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  `StdDeductPersonLT` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  `PrevDeductPersonLT` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  `OtherDeductLT` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  `StdDeductFamily` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  `PrevDeductFamily` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  `OtherDeductFamily` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  `LastUpdate` DATETIME NULL,
+  `DoNotBill` TINYINT(1) NOT NULL DEFAULT 0,
+  PRIMARY KEY (`InsId`)
+);
+
+CREATE TABLE `ProcCode_dat` (
+  `CodeId` INT NOT NULL AUTO_INCREMENT,
+  `Category` INT NOT NULL DEFAULT 0,
+  `DiagnosisCode` INT NOT NULL DEFAULT 0,
+  `MedCrossCode` INT NOT NULL DEFAULT 0,
+  `Condition` SMALLINT NOT NULL DEFAULT 0,
+  `TreatmentFlag` SMALLINT NOT NULL DEFAULT 0,
+  `RemoveTooth` SMALLINT NOT NULL DEFAULT 0,
+  `ADACode` VARCHAR(255) NULL,
+  `TruncatedAdaCode` VARCHAR(255) NULL,
+  `Description` VARCHAR(255) NULL,
+  `LaymanDescription` VARCHAR(255) NULL,
+  `AnteriorCode` VARCHAR(255) NULL,
+  `PosteriorCode` VARCHAR(255) NULL,
+  `PrimaryCode` VARCHAR(255) NULL,
+  `PermanentCode` VARCHAR(255) NULL,
+  `MapCode1Surface` VARCHAR(255) NULL,
+  `MapCode2Surface` VARCHAR(255) NULL,
+  `MapCode3Surface` VARCHAR(255) NULL,
+  `MapCode4Surface` VARCHAR(255) NULL,
+  `MapCode5Surface` VARCHAR(255) NULL,
+  `DoNotBill` TINYINT(1) NOT NULL DEFAULT 0,
+  `LabExpense` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  `MatExpense` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  `TreatmentArea` INT NOT NULL DEFAULT 0,
+  `AdditionalCodesFlag` INT NOT NULL DEFAULT 0,
+  `PaintId` INT NOT NULL DEFAULT 0,
+  `CopyNoteTo` INT NOT NULL DEFAULT 0,
+  PRIMARY KEY (`CodeId`)
+);
+
+CREATE TABLE `Referral_dat` (
+  `ReferralId` INT NOT NULL AUTO_INCREMENT,
+  `AddressId` INT NOT NULL DEFAULT 0,
+  `SpecialtyId` INT NOT NULL DEFAULT 0,
+  `Type` INT NOT NULL DEFAULT 0,
+  `FirstName` VARCHAR(255) NULL,
+  `LastName` VARCHAR(255) NULL,
+  `MiddleName` VARCHAR(255) NULL,
+  `Title` VARCHAR(255) NULL,
+  `Salutation` VARCHAR(255) NULL,
+  `Fax` VARCHAR(255) NULL,
+  `OtherPhone` VARCHAR(255) NULL,
+  `EmailAddress` VARCHAR(255) NULL,
+  `NonPersonFlag` SMALLINT NOT NULL DEFAULT 0,
+  PRIMARY KEY (`ReferralId`)
+);
+
+CREATE TABLE `RefSpecialty_dat` (
+  `SpecialtyId` INT NOT NULL AUTO_INCREMENT,
+  `Description` VARCHAR(255) NULL,
+  PRIMARY KEY (`SpecialtyId`)
+);
+
+CREATE TABLE `ClmInfo_dat` (
+  `ClaimInfId` INT NOT NULL AUTO_INCREMENT,
+  `ReferralId` INT NOT NULL DEFAULT 0,
+  `RefIdNumber` VARCHAR(255) NULL,
+  `RefIdType` INT NOT NULL DEFAULT 0,
+  PRIMARY KEY (`ClaimInfId`)
+);
+
+
+CREATE TABLE `RscProv_dat` (
+  `RscId` VARCHAR(4) NULL,
+  `First` VARCHAR(255) NULL,
+  `Initial` VARCHAR(255) NULL,
+  `Last` VARCHAR(255) NULL,
+  `Title` VARCHAR(255) NULL,
+  `Phone` VARCHAR(255) NULL,
+  `Ext` VARCHAR(255) NULL,
+  `Street` VARCHAR(255) NULL,
+  `Street2` VARCHAR(255) NULL,
+  `City` VARCHAR(255) NULL,
+  `State` VARCHAR(255) NULL,
+  `Zip` VARCHAR(255) NULL,
+  `SSN` VARCHAR(255) NULL,
+  `Class` INT NOT NULL DEFAULT 0,
+  `FeeSchedule` SMALLINT NOT NULL DEFAULT 0,
+  `Inactive` TINYINT(1) NOT NULL DEFAULT 0,
+  `NonPerson` TINYINT(1) NOT NULL DEFAULT 0,
+  PRIMARY KEY (`RscId`)
+);
+
+
+CREATE TABLE `FeeSched_dat` (
+  `ProcCodeId` INT NOT NULL DEFAULT 0,
+  `FeeScheduleNo` SMALLINT NOT NULL DEFAULT 0,
+  `Amount` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  PRIMARY KEY (`ProcCodeId`, `FeeScheduleNo`)
+);
+
+CREATE TABLE `Proc_dat` (
+  `ProcId` INT NOT NULL AUTO_INCREMENT,
+  `PatientId` INT NOT NULL DEFAULT 0,
+  `GuarantorId` INT NOT NULL DEFAULT 0,
+  `ProcCodeId` INT NOT NULL DEFAULT 0,
+  `ClaimId` INT NOT NULL DEFAULT 0,
+  `PreAuthId` INT NOT NULL DEFAULT 0,
+  `ReferralId` INT NOT NULL DEFAULT 0,
+  `TxCaseId` INT NOT NULL DEFAULT 0,
+  `PaintFlag` INT NOT NULL DEFAULT 0,
+  `ProviderId` VARCHAR(4) NULL,
+  `Surface` VARCHAR(255) NULL,
+  `Date` DATETIME NULL,
+  `CreateDate` DATETIME NULL,
+  `TpDate` DATETIME NULL,
+  `Amount` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  `MaterialCost` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  `LabExpense` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  `PrInsPaidAmt` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  `ScInsPaidAmt` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  `PrPreAuthAmt` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  `ScPreAuthAmount` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  `Mesial` SMALLINT NOT NULL DEFAULT 0,
+  `CDAReason` SMALLINT NOT NULL DEFAULT 0,
+  `CDALabCode` SMALLINT NOT NULL DEFAULT 0,
+  `TxCasePosition` SMALLINT NOT NULL DEFAULT 0,
+  `TxCaseVistNumber` SMALLINT NOT NULL DEFAULT 0,
+  `Occlusal` TINYINT(1) NOT NULL DEFAULT 0,
+  `Distal` TINYINT(1) NOT NULL DEFAULT 0,
+  `Lingual` TINYINT(1) NOT NULL DEFAULT 0,
+  `Facial` TINYINT(1) NOT NULL DEFAULT 0,
+  `ClassFive` TINYINT(1) NOT NULL DEFAULT 0,
+  `History` TINYINT(1) NOT NULL DEFAULT 0,
+  `Diagnostic` TINYINT(1) NOT NULL DEFAULT 0,
+  `DonotBillIns` TINYINT(1) NOT NULL DEFAULT 0,
+  `ProcHasMedXCode` TINYINT(1) NOT NULL DEFAULT 0,
+  `ChartStatus` INT NOT NULL DEFAULT 0,
+  `AuthStatus` INT NOT NULL DEFAULT 0,
+  `AuthStatus2` INT NOT NULL DEFAULT 0,
+  `RangeStart` INT NOT NULL DEFAULT 0,
+  `RangeEnd` INT NOT NULL DEFAULT 0,
+  `ReferralType` INT NOT NULL DEFAULT 0,
+  `SurfaceRestorationFlags` INT NOT NULL DEFAULT 0,
+  PRIMARY KEY (`ProcId`)
+);
+
+CREATE TABLE `ClinicalNote_dat` (
+  `Key` INT NOT NULL AUTO_INCREMENT,
+  `PatientId` INT NOT NULL DEFAULT 0,
+  `SignatureId` INT NOT NULL DEFAULT 0,
+  `ProviderId` VARCHAR(4) NULL,
+  `Text` TEXT NULL,
+  `CreateDate` DATETIME NULL,
+  `ModifiedDate` DATETIME NULL,
+  PRIMARY KEY (`Key`)
+);
+
+CREATE TABLE `Perio_dat` (
+  `ExamId` INT NOT NULL AUTO_INCREMENT,
+  `PatientId` INT NOT NULL DEFAULT 0,
+  `Date` DATETIME NULL,
+  `ProviderId` VARCHAR(4) NULL,
+  PRIMARY KEY (`ExamId`)
+);
+
+CREATE TABLE `Dentition_dat` (
+  `DentitionId` INT NOT NULL AUTO_INCREMENT,
+  `PatientId` INT NOT NULL DEFAULT 0,
+  `ToothPosition` SMALLINT NOT NULL DEFAULT 0,
+  `Date` DATETIME NULL,
+  PRIMARY KEY (`DentitionId`)
+);
+
+CREATE TABLE `BalInit_dat` (
+  `EntryId` INT NOT NULL AUTO_INCREMENT,
+  `GuarId` INT NOT NULL DEFAULT 0,
+  `PatId` INT NOT NULL DEFAULT 0,
+  `Date` DATETIME NULL,
+  `TotalAmount` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  PRIMARY KEY (`EntryId`)
+);
+
+CREATE TABLE `Adjust_dat` (
+  `EntryId` INT NOT NULL AUTO_INCREMENT,
+  `GuarId` INT NOT NULL DEFAULT 0,
+  `PayAdjustPatId` INT NOT NULL DEFAULT 0,
+  `Date` DATETIME NULL,
+  `Amount` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  PRIMARY KEY (`EntryId`)
+);
+
+CREATE TABLE `Payment_dat` (
+  `EntryId` INT NOT NULL AUTO_INCREMENT,
+  `GuarId` INT NOT NULL DEFAULT 0,
+  `PatientPaymentLink` INT NOT NULL DEFAULT 0,
+  `Date` DATETIME NULL,
+  `Amount` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  PRIMARY KEY (`EntryId`)
+);
+
+CREATE TABLE `SpecialAdj_dat` (
+  `EntryId` INT NOT NULL AUTO_INCREMENT,
+  `PatId` INT NOT NULL DEFAULT 0,
+  `Date` DATETIME NULL,
+  `Amount` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  PRIMARY KEY (`EntryId`)
+);
+
+CREATE TABLE `Charges_dat` (
+  `EntryId` INT NOT NULL AUTO_INCREMENT,
+  `PatId` INT NOT NULL DEFAULT 0,
+  `Date` DATETIME NULL,
+  `Amount` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  PRIMARY KEY (`EntryId`)
+);
+
+CREATE TABLE `InsPayment_dat` (
+  `EntryId` INT NOT NULL AUTO_INCREMENT,
+  `PatId` INT NOT NULL DEFAULT 0,
+  `Date` DATETIME NULL,
+  `Amount` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  PRIMARY KEY (`EntryId`)
+);
+
+CREATE TABLE `TxCase_dat` (
+  `TxCaseId` INT NOT NULL AUTO_INCREMENT,
+  `PatientId` INT NOT NULL DEFAULT 0,
+  `Description` VARCHAR(50) NULL,
+  `Note` TEXT NULL,
+  `PresentationItemsXML` TEXT NULL,
+  `CreateDate` DATETIME NULL,
+  `FinanceExpDate` DATETIME NULL,
+  `FinanceDescId` SMALLINT NOT NULL DEFAULT 0,
+  `Position` SMALLINT NOT NULL DEFAULT 0,
+  `IsDefault` TINYINT(1) NOT NULL DEFAULT 0,
+  `Priority` INT NOT NULL DEFAULT 0,
+  `Status` INT NOT NULL DEFAULT 0,
+  PRIMARY KEY (`TxCaseId`)
+);
+
+CREATE TABLE `TxCaseStatus_dat` (
+  `CaseStatusId` INT NOT NULL AUTO_INCREMENT,
+  `CaseId` INT NOT NULL DEFAULT 0,
+  `Status` INT NOT NULL DEFAULT 0,
+  `Comment` VARCHAR(1000) NULL,
+  `ModifiedDate` DATETIME NULL,
+  PRIMARY KEY (`CaseStatusId`)
+);
+
+CREATE TABLE `TxCaseLink_dat` (
+  `CaseLinkId` INT NOT NULL AUTO_INCREMENT,
+  `TxCaseId1` INT NOT NULL DEFAULT 0,
+  `TxCaseId2` INT NOT NULL DEFAULT 0,
+  `TxCaseId3` INT NOT NULL DEFAULT 0,
+  `TxCaseId4` INT NOT NULL DEFAULT 0,
+  `RecommendedId` INT NOT NULL DEFAULT 0,
+  `Color` INT NOT NULL DEFAULT 0,
+  PRIMARY KEY (`CaseLinkId`)
+);
+
+CREATE TABLE `TxTemplateName_dat` (
+  `NoteTemplateId` INT NOT NULL AUTO_INCREMENT,
+  `Name` VARCHAR(255) NULL,
+  PRIMARY KEY (`NoteTemplateId`)
+);
+
+CREATE TABLE `NotesTxTemplate_dat` (
+  `NoteID` INT NOT NULL DEFAULT 0,
+  `Text` TEXT NULL,
+  PRIMARY KEY (`NoteID`)
+);
+
+CREATE TABLE `ReferralActs_dat` (
+  `ReferralActsId` INT NOT NULL AUTO_INCREMENT,
+  `ReferralId` INT NOT NULL DEFAULT 0,
+  `PatientId` INT NOT NULL DEFAULT 0,
+  `Date` DATETIME NULL,
+  `Type` INT NOT NULL DEFAULT 0,
+  `ByType` INT NOT NULL DEFAULT 0,
+  PRIMARY KEY (`ReferralActsId`)
+);
+
+
+CREATE TABLE `CNCategory_dat` (
+  `Id` INT NOT NULL AUTO_INCREMENT,
+  `Position` SMALLINT NOT NULL DEFAULT 0,
+  `ImageIndex` SMALLINT NOT NULL DEFAULT 0,
+  `Description` VARCHAR(255) NULL,
+  PRIMARY KEY (`Id`)
+);
+
+CREATE TABLE `CNPrompt_dat` (
+  `Key` INT NOT NULL AUTO_INCREMENT,
+  `Description` VARCHAR(255) NULL,
+  `XMLText` TEXT NULL,
+  `ImageIndex` SMALLINT NOT NULL DEFAULT 0,
+  PRIMARY KEY (`Key`)
+);
+
+CREATE TABLE `CNTemplate_dat` (
+  `Key` INT NOT NULL AUTO_INCREMENT,
+  `CategoryId` SMALLINT NOT NULL DEFAULT 0,
+  `Position` SMALLINT NOT NULL DEFAULT 0,
+  `ImageIndex` SMALLINT NOT NULL DEFAULT 0,
+  `Description` VARCHAR(255) NULL,
+  `XMLText` TEXT NULL,
+  PRIMARY KEY (`Key`)
+);
+
+CREATE TABLE `DefProcCat_dat` (
+  `Type` SMALLINT NOT NULL DEFAULT 0,
+  `DefId` SMALLINT NOT NULL DEFAULT 0,
+  `Description` VARCHAR(255) NULL,
+  PRIMARY KEY (`Type`, `DefId`)
+);
+
+CREATE TABLE `DefDiagCat_dat` (
+  `Type` SMALLINT NOT NULL DEFAULT 0,
+  `DefId` SMALLINT NOT NULL DEFAULT 0,
+  `Description` VARCHAR(255) NULL,
+  PRIMARY KEY (`Type`, `DefId`)
+);
+
+CREATE TABLE `NotesProc_dat` (
+  `NoteID` INT NOT NULL,
+  `Text` TEXT NULL,
+  PRIMARY KEY (`NoteID`)
+);
+
+CREATE TABLE `DocAttachment_dat` (
+  `AutoIncKey` INT NOT NULL AUTO_INCREMENT,
+  `DocumentId` INT NOT NULL DEFAULT 0,
+  `AttachToId` INT NOT NULL DEFAULT 0,
+  `AttachedToType` INT NOT NULL DEFAULT 0,
+  `SignatureId` INT NOT NULL DEFAULT 0,
+  `ModifiedDate` DATETIME NULL,
+  PRIMARY KEY (`AutoIncKey`)
+);
+
+CREATE TABLE `QResponseSet_dat` (
+  `ResponseSetId` INT NOT NULL AUTO_INCREMENT,
+  `PatientId` INT NOT NULL DEFAULT 0,
+  PRIMARY KEY (`ResponseSetId`)
 );

@@ -1,6 +1,5 @@
 using System;
 using Rallato.PORep.FamilyFile;
-using Rallato.POAssist.DBHelper;
 
 namespace Rallato.POAssist
 {

@@ -29,6 +29,7 @@ namespace Rallato.POAssist
 	{
 		US,
 		International,
+		AADRA = US,
 	};
 
 	public enum EBusinessRuleRegion
@@ -58,6 +59,10 @@ namespace Rallato.POAssist
 		/// </summary>
 		IncludeFakeAllGuy = 16,
 		All = 255,
+		AllActive = PrimarySecondaryStaff,
+		AllPrimary = Primary | Inactive,
+		AllSecondary = Secondary | Inactive,
+		AllStaff = Staff | Inactive,
 	}
 
 	public enum EPOAEventSpecifics
@@ -73,6 +78,7 @@ namespace Rallato.POAssist
 		ToothInMouthChanged,
 	};
 
+#if POASSIST_CONST_EVENT_ARGS // POAEventArgs is built from POAEventArgs.cs
 	/// <summary>
 	/// ModifiedObjects and SpecificUpdate are left at their defaults unless the sender sets them.
 	/// </summary>
@@ -87,6 +93,7 @@ namespace Rallato.POAssist
 		}
 	}
 
+#endif
 	public delegate void InfoChanged(object changedObject, POAEventArgs e);
 
 	/// <summary>
@@ -98,6 +105,7 @@ namespace Rallato.POAssist
 		void OnInfoChanged(POAEventArgs e);
 	}
 
+#if POASSIST_CONST_EVENT_ARGS // POAssistCancelEventArgs is built from POAssistCancelEventArgs.cs
 	public class POAssistCancelEventArgs : EventArgs
 	{
 		/// <summary>
@@ -107,6 +115,7 @@ namespace Rallato.POAssist
 		public bool Cancel;
 	}
 
+#endif
 	public delegate void CancelablePOAssistEventHandler(object sender, POAssistCancelEventArgs e);
 
 	public interface IPOAssistInfoChanging

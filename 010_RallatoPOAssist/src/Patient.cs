@@ -13,14 +13,12 @@ using Rallato.Common.Documents;
 using Rallato.PORep;
 using Rallato.PORep.FamilyFile;
 using Rallato.PORep.Misc;
-using Rallato.PORep.Misc.Guestimate;
 using Rallato.PORep.Claims;
 using Rallato.POAssist.Insurance;
 using Rallato.POAssist.Progress;
 using Rallato.POAssist.POACollection;
 using Rallato.POAssist.Estimate;
 using Rallato.POAssist.Referral;
-using Rallato.POAssist.Providers;
 namespace Rallato.POAssist
 {
     /// <summary>

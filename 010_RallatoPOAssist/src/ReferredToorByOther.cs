@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Rallato.POAssist.Movement;
 using Rallato.PORep.Referral;
 using System.Windows.Forms;
-using Rallato.PORep.DbLayer;
 using Rallato.Common.Documents;
 using Rallato.Common.Referral;
-using Rallato.POAssist.Notepad;
-using Rallato.PORep.Tracking;
 using Rallato.Common;
 
 

@@ -1,7 +1,6 @@
 using System;
 
 using Rallato.PORep;
-using Rallato.PORep.Misc.Guestimate;
 using Rallato.PORep.Misc.SelectPatient;
 using Rallato.PORep.FamilyFile;
 using Rallato.POAssist;

@@ -11,8 +11,8 @@ namespace Rallato.DBThunk {
 		/// <summary>The NOTES table.</summary>
 		public static readonly string Note		= "Note";
 		public static readonly string Alert		= "Alert";
-		public static readonly string Insurance	= "Insurance";
-		public static readonly string Insured	= "Insured";
+		public static readonly string Insurance	= "Ins_dat";
+		public static readonly string Insured	= "Insured_dat";
 		public static readonly string Practice	= "Practice";
 	}
 
@@ -49,7 +49,7 @@ namespace Rallato.DBThunk {
 	}
 
 	/// <summary>
-	/// Columns of the Insurance and Insured tables.
+	/// Columns of the carrier (Ins_dat) and insured (Insured_dat) tables.
 	/// </summary>
 	public sealed class InsCol {
 		private InsCol() {}

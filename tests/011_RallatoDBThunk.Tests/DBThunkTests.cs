@@ -82,8 +82,8 @@ namespace Rallato.DBThunkTests
 		[Fact]
 		public void InsuranceIsFoundByInsuredId()
 		{
-			TestDatabase.Execute("INSERT INTO Insurance (InsId, InsCoName) VALUES (?, ?)", 7501, "Delta Mutual");
-			TestDatabase.Execute("INSERT INTO Insured (InsuredId, InsPlanId, InsPartyId) VALUES (?, ?, ?)", 7502, 7501, 33);
+			TestDatabase.Execute("INSERT INTO Ins_dat (InsId, InsCoName) VALUES (?, ?)", 7501, "Delta Mutual");
+			TestDatabase.Execute("INSERT INTO Insured_dat (InsuredId, InsPlanId, InsPartyId) VALUES (?, ?, ?)", 7502, 7501, 33);
 
 			DataTable ins = SP_Insurance.Sel_InsuranceById(7502, 0);
 

@@ -12,6 +12,22 @@ namespace Rallato.Common.Documents {
 		MedicalCarrier = 5,
 		ByReferral = 6,
     ToReferral = 7,
-    Unfiled = 8
+    Unfiled = 8,
+    sourceAttachments = 9,
+
+    Undefined = Invalid,
+    ProviderStaff = Provider,
+    CarrierDental = DentalCarrier,
+    DentalInsuranceCarrier = DentalCarrier,
+    DentalInsurance = DentalCarrier,
+    CarrierMedical = MedicalCarrier,
+    MedicalInsuranceCarrier = MedicalCarrier,
+    MedicalInsurance = MedicalCarrier,
+    TreatedPatientReferredByDocumentAttachment = ByReferral,
+    ReferredBy = ByReferral,
+    TreatedPatientReferredToDocumentAttachment = ToReferral,
+    ReferredTo = ToReferral,
+    UnfiledDocument = Unfiled,
+    UNFILED = Unfiled
 	}
 }

@@ -12,6 +12,10 @@ namespace Rallato.Common.POAssist {
 	  Crown,
 		ImplantAndCrown,
 	  ImpactedDistal,
-	  ImpactedMesial
+	  ImpactedMesial,
+
+	  Present = Normal,
+	  Missing = Extracted,
+	  ImplantOnly = ImplantAndCrown
 	}
 }

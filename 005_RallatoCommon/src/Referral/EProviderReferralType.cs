@@ -6,6 +6,15 @@ namespace Rallato.Common.Referral
 	public enum EProviderReferralType: short
 	{
 		By = 0,
-		To
+		To,
+
+		ByReferral = By,
+		ReferredByPatient = By,
+		Referred_By = By,
+		Provider = By,
+		Dentist = By,
+		ToReferral = To,
+		Referred_To = To,
+		Patient = To
 	}
 }

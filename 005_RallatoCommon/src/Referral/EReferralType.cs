@@ -8,6 +8,12 @@ namespace Rallato.Common.Referral
 	{
 		ByPatient = 0,
 		ByOther,
-		To
+		To,
+
+		ReferredByPatient = ByPatient,
+		ReferredByOther = ByOther,
+		ProviderReferral = ByOther,
+		ReferredTo = To,
+		PatientRefer = To
 	}
 }

@@ -5,7 +5,6 @@ using Rallato.POAssist.POACollection;
 
 using Rallato.Shared.Nondb;
 using Rallato.PORep.CNSupport;   
-using PracticeRepository;
 using Pelnero.Tracing;                          
    
 

@@ -4,7 +4,6 @@ using System.Xml.XPath;
 using Rallato.Common;
 using Rallato.Persist;
 using Rallato.PORep.CNSupport;
-using Rallato.PORep.RxSupport;
 using Rallato.Shared.Nondb;
 
 namespace Rallato.POAssist.CNSupport

@@ -5,6 +5,7 @@ using Rallato.XMLEngine;
 using Rallato.POAssist.Progress.Items;
 using Rallato.POAssist.Progress.Mouth;
 using Rallato.Shared.Nondb;
+using ToothNumberingSystem = Rallato.POAssist.EToothNumberingSystem;
 
 namespace Rallato.POAssist.Progress
 {
@@ -29,7 +30,7 @@ namespace Rallato.POAssist.Progress
 		public ProgressFilter(ProgressItems progressItems)
 		{
 			m_linkedProgressItems = progressItems;
-			m_linkedProgressItems.InfoChangedEvent += new Rallato.POAssist.Progress.InfoChanged(ProgressItems_InfoChangedEvent);
+			m_linkedProgressItems.InfoChangedEvent += new Rallato.POAssist.InfoChanged(ProgressItems_InfoChangedEvent);
 		}
 
 		public DateTime FromDate
@@ -482,9 +483,9 @@ namespace Rallato.POAssist.Progress
 		{
 			// Unsubscribes while forwarding, so a handler that changes the progress items cannot
 			// re-enter this method. It subscribes again afterwards.
-			m_linkedProgressItems.InfoChangedEvent -= new Rallato.POAssist.Progress.InfoChanged(ProgressItems_InfoChangedEvent);
+			m_linkedProgressItems.InfoChangedEvent -= new Rallato.POAssist.InfoChanged(ProgressItems_InfoChangedEvent);
 			OnFilterModified(e);
-			m_linkedProgressItems.InfoChangedEvent += new Rallato.POAssist.Progress.InfoChanged(ProgressItems_InfoChangedEvent);
+			m_linkedProgressItems.InfoChangedEvent += new Rallato.POAssist.InfoChanged(ProgressItems_InfoChangedEvent);
 		}
 	}
 

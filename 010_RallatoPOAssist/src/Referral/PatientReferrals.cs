@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Rallato.Common.Referral;
-using Rallato.PORep.DbLayer;
 using Rallato.PORep.Referral;
 
 namespace Rallato.POAssist.Referral

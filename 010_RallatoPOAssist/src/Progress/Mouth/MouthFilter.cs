@@ -6,6 +6,7 @@ using Rallato.POAssist.Progress.Items;
 using Rallato.PORep;
 using Rallato.Common.POAssist;
 using Rallato.POAssist;
+using ERallatoToothNumberingSystem = Rallato.POAssist.EToothNumberingSystem;
 
 namespace Rallato.POAssist.Progress.Mouth
 {

@@ -429,6 +429,19 @@ namespace Rallato.POAssist.Progress.TxCases
 		}
 
 		/// <summary>
+		/// Reads the link record back from the database; it fails when the record is gone.
+		/// </summary>
+		public DBOpResult Reload()
+		{
+			DBOpResult result = new DBOpResult(EDBResult.Success);
+			if (!m_record.Load(m_record.CaseLinkId))
+			{
+				result.Result = EDBResult.GenericOperationFailure;
+			}
+			return result;
+		}
+
+		/// <summary>
 		/// The operation type is not used. Every add, update and delete is refused while the
 		/// patient is invalid.
 		/// </summary>

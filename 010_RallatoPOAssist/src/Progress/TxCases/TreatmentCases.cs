@@ -4,7 +4,6 @@ using System.Drawing;
 using Rallato.POAssist.POACollection;
 using Rallato.POAssist.Progress.Items;
 using Rallato.PORep.TreatmentPlan;
-using Rallato.PORep.ProcedureCodes;
 using Rallato.Persist.Core;
 using Rallato.Persist;
 

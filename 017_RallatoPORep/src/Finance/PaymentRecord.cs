@@ -1,0 +1,100 @@
+using System;
+using Rallato.Persist;
+using Rallato.Persist.Core;
+
+namespace Rallato.PORep.Finance
+{
+	/// <summary>
+	/// A payment to a guarantor's account; PatientPaymentLink is the patient it is for (0: the guarantor).
+	/// </summary>
+	[TableMapping("Payment_dat")]
+	public class PaymentRecord : Persistent
+	{
+		private int m_entryId;
+		private int m_guarId;
+		private int m_patientPaymentLink;
+		private DateTime m_date;
+		private decimal m_amount;
+
+		public PaymentRecord()
+		{
+		}
+
+		[ColumnMapping("EntryId")]
+		[AutoNumber]
+		public int EntryId
+		{
+			get { return m_entryId; }
+			set
+			{
+				if (m_entryId != value)
+				{
+					KeyValueChanged = true;
+					Dirty = true;
+					m_entryId = value;
+				}
+			}
+		}
+
+		[ColumnMapping("GuarId")]
+		public int GuarId
+		{
+			get { return m_guarId; }
+			set
+			{
+				if (m_guarId != value)
+				{
+					Dirty = true;
+					m_guarId = value;
+				}
+			}
+		}
+
+		[ColumnMapping("PatientPaymentLink")]
+		public int PatientPaymentLink
+		{
+			get { return m_patientPaymentLink; }
+			set
+			{
+				if (m_patientPaymentLink != value)
+				{
+					Dirty = true;
+					m_patientPaymentLink = value;
+				}
+			}
+		}
+
+		[ColumnMapping("Date")]
+		public DateTime Date
+		{
+			get { return m_date; }
+			set
+			{
+				if (m_date != value)
+				{
+					Dirty = true;
+					m_date = value;
+				}
+			}
+		}
+
+		[ColumnMapping("Amount")]
+		public decimal Amount
+		{
+			get { return m_amount; }
+			set
+			{
+				if (m_amount != value)
+				{
+					Dirty = true;
+					m_amount = value;
+				}
+			}
+		}
+
+		public static EntityCollection LoadByPatIdEx(Connection connection, int id)
+		{
+			return (connection ?? new Manager().CreateConnection()).GetEntities(typeof(PaymentRecord), "WHERE `GuarId` = ? ORDER BY `Date`", id);
+		}
+	}
+}

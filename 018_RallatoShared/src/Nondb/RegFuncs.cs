@@ -1,0 +1,71 @@
+using System;
+using System.IO;
+
+namespace Rallato.Shared.Nondb
+{
+	/// <summary>
+	/// The program settings: application settings and the INI entries in PELNERO.INI, INF entries
+	/// in the INF file, and the folders named there. Rallato.BizRules.RegFuncs and InfFuncs read
+	/// and write them.
+	/// </summary>
+	public static class RegFuncs
+	{
+		public static string GetAppSettingsString(string a_section, string a_key, string a_default)
+		{
+			return Rallato.BizRules.RegFuncs.GetPrivateProfileEntry(a_section, a_key, a_default);
+		}
+
+		public static int GetAppSettingsInt(string a_section, string a_key, int a_default)
+		{
+			return Rallato.BizRules.RegFuncs.GetPrivateProfileEntry(a_section, a_key, a_default);
+		}
+
+		public static bool GetAppSettingsBool(string a_section, string a_key, bool a_default)
+		{
+			return Rallato.BizRules.RegFuncs.GetPrivateProfileEntry(a_section, a_key, a_default);
+		}
+
+		public static bool WriteAppSettings(string a_section, string a_key, string a_value)
+		{
+			return Rallato.BizRules.RegFuncs.WritePrivateProfileEntry(a_section, a_key, a_value);
+		}
+
+		public static bool WriteAppSettings(string a_section, string a_key, int a_value)
+		{
+			return Rallato.BizRules.RegFuncs.WritePrivateProfileEntry(a_section, a_key, a_value);
+		}
+
+		public static bool WriteAppSettings(string a_section, string a_key, uint a_value)
+		{
+			return Rallato.BizRules.RegFuncs.WritePrivateProfileEntry(a_section, a_key, a_value.ToString());
+		}
+
+		public static string GetInfString(string a_section, string a_key, string a_default)
+		{
+			return Rallato.BizRules.InfFuncs.GetPrivateInfEntry(a_section, a_key, a_default);
+		}
+
+		/// <summary>The database folder (PELNERO.INI General/DBPath), ending in a separator.</summary>
+		public static string GetDatabasePath()
+		{
+			return WithSeparator(Rallato.BizRules.RegFuncs.GetPelneroDbPath());
+		}
+
+		/// <summary>
+		/// The folder of the patient pictures: PELNERO.INI General/PatPictPath, else the PatPict
+		/// folder of the database folder; it ends in a separator.
+		/// </summary>
+		public static string GetPatientPicturePath()
+		{
+			return WithSeparator(GetAppSettingsString("General", "PatPictPath", GetDatabasePath() + "PatPict"));
+		}
+
+		private static string WithSeparator(string a_path)
+		{
+			if (string.IsNullOrEmpty(a_path))
+				return a_path;
+			char last = a_path[a_path.Length - 1];
+			return last == '\\' || last == Path.DirectorySeparatorChar ? a_path : a_path + Path.DirectorySeparatorChar;
+		}
+	}
+}

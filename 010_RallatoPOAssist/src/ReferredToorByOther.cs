@@ -47,7 +47,7 @@ namespace Rallato.POAssist
         }
 
         /// <summary>
-        /// Creates an empty, not dirty record of the stored referral type so property reads and
+        /// Creates an empty, not dirty record of this entity's referral type so property reads and
         /// writes work before anything is selected or saved.
         /// </summary>
         private void EnsureRecordLoaded()
@@ -55,7 +55,7 @@ namespace Rallato.POAssist
             if (null == m_referralRecord)
             {
                 m_referralRecord = new ReferralRecord();
-                m_referralRecord.Type = m_referralType;
+                m_referralRecord.Type = ReferralType;
                 m_referralRecord.Dirty = false;
             }
         }

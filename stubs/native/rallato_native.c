@@ -12,6 +12,7 @@
 #include <string.h>
 #include <strings.h>
 #include <time.h>
+#include <unistd.h>
 
 #define MAX_LINES 4096
 #define LINE_LEN 2048
@@ -132,13 +133,15 @@ static int profile_get_int(const char *file, const char *section, const char *ke
 static int profile_write(const char *file, const char *section, const char *key, const char *value)
 {
     static char lines[MAX_LINES][LINE_LEN];
-    char path[PATH_MAX], dummy[LINE_LEN];
+    char path[PATH_MAX], temp[PATH_MAX + 32], dummy[LINE_LEN];
     int n, i, in_section = 0, match, found_section = 0, written = 0;
     FILE *f;
     if (!section) return 0;
     settings_path(file, path, sizeof path);
     n = read_lines(path, lines);
-    f = fopen(path, "w");
+    /* Written beside the file and renamed over it, so a reader never sees half a file. */
+    snprintf(temp, sizeof temp, "%s.%d.tmp", path, (int)getpid());
+    f = fopen(temp, "w");
     if (!f) return 0;
     for (i = 0; i < n; i++) {
         if (is_section(lines[i], section, &match)) {
@@ -164,7 +167,7 @@ static int profile_write(const char *file, const char *section, const char *key,
         fprintf(f, "%s=%s\n", key, value);
     }
     fclose(f);
-    return 1;
+    return rename(temp, path) == 0;
 }
 
 static int profile_write_int(const char *file, const char *section, const char *key, int value)

@@ -80,6 +80,41 @@ namespace Rallato.POAssistTests
 		}
 
 		[Fact]
+		public void APatientsReferralsAndAlertsFollowTheDatabase()
+		{
+			TestDatabase.Execute("INSERT INTO Pat_dat (PatId, FirstName, LastName, PrimProviderId, GuarantorId) VALUES (9251, 'Rae', 'Ferral', 'DR1', 9251)");
+			TestDatabase.Execute("INSERT INTO Referral_dat (ReferralId, FirstName, LastName, Type) VALUES (9252, 'Ned', 'Friend', 0), (9253, 'Ada', 'Earlier', 0)");
+			TestDatabase.Execute("INSERT INTO ReferralActs_dat (ReferralId, PatientId, Date, Type) VALUES (9253, 9251, '2025-01-05', 0), (9252, 9251, '2026-02-01', 0)");
+			Patient patient = new Patient(9251);
+
+			Assert.Equal(9252, patient.ByReferralMostRecent.ReferralId);
+			Assert.Equal(2, patient.ByReferrals.Referrals.Length);
+			Assert.True(patient.HasReferral);
+
+			patient.MedicalAlertIDList = new[] { 1, 3 };
+			Assert.Equal(5L, patient.MedicalAlertMask);
+			Assert.Equal(EDBResult.Success, patient.DbUpdate().Result);
+			TestDatabase.Execute("UPDATE Pat_dat SET PatientAlert = 2 WHERE PatId = 9251");
+			patient.Klugde_RefreshPatientAlerts();
+			Assert.Equal(2, patient.PatientAlert);
+			Assert.Equal(new[] { 1, 3 }, new Patient(9251).MedicalAlertIDList);
+		}
+
+		[Fact]
+		public void APatientLockedByAnotherWorkstationIsNotUpdated()
+		{
+			TestDatabase.Execute("INSERT INTO Pat_dat (PatId, FirstName, LastName, PrimProviderId) VALUES (9261, 'Lou', 'Locke', 'DR1')");
+			Patient patient = new Patient(9261);
+			Assert.True(patient.BeginEdit());
+			patient.CancelEdit();
+
+			TestDatabase.Execute("INSERT INTO RecordLock (TableName, RecordKey, Workstation) VALUES ('Pat_dat', '9261', 'FRONTDESK:1')");
+			patient.Title = "Dr";
+			Assert.False(patient.BeginEdit());
+			Assert.Equal(EDBResult.RecordWasInUse, patient.DbUpdate().Result);
+		}
+
+		[Fact]
 		public void APatientPictureIsSavedFoundAndRemoved()
 		{
 			string folder = Path.Combine(Path.GetTempPath(), "pelnero-pictures-" + Guid.NewGuid());

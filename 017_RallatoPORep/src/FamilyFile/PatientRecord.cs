@@ -769,7 +769,7 @@ namespace Rallato.PORep.FamilyFile
 		/// </summary>
 		public static EntityCollection LoadByLFMNameRange(string rangeStart, string rangeEnd)
 		{
-			return new Manager().CreateConnection().GetEntities(typeof(PatientRecord), NameRange.Clause("CONCAT_WS(' ', \\`LastName\\`, \\`FirstName\\`, \\`MiddleName\\`)") +
+			return new Manager().CreateConnection().GetEntities(typeof(PatientRecord), NameRange.Clause("CONCAT_WS(' ', `LastName`, `FirstName`, `MiddleName`)") +
 				" ORDER BY `LastName`, `FirstName`, `MiddleName`", NameRange.Values(rangeStart, rangeEnd));
 		}
 

@@ -229,7 +229,7 @@ namespace Rallato.PORep.Referral
 			object[] range = NameRange.Values(rangeStart, rangeEnd);
 			string condition = referredTo ? " AND `Type` = ?" : " AND `Type` <> ?";
 			return new Manager().CreateConnection().GetEntities(typeof(ReferralRecord),
-				NameRange.Clause("CONCAT_WS(' ', \\`LastName\\`, \\`FirstName\\`, \\`MiddleName\\`)") + condition + " ORDER BY `LastName`, `FirstName`, `MiddleName`",
+				NameRange.Clause("CONCAT_WS(' ', `LastName`, `FirstName`, `MiddleName`)") + condition + " ORDER BY `LastName`, `FirstName`, `MiddleName`",
 				range[0], range[1], range[2], EReferralType.To);
 		}
 	}

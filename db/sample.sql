@@ -1,6 +1,6 @@
 -- The fewest rows that let each program start: the practice, a provider, a patient.
 INSERT INTO Practice (PracticeId, BiomEnabled, Title, Street, City, State, Zip, Phone, FiscalMonth)
   VALUES (0, 0, 'Pelnero Family Dental', '100 Main Street', 'Springfield', 'IL', '62701', '2175550100', 1);
-INSERT INTO RscProv_dat (RscId, First, Last, Title, Class) VALUES ('DR1', 'Anna', 'Smith', 'DDS', 0);
+INSERT INTO RscProv_dat (RscId, First, Last, Title, Class) VALUES ('DR01', 'Anna', 'Smith', 'DDS', 0);
 INSERT INTO Pat_dat (PatId, FirstName, LastName, PrimProviderId, GuarantorId, FamilyId, IsGuarantor, IsHeadOfHouse, Gender, BirthDate)
-  VALUES (1, 'John', 'Doe', 'DR1', 1, 1, 1, 1, 'M', '1980-04-12');
+  VALUES (1, 'John', 'Doe', 'DR01', 1, 1, 1, 1, 'M', '1980-04-12');

@@ -559,20 +559,50 @@ CREATE TABLE `DefDiagCat_dat` (
   PRIMARY KEY (`Type`, `DefId`)
 );
 
-CREATE TABLE `NotesProc_dat` (
-  `NoteID` INT NOT NULL,
-  `Text` TEXT NULL,
-  PRIMARY KEY (`NoteID`)
+CREATE TABLE `DCDocument_dat` (
+  `DocId` INT NOT NULL AUTO_INCREMENT,
+  `CategoryId` INT NOT NULL DEFAULT 0,
+  `Pages` INT NOT NULL DEFAULT 0,
+  `AnnotationId` INT NOT NULL DEFAULT 0,
+  `Description` VARCHAR(40) NULL,
+  `Note` VARCHAR(1000) NULL,
+  `DocumentFormat` INT NOT NULL DEFAULT 0,
+  `CreateDate` DATETIME NULL,
+  `ModifiedDate` DATETIME NULL,
+  `LockedDate` DATETIME NULL,
+  PRIMARY KEY (`DocId`)
 );
 
 CREATE TABLE `DocAttachment_dat` (
   `AutoIncKey` INT NOT NULL AUTO_INCREMENT,
   `DocumentId` INT NOT NULL DEFAULT 0,
   `AttachToId` INT NOT NULL DEFAULT 0,
-  `AttachedToType` INT NOT NULL DEFAULT 0,
   `SignatureId` INT NOT NULL DEFAULT 0,
+  `AttachedToType` INT NOT NULL DEFAULT 0,
   `ModifiedDate` DATETIME NULL,
   PRIMARY KEY (`AutoIncKey`)
+);
+
+
+
+
+
+CREATE TABLE `DocCategory_dat` (
+  `Key` INT NOT NULL AUTO_INCREMENT,
+  `Name` VARCHAR(40) NULL,
+  PRIMARY KEY (`Key`)
+);
+
+CREATE TABLE `Signature_dat` (
+  `SignatureId` INT NOT NULL AUTO_INCREMENT,
+  `SignedDate` DATETIME NULL,
+  PRIMARY KEY (`SignatureId`)
+);
+
+CREATE TABLE `NotesProc_dat` (
+  `NoteID` INT NOT NULL,
+  `Text` TEXT NULL,
+  PRIMARY KEY (`NoteID`)
 );
 
 CREATE TABLE `QResponseSet_dat` (

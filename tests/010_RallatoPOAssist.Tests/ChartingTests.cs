@@ -13,7 +13,7 @@ namespace Rallato.POAssistTests
 	{
 		private static Patient NewPatient(int id)
 		{
-			TestDatabase.Execute("INSERT INTO Pat_dat (PatId, FirstName, LastName, PrimProviderId, GuarantorId) VALUES (?, 'Chart', 'Tester', 'DR1', ?)", id, id);
+			TestDatabase.Execute("INSERT INTO Pat_dat (PatId, FirstName, LastName, PrimProviderId, GuarantorId) VALUES (?, 'Chart', 'Tester', 'DR01', ?)", id, id);
 			return new Patient(id);
 		}
 
@@ -34,7 +34,12 @@ namespace Rallato.POAssistTests
 			ProcedureContainer cleaning = ProcedureContainer.SetupCreateContainer(patient, 9402, EChartStatus.Completed, ERallatoToothNumber.None, ERallatoToothNumber.None);
 			Assert.Equal(EDBResult.Success, cleaning.DbAdd(patient).Result);
 
+			TestDatabase.Execute("INSERT INTO NotesProc_dat (NoteID, Text) VALUES (?, 'Good margins')", filling.ProcedureId);
 			Patient reloaded = new Patient(9411);
+			ProgressItemContainerArray planned = reloaded.Progress.Items.LoadByFilter(EProgressFilterMask.TreatmentPlan | EProgressFilterMask.ProgressNotes);
+			ProgressNotesDisplayItem row = new ProgressNotesDisplayItem(planned.ToArray()[0], reloaded);
+			Assert.Equal("Good margins", row.Note);
+			Assert.NotNull(row.NoteIndicator);
 			Assert.Equal(2, reloaded.Progress.Items.All.Length);
 			Assert.Equal(120m, reloaded.Progress.Items.FindProcedureById(filling.ProcedureId).Amount);
 
@@ -43,8 +48,8 @@ namespace Rallato.POAssistTests
 			filter.ViewTreatementPlan = true;
 			Assert.Equal(new[] { filling.ProcedureId }, Array.ConvertAll(filter.FilteredData, i => ((ProcedureContainer)i).ProcedureId));
 
-			ProcedureContainer planned = reloaded.Progress.Items.FindProcedureById(filling.ProcedureId);
-			Assert.Equal(EDBResult.Success, planned.UpdateChartStatus(EChartStatus.Completed, reloaded).Result);
+			ProcedureContainer plannedFilling = reloaded.Progress.Items.FindProcedureById(filling.ProcedureId);
+			Assert.Equal(EDBResult.Success, plannedFilling.UpdateChartStatus(EChartStatus.Completed, reloaded).Result);
 			Assert.Equal(EChartStatus.Completed, new Patient(9411).Progress.Items.FindProcedureById(filling.ProcedureId).ChartStatus);
 		}
 
@@ -89,7 +94,7 @@ namespace Rallato.POAssistTests
 		[Fact]
 		public void TheEstimatorFollowsThePatientsCoverage()
 		{
-			TestDatabase.Execute("INSERT INTO Pat_dat (PatId, FirstName, LastName, PrimProviderId, GuarantorId, PrimInsuredId) VALUES (9441, 'Est', 'Imate', 'DR1', 9441, 9442)");
+			TestDatabase.Execute("INSERT INTO Pat_dat (PatId, FirstName, LastName, PrimProviderId, GuarantorId, PrimInsuredId) VALUES (9441, 'Est', 'Imate', 'DR01', 9441, 9442)");
 			TestDatabase.Execute("INSERT INTO Ins_dat (InsId, InsCoName, MaxCoveragePerson) VALUES (9443, 'Guard Dental', 1500)");
 			TestDatabase.Execute("INSERT INTO Insured_dat (InsuredId, InsPlanId, InsPartyId) VALUES (9442, 9443, 9441)");
 			Patient patient = new Patient(9441);

@@ -30,7 +30,7 @@ namespace Rallato.POAssistTests
 			Address blank = new Address();
 			Assert.NotEqual(EDBResult.Success, blank.DbAdd().Result);
 			TestDatabase.Execute("INSERT INTO Address_dat (AddressId, Street, Zip) VALUES (9301, '9 Elm Road', '62704')");
-			TestDatabase.Execute("INSERT INTO Pat_dat (PatId, FirstName, LastName, PrimProviderId, AddressId) VALUES (9302, 'Eve', 'Elm', 'DR1', 9301)");
+			TestDatabase.Execute("INSERT INTO Pat_dat (PatId, FirstName, LastName, PrimProviderId, AddressId) VALUES (9302, 'Eve', 'Elm', 'DR01', 9301)");
 
 			Address address = new Patient(9302).Address;
 			address.Street = "11 Elm Road";

@@ -20,7 +20,7 @@ namespace Rallato.POAssistTests
 			RallatoSysCache.Refresh();
 
 			Assert.Equal("Pelnero Family Dental", RallatoSysCache.Practice.Title);
-			Assert.Equal("Smith", RallatoSysCache.Users.FindById("DR1").LastName);
+			Assert.Equal("Smith", RallatoSysCache.Users.FindById("DR01").LastName);
 			Assert.Equal("D0150", RallatoSysCache.ProcedureCodes.LookUpById(9101).ADACode);
 			Assert.Equal(9101, RallatoSysCache.ProcedureCodes.LookUpByADACode("0150").CodeId);
 			Assert.Equal(-1234321, RallatoSysCache.ProcedureCodes.LookUpById(9199).CodeId);
@@ -33,7 +33,7 @@ namespace Rallato.POAssistTests
 			Patient patient = new Patient();
 			patient.FirstName = "Mary";
 			patient.LastName = "Adams";
-			patient.PrimaryProviderId = "DR1";
+			patient.PrimaryProviderId = "DR01";
 			patient.Address.Street = "12 Oak Lane";
 			patient.Address.City = "Springfield";
 			patient.PatientEmployer.Name = "Acme Tools";
@@ -61,8 +61,8 @@ namespace Rallato.POAssistTests
 		[Fact]
 		public void APatientsFamilyAndInsuranceComeFromItsRecords()
 		{
-			TestDatabase.Execute("INSERT INTO Pat_dat (PatId, FirstName, LastName, PrimProviderId, GuarantorId, IsGuarantor, PrimInsuredId, PrimMedInsuredId) VALUES (9201, 'Paul', 'Baker', 'DR1', 9201, 1, 9211, 9212)");
-			TestDatabase.Execute("INSERT INTO Pat_dat (PatId, FirstName, LastName, PrimProviderId, GuarantorId, PrimInsuredId) VALUES (9202, 'Kim', 'Baker', 'DR1', 9201, 9211)");
+			TestDatabase.Execute("INSERT INTO Pat_dat (PatId, FirstName, LastName, PrimProviderId, GuarantorId, IsGuarantor, PrimInsuredId, PrimMedInsuredId) VALUES (9201, 'Paul', 'Baker', 'DR01', 9201, 1, 9211, 9212)");
+			TestDatabase.Execute("INSERT INTO Pat_dat (PatId, FirstName, LastName, PrimProviderId, GuarantorId, PrimInsuredId) VALUES (9202, 'Kim', 'Baker', 'DR01', 9201, 9211)");
 			TestDatabase.Execute("INSERT INTO Ins_dat (InsId, InsCoName, InsuranceType) VALUES (9221, 'Delta Mutual', 0), (9222, 'Blue Shield', 1)");
 			TestDatabase.Execute("INSERT INTO Insured_dat (InsuredId, InsPlanId, InsPartyId, IdNum) VALUES (9211, 9221, 9201, 'DM-77'), (9212, 9222, 9201, 'BS-1')");
 
@@ -82,7 +82,7 @@ namespace Rallato.POAssistTests
 		[Fact]
 		public void APatientsReferralsAndAlertsFollowTheDatabase()
 		{
-			TestDatabase.Execute("INSERT INTO Pat_dat (PatId, FirstName, LastName, PrimProviderId, GuarantorId) VALUES (9251, 'Rae', 'Ferral', 'DR1', 9251)");
+			TestDatabase.Execute("INSERT INTO Pat_dat (PatId, FirstName, LastName, PrimProviderId, GuarantorId) VALUES (9251, 'Rae', 'Ferral', 'DR01', 9251)");
 			TestDatabase.Execute("INSERT INTO Referral_dat (ReferralId, FirstName, LastName, Type) VALUES (9252, 'Ned', 'Friend', 0), (9253, 'Ada', 'Earlier', 0)");
 			TestDatabase.Execute("INSERT INTO ReferralActs_dat (ReferralId, PatientId, Date, Type) VALUES (9253, 9251, '2025-01-05', 0), (9252, 9251, '2026-02-01', 0)");
 			Patient patient = new Patient(9251);
@@ -103,7 +103,7 @@ namespace Rallato.POAssistTests
 		[Fact]
 		public void APatientLockedByAnotherWorkstationIsNotUpdated()
 		{
-			TestDatabase.Execute("INSERT INTO Pat_dat (PatId, FirstName, LastName, PrimProviderId) VALUES (9261, 'Lou', 'Locke', 'DR1')");
+			TestDatabase.Execute("INSERT INTO Pat_dat (PatId, FirstName, LastName, PrimProviderId) VALUES (9261, 'Lou', 'Locke', 'DR01')");
 			Patient patient = new Patient(9261);
 			Assert.True(patient.BeginEdit());
 			patient.CancelEdit();

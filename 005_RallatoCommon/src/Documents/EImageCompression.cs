@@ -7,6 +7,8 @@ namespace Rallato.Common.Documents {
 	  PrefectQuality = 100,
 	  NearPerfectQuality = 90,
 	  HighCompression = 70,
-	  MaximumCompression = 50
+	  MaximumCompression = 50,
+
+	  NOT_YET_INITIALIZED = Invalid
 	};
 }

@@ -9,6 +9,7 @@ namespace Rallato.Common.Documents {
     Right,
     EntireMouth,
     Inner,
-    Outer
+    Outer,
+    Landscape
   }
 }

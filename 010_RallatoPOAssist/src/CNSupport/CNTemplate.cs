@@ -214,16 +214,18 @@ namespace Rallato.POAssist.CNSupport
 
 		/// <summary>
 		/// Reverse of DisplayText: each ~description~ label is turned back into its ~id~ marker.
-		/// Prompts is read after RawText is set, so an unparsed template parses here first, and
-		/// that parse overwrites the new RawText.
+		/// Prompts is read before RawText is set, since reading it may parse the stored XML, and
+		/// that parse would overwrite the new RawText.
 		/// </summary>
 		public void RegenerateRawText(string displayText)
 		{
+			CNPrompt[] prompts = Prompts;
+
 			// Set the RawText to the new value presented
 			RawText = displayText;
 			
 			// Now discover and update the Prompts
-			foreach (CNPrompt subPrompt in Prompts)
+			foreach (CNPrompt subPrompt in prompts)
 			{
 				// Any prompts that were altered need to be included as a new referenced prompt on 
 				// the new CN Template

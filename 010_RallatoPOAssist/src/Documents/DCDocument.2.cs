@@ -1,5 +1,3 @@
-using TemplateEngine.GuesstimateEngine2;
-using PracticeRepository;
 using System.IO;
 using System.Text;
 
@@ -177,6 +175,9 @@ namespace Rallato.POAssist.Documents
                             case Rallato.Common.Documents.EDocumentFormat.DCXMLContainer:
                             case Rallato.Common.Documents.EDocumentFormat.RichText:
                             case Rallato.Common.Documents.EDocumentFormat.Text:
+                            case Rallato.Common.Documents.EDocumentFormat.HTML:
+                            case Rallato.Common.Documents.EDocumentFormat.CDA:
+                            case Rallato.Common.Documents.EDocumentFormat.CCDA:
                                 currentPage.PageData = pageEntry.InflateToString3(System.Text.Encoding.ASCII.EncodingName);
                                 break;
                             default:
@@ -319,6 +320,9 @@ namespace Rallato.POAssist.Documents
                         case Rallato.Common.Documents.EDocumentFormat.DCXMLContainer:
                         case Rallato.Common.Documents.EDocumentFormat.RichText:
                         case Rallato.Common.Documents.EDocumentFormat.Text:
+                        case Rallato.Common.Documents.EDocumentFormat.HTML:
+                        case Rallato.Common.Documents.EDocumentFormat.CDA:
+                        case Rallato.Common.Documents.EDocumentFormat.CCDA:
 
                             zip.AppendAnsi(Patient.itostring(pageNumber, 36) + DC_PAGE_EXTENSION, (string)page.PageData);
 

@@ -1,6 +1,5 @@
 using System;
 using Rallato.PORep.Documents;
-using Rallato.POAssist.DBHelper;
 using Rallato.XMLEngine;
 
 namespace Rallato.POAssist.Documents

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing.Drawing2D;
 
-using PORDatabaseManager;
 using Rallato.Common;
 using Rallato.Common.Documents;
 using Rallato.Shared.Legacy;
@@ -33,7 +32,7 @@ namespace Rallato.POAssist.Documents
 		{
 			_suspender = new POEventSuspender(this);
 			_manager = manager;
-			_manager.InfoChangedEvent += new Rallato.Common.InfoChanged(Manager_InfoChangedEvent);
+			_manager.InfoChangedEvent += new Rallato.POAssist.InfoChanged(Manager_InfoChangedEvent);
 			FilterType = filterType;
 		}
 	
@@ -683,7 +682,7 @@ namespace Rallato.POAssist.Documents
 		
 		#region IPOEvents Members and Edit Notice
 
-		public event Rallato.Common.InfoChanged InfoChangedEvent;
+		public event Rallato.POAssist.InfoChanged InfoChangedEvent;
 		public void OnInfoChanged(POAEventArgs e)
 		{
 			if (InfoChangedEvent != null)
@@ -701,7 +700,7 @@ namespace Rallato.POAssist.Documents
 			}
 		}
 
-		public event Rallato.Common.CancelablePOAssistEventHandler InfoChangingEvent;
+		public event Rallato.POAssist.CancelablePOAssistEventHandler InfoChangingEvent;
 		public void OnInfoChanging(POAssistCancelEventArgs e)
 		{
 			if (InfoChangingEvent != null)

@@ -272,6 +272,8 @@ CREATE TABLE `ProcCode_dat` (
   `AdditionalCodesFlag` INT NOT NULL DEFAULT 0,
   `PaintId` INT NOT NULL DEFAULT 0,
   `CopyNoteTo` INT NOT NULL DEFAULT 0,
+  `ChartShow` SMALLINT NOT NULL DEFAULT 0,
+  `MultiCodeEnabled` TINYINT(1) NOT NULL DEFAULT 0,
   PRIMARY KEY (`CodeId`)
 );
 
@@ -558,6 +560,7 @@ CREATE TABLE `DefDiagCat_dat` (
   `Description` VARCHAR(255) NULL,
   PRIMARY KEY (`Type`, `DefId`)
 );
+
 
 CREATE TABLE `DCDocument_dat` (
   `DocId` INT NOT NULL AUTO_INCREMENT,

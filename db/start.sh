@@ -31,27 +31,40 @@ SQL
 mariadb --no-defaults -uroot --socket="$SOCK" pelnero < "$HERE/schema.sql"
 mariadb --no-defaults -uroot --socket="$SOCK" pelnero < "$HERE/sample.sql"
 
-# The connection string goes into [Database] of PELNERO.INI; other lines are kept.
+# The connection string goes into [Database] of PELNERO.INI, and the data folder (pictures, documents)
+# into [General] DBPath unless one is set; other lines are kept.
 INI="$PELNERO_HOME/PELNERO.INI"
 mkdir -p "$PELNERO_HOME"; touch "$INI"
 CONN="Server=127.0.0.1;Port=$PORT;Database=pelnero;User ID=pelnero;Password=pelnero;"
-python3 - "$INI" "$CONN" <<'PY'
-import sys, re
-path, conn = sys.argv[1], sys.argv[2]
+python3 - "$INI" "$CONN" "$PELNERO_HOME/Data" <<'PY'
+import sys, re, os
+path, conn, data = sys.argv[1], sys.argv[2], sys.argv[3]
 lines = open(path).read().splitlines()
-out, section, done = [], None, False
-for ln in lines:
-    m = re.match(r'\s*\[(.*)\]\s*$', ln)
-    if m:
-        if section == 'database' and not done:
-            out.append('ConnectionString=' + conn); done = True
-        section = m.group(1).strip().lower()
-    elif section == 'database' and ln.strip().lower().startswith('connectionstring'):
-        continue
-    out.append(ln)
-if not done:
-    if section != 'database':
-        out.append('[Database]')
-    out.append('ConnectionString=' + conn)
-open(path, 'w').write('\n'.join(out) + '\n')
+
+def set_value(lines, section, key, value, replace):
+    out, current, done = [], None, False
+    for ln in lines:
+        m = re.match(r'\s*\[(.*)\]\s*$', ln)
+        if m:
+            if current == section.lower() and not done:
+                out.append(key + '=' + value); done = True
+            current = m.group(1).strip().lower()
+        elif current == section.lower() and ln.split('=')[0].strip().lower() == key.lower():
+            if not replace:
+                done = True
+            else:
+                continue
+        out.append(ln)
+    if not done:
+        if current != section.lower():
+            out.append('[' + section + ']')
+        out.append(key + '=' + value)
+    return out
+
+lines = set_value(lines, 'Database', 'ConnectionString', conn, True)
+lines = set_value(lines, 'General', 'DBPath', data, False)
+open(path, 'w').write('\n'.join(lines) + '\n')
+dbpath = [l.split('=', 1)[1] for l in lines if l.lower().startswith('dbpath=')][0]
+for sub in ('PatPict', 'DocFiles'):
+    os.makedirs(os.path.join(dbpath, sub), exist_ok=True)
 PY

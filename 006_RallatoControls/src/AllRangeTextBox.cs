@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using Rallato.Strings;
-using Rallato.Tracing;
 
 namespace Rallato.Controls
 {

@@ -7,9 +7,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 
 using Rallato.Strings;
-using Rallato.Tracing;
 using Rallato.Imaging;
-using Rallato.Drawing;
 using Rallato.Controls;
 
 namespace Rallato.Controls

@@ -12,6 +12,8 @@ using Rallato.PORep;
 using Rallato.PORep.Practice;
 using Rallato.POAssist;
 
+using POACollection = Rallato.POAssist.POACollection;
+
 namespace Rallato.Controls
 {
 	/// <summary>

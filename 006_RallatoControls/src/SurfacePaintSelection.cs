@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Rallato.Persist.Common;
 using Rallato.Controls;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinEditors;

@@ -1,7 +1,6 @@
 using System;
 using Microsoft.Ink;
 using Infragistics.Shared;
-using Persist;
 
 
 namespace Rallato.Controls.Notation

@@ -1,6 +1,5 @@
 using Microsoft.Ink;
 using Infragistics.Shared;
-using Persist;
 
 
 namespace Rallato.Controls.Notation

@@ -12,7 +12,6 @@ using Infragistics.Win.UltraWinEditors;
 
 using System.Security.Permissions;
 
-using Persist;
 
 using Rallato.Shared.Nondb;
 

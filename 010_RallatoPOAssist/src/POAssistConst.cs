@@ -37,7 +37,8 @@ namespace Rallato.POAssist
 		Undefined = 0,
 		USA,
 		Canada,
-		Australia
+		Australia,
+		USCanada = USA
 	}
 
 	/// <summary>

@@ -1,10 +1,15 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 
 namespace Rallato.PORep
 {
 	public enum EMetaDataType
 	{
-		DataUIGridColumns = 0
+		DataUIGridColumns = 0,
+
+		UltraGrid = DataUIGridColumns
 	}
 
 	/// <summary>Answers what a grid needs to show a list of these objects.</summary>
@@ -13,69 +18,121 @@ namespace Rallato.PORep
 		object QueryMetaData(EMetaDataType type);
 	}
 
-	public enum EDefaultColumnState
+	/// <summary>How a grid column starts out; Invisible is the bit the grid sets and clears.</summary>
+	[Serializable]
+	public enum EDefaultColumnState : byte
 	{
-		XSelect = 0,
-		XHidden
+		DGC_DEFAULT_SHOW = 0,
+		Invisible = 1,
+		NoCrop = 2,
+
+		XSelect = DGC_DEFAULT_SHOW,
+		XHidden = Invisible
 	}
 
+	[Serializable]
 	public enum EColumnHAlign
 	{
 		Left = 0,
+		Center,
 		Right
 	}
 
-	/// <summary>One grid column: the property it shows, its caption, state, width and order.</summary>
-	public class DUGMetaDataElement
+	/// <summary>
+	/// One grid column: the data column it shows, its caption, its state, width and place in the row
+	/// layout (origin and span, in cells).
+	/// </summary>
+	[Serializable]
+	public class DUGMetaDataElement : IComparable
 	{
-		private readonly string m_property;
-		private readonly string m_caption;
-		private readonly EDefaultColumnState m_state;
-		private readonly int m_width;
-		private readonly int m_minWidth;
-		private readonly int m_maxWidth;
-		private readonly int m_order;
-		private readonly int m_sort;
+		private readonly string m_dataColumnName;
+		private readonly string m_columnAlias;
+		private EDefaultColumnState m_columnState;
+		private int m_width;
+		private int m_spanX;
+		private int m_spanY;
+		private int m_originX;
+		private int m_originY;
 		private readonly EColumnHAlign m_align;
 
-		public DUGMetaDataElement(string property, string caption, EDefaultColumnState state, int width,
-			int minWidth, int maxWidth, int order, int sort)
-			: this(property, caption, state, width, minWidth, maxWidth, order, sort, EColumnHAlign.Left)
+		public DUGMetaDataElement(string dataColumnName, string columnAlias, EDefaultColumnState columnState, int originX, int width)
+			: this(dataColumnName, columnAlias, columnState, width, 1, 1, originX, 0)
 		{
 		}
 
-		public DUGMetaDataElement(string property, string caption, EDefaultColumnState state, int width,
-			int minWidth, int maxWidth, int order, int sort, EColumnHAlign align)
+		public DUGMetaDataElement(string dataColumnName, string columnAlias, EDefaultColumnState columnState, int width,
+			int spanX, int spanY, int originX, int originY)
+			: this(dataColumnName, columnAlias, columnState, width, spanX, spanY, originX, originY, EColumnHAlign.Left)
 		{
-			m_property = property;
-			m_caption = caption;
-			m_state = state;
+		}
+
+		public DUGMetaDataElement(string dataColumnName, string columnAlias, EDefaultColumnState columnState, int width,
+			int spanX, int spanY, int originX, int originY, EColumnHAlign align)
+		{
+			m_dataColumnName = dataColumnName;
+			m_columnAlias = columnAlias;
+			m_columnState = columnState;
 			m_width = width;
-			m_minWidth = minWidth;
-			m_maxWidth = maxWidth;
-			m_order = order;
-			m_sort = sort;
+			m_spanX = spanX;
+			m_spanY = spanY;
+			m_originX = originX;
+			m_originY = originY;
 			m_align = align;
 		}
 
-		public string Property { get { return m_property; } }
-		public string Caption { get { return m_caption; } }
-		public EDefaultColumnState State { get { return m_state; } }
-		public int Width { get { return m_width; } }
-		public int Order { get { return m_order; } }
-		public EColumnHAlign Align { get { return m_align; } }
-	}
+		public string DataColumnName { get { return m_dataColumnName; } }
+		public string ColumnAlias { get { return m_columnAlias; } }
+		public EDefaultColumnState ColumnState { get { return m_columnState; } set { m_columnState = value; } }
+		public int Width { get { return m_width; } set { m_width = value; } }
+		public int SpanX { get { return m_spanX; } set { m_spanX = value; } }
+		public int SpanY { get { return m_spanY; } set { m_spanY = value; } }
+		public int OriginX { get { return m_originX; } set { m_originX = value; } }
+		public int OriginY { get { return m_originY; } set { m_originY = value; } }
 
-	/// <summary>The grid columns of one layout, by name.</summary>
-	public class DUGMetaData : List<DUGMetaDataElement>
-	{
-		private readonly string m_layoutName;
-
-		public DUGMetaData(string layoutName)
+		public Infragistics.Win.HAlign HAlign
 		{
-			m_layoutName = layoutName;
+			get { return (Infragistics.Win.HAlign)Enum.Parse(typeof(Infragistics.Win.HAlign), m_align.ToString()); }
 		}
 
-		public string LayoutName { get { return m_layoutName; } }
+		/// <summary>Row-layout order: by row, then by column.</summary>
+		public int CompareTo(object other)
+		{
+			DUGMetaDataElement element = (DUGMetaDataElement)other;
+			return m_originY != element.m_originY ? m_originY.CompareTo(element.m_originY) : m_originX.CompareTo(element.m_originX);
+		}
+
+		public override string ToString()
+		{
+			return m_columnAlias;
+		}
+	}
+
+	/// <summary>The grid columns of one layout; Key names the layout.</summary>
+	[Serializable]
+	public class DUGMetaData : List<DUGMetaDataElement>
+	{
+		private readonly string m_key;
+
+		public DUGMetaData(string key)
+		{
+			m_key = key;
+		}
+
+		public string Key { get { return m_key; } }
+
+		public DUGMetaDataElement GetElementByColumnName(string dataColumnName)
+		{
+			return Find(e => e.DataColumnName == dataColumnName);
+		}
+
+		/// <summary>A copy that shares nothing with this one.</summary>
+		public object DeepClone()
+		{
+			MemoryStream stream = new MemoryStream();
+			BinaryFormatter formatter = new BinaryFormatter();
+			formatter.Serialize(stream, this);
+			stream.Position = 0;
+			return formatter.Deserialize(stream);
+		}
 	}
 }

@@ -37,6 +37,8 @@ namespace Rallato.PORep
 		private EAdditionalCodesFlag m_additionalCodesFlag;
 		private EPaintType m_paintId;
 		private ECopyProcedureCodeNoteTo m_copyNoteTo;
+		private short m_chartShow;
+		private bool m_multiCodeEnabled;
 
 		public ProcedureCodeRecord()
 		{
@@ -418,6 +420,34 @@ namespace Rallato.PORep
 				{
 					Dirty = true;
 					m_copyNoteTo = value;
+				}
+			}
+		}
+
+		[ColumnMapping("ChartShow")]
+		public short ChartShow
+		{
+			get { return m_chartShow; }
+			set
+			{
+				if (m_chartShow != value)
+				{
+					Dirty = true;
+					m_chartShow = value;
+				}
+			}
+		}
+
+		[ColumnMapping("MultiCodeEnabled")]
+		public bool MultiCodeEnabled
+		{
+			get { return m_multiCodeEnabled; }
+			set
+			{
+				if (m_multiCodeEnabled != value)
+				{
+					Dirty = true;
+					m_multiCodeEnabled = value;
 				}
 			}
 		}

@@ -1,6 +1,7 @@
 using System;
 using Rallato.Persist;
 using Rallato.Persist.Core;
+using Rallato.PORep;
 
 namespace Rallato.PORep.Practice
 {
@@ -8,7 +9,7 @@ namespace Rallato.PORep.Practice
 	/// A provider or staff member, keyed by a code of up to four characters.
 	/// </summary>
 	[TableMapping("RscProv_dat")]
-	public class ProviderRecord : Persistent
+	public class ProviderRecord : Persistent, IMetaDataCollection
 	{
 		private string m_providerId = "";
 		private string m_first = "";
@@ -275,6 +276,16 @@ namespace Rallato.PORep.Practice
 					m_nonPerson = value;
 				}
 			}
+		}
+
+		/// <summary>The columns of a provider list: code, name and status.</summary>
+		public object QueryMetaData(EMetaDataType type)
+		{
+			DUGMetaData metaData = new DUGMetaData(GetType().ToString());
+			metaData.Add(new DUGMetaDataElement("ProviderId", "ID", EDefaultColumnState.DGC_DEFAULT_SHOW, 0, 45));
+			metaData.Add(new DUGMetaDataElement("Name_LFM", "Name", EDefaultColumnState.DGC_DEFAULT_SHOW, 1, 160));
+			metaData.Add(new DUGMetaDataElement("StatusString", "Status", EDefaultColumnState.DGC_DEFAULT_SHOW, 2, 60));
+			return metaData;
 		}
 
 		public string Name_FML

@@ -33,6 +33,22 @@ namespace Microsoft.Ink
 	{
 		private readonly Strokes m_strokes = new Strokes();
 
+		internal event EventHandler Changed;
+
+		internal Stroke AddStroke(Point[] points)
+		{
+			Stroke stroke = new Stroke(points);
+			m_strokes.Add(stroke);
+			return stroke;
+		}
+
+		public void DeleteStrokes()
+		{
+			m_strokes.Clear();
+			if (Changed != null)
+				Changed(this, EventArgs.Empty);
+		}
+
 		public Strokes Strokes
 		{
 			get { return m_strokes; }

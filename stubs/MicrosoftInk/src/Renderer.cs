@@ -13,6 +13,22 @@ namespace Microsoft.Ink
 			m_view.Scale(scaleX, scaleY, MatrixOrder.Append);
 		}
 
+		public void SetViewTransform(Matrix viewTransform)
+		{
+			m_view.Reset();
+			m_view.Multiply(viewTransform);
+		}
+
+		/// <summary>Points on the control as ink-space points, through the inverse of the view.</summary>
+		internal Point[] ToInkSpace(Point[] points)
+		{
+			Matrix inverse = m_view.Clone();
+			if (inverse.IsInvertible)
+				inverse.Invert();
+			inverse.TransformPoints(points);
+			return points;
+		}
+
 		public void Draw(Graphics g, Strokes strokes)
 		{
 			GraphicsState state = g.Save();

@@ -1,0 +1,132 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Windows.Forms;
+
+namespace Rallato.Customizer
+{
+	public enum ECustomizationType
+	{
+		CtUserTemplate = 0
+	}
+
+	/// <summary>What kind of customization is being saved or applied.</summary>
+	public class CustomizationInfo
+	{
+		private readonly ECustomizationType m_type;
+
+		public CustomizationInfo(ECustomizationType type)
+		{
+			m_type = type;
+		}
+
+		public ECustomizationType Type
+		{
+			get { return m_type; }
+		}
+	}
+
+	/// <summary>A form or control that saves its layout for each user and applies it again.</summary>
+	public interface ICustomizable
+	{
+		string LookupKey { get; }
+		bool SkipSave(CustomizationInfo CustInfo);
+		object GetSaveSetting(CustomizationInfo CustInfo);
+		void ApplyResourceSetting(CustomizationInfo CustInfo, object savedSettings);
+	}
+
+	/// <summary>Named settings of one customizable object.</summary>
+	[Serializable]
+	public class CustomizerCollection
+	{
+		private readonly Dictionary<string, object> m_items = new Dictionary<string, object>();
+
+		public CustomizerCollection()
+		{
+		}
+
+		public void AddItem(string key, object value)
+		{
+			m_items[key] = value;
+		}
+
+		/// <summary>The setting saved under the key, or null.</summary>
+		public object GetItem(string key)
+		{
+			object value;
+			return m_items.TryGetValue(key, out value) ? value : null;
+		}
+	}
+
+	/// <summary>A list that can be saved among the settings.</summary>
+	[Serializable]
+	public class CustomizerArrayList : ArrayList
+	{
+	}
+
+	/// <summary>
+	/// Saves the settings of a control and of every ICustomizable control inside it, for one user,
+	/// in the user's customization file beside PELNERO.INI, and applies them again.
+	/// </summary>
+	public static class Customization
+	{
+		private static readonly CustomizationInfo m_userTemplate = new CustomizationInfo(ECustomizationType.CtUserTemplate);
+
+		private static string FileName(string a_user)
+		{
+			string home = Environment.GetEnvironmentVariable("PELNERO_HOME");
+			if (string.IsNullOrEmpty(home))
+				home = AppDomain.CurrentDomain.BaseDirectory;
+			string user = string.IsNullOrEmpty(a_user) ? "default" : a_user.Trim();
+			foreach (char bad in Path.GetInvalidFileNameChars())
+				user = user.Replace(bad, '_');
+			return Path.Combine(home, "Customize_" + user + ".dat");
+		}
+
+		private static IEnumerable<ICustomizable> Customizables(object a_root)
+		{
+			if (a_root is ICustomizable)
+				yield return (ICustomizable)a_root;
+			Control control = a_root as Control;
+			if (control == null)
+				yield break;
+			foreach (Control child in control.Controls)
+				foreach (ICustomizable found in Customizables(child))
+					yield return found;
+		}
+
+		private static Dictionary<string, object> Load(string a_user)
+		{
+			string file = FileName(a_user);
+			if (!File.Exists(file))
+				return new Dictionary<string, object>();
+			using (FileStream stream = File.OpenRead(file))
+				return (Dictionary<string, object>)new BinaryFormatter().Deserialize(stream);
+		}
+
+		public static void Save(string a_user, object a_root)
+		{
+			Dictionary<string, object> settings = Load(a_user);
+			foreach (ICustomizable customizable in Customizables(a_root))
+			{
+				if (!customizable.SkipSave(m_userTemplate))
+					settings[customizable.LookupKey] = customizable.GetSaveSetting(m_userTemplate);
+			}
+			using (FileStream stream = File.Create(FileName(a_user)))
+				new BinaryFormatter().Serialize(stream, settings);
+		}
+
+		public static void Apply(string a_user, object a_root)
+		{
+			Dictionary<string, object> settings = Load(a_user);
+			foreach (ICustomizable customizable in Customizables(a_root))
+			{
+				object saved;
+				if (settings.TryGetValue(customizable.LookupKey, out saved) && saved != null)
+					customizable.ApplyResourceSetting(m_userTemplate, saved);
+			}
+		}
+	}
+}

@@ -1,0 +1,1 @@
+namespace Infragistics.Win { public enum HAlign { Default, Left, Center, Right } }

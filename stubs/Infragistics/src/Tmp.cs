@@ -1,1 +1,0 @@
-namespace Infragistics.Win { public enum HAlign { Default, Left, Center, Right } }

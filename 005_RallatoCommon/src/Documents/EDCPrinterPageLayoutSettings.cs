@@ -6,6 +6,11 @@ namespace Rallato.Common.Documents {
 		Invalid = 0,
 		FitToPage,
 		OneThirdPage,
-		ActualSize
+		ActualSize,
+		Landscape,
+		DC_PRINTER_PAGE_MAXIMIZE_AND_REMOVE_WHITESPACE,
+		Fit2Page = FitToPage,
+		PagesPerSheetThree = OneThirdPage,
+		DC_PRINTER_PAGE_MAXIMIZE_BY_ENLARGING = FitToPage
 	}
 }

@@ -15,9 +15,9 @@ namespace Rallato.Shared.Nondb
 			return Rallato.BizRules.RegFuncs.GetPrivateProfileEntry(a_section, a_key, a_default);
 		}
 
-		public static int GetAppSettingsInt(string a_section, string a_key, int a_default)
+		public static uint GetAppSettingsInt(string a_section, string a_key, uint a_default)
 		{
-			return Rallato.BizRules.RegFuncs.GetPrivateProfileEntry(a_section, a_key, a_default);
+			return (uint)Rallato.BizRules.RegFuncs.GetPrivateProfileEntry(a_section, a_key, (int)a_default);
 		}
 
 		public static bool GetAppSettingsBool(string a_section, string a_key, bool a_default)

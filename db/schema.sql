@@ -599,6 +599,11 @@ CREATE TABLE `DocCategory_dat` (
 CREATE TABLE `Signature_dat` (
   `SignatureId` INT NOT NULL AUTO_INCREMENT,
   `SignedDate` DATETIME NULL,
+  `Data` LONGBLOB NULL,
+  `Width` INT NOT NULL DEFAULT 0,
+  `Height` INT NOT NULL DEFAULT 0,
+  `DataType` INT NOT NULL DEFAULT 0,
+  `SignerName` VARCHAR(100) NULL,
   PRIMARY KEY (`SignatureId`)
 );
 

@@ -5,6 +5,11 @@ namespace Rallato.Common {
   public enum ESignatureDataType {
     Undefined = 0,
     InkStrokes,
-    Bitmap
+    Bitmap,
+    None = Undefined,
+    Wacom = InkStrokes,
+    Ink = InkStrokes,
+    GIF = Bitmap,
+    Signature = Bitmap
   }
 }

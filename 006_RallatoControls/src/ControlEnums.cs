@@ -6,7 +6,12 @@ namespace Rallato.Controls
 	public enum ERallatoBackgroundStyle
 	{
 		PelneroStyle = 0,
-		WindowsStyle
+		WindowsStyle,
+		Gradient = PelneroStyle,
+		GradientFill = PelneroStyle,
+		GradientRectangle = PelneroStyle,
+		ShinyGradient = PelneroStyle,
+		Solid = WindowsStyle
 	}
 
 	/// <summary>Where a group box shows its title.</summary>
@@ -15,7 +20,11 @@ namespace Rallato.Controls
 		Top = 0,
 		Bottom,
 		Left,
-		Right
+		Right,
+		Up,
+		Down,
+		Hide,
+		Horizontal = Top
 	}
 
 	/// <summary>What a node of the procedure-code tree holds (kept in its Tag).</summary>

@@ -24,7 +24,19 @@ namespace Rallato.Imaging
 		IncreaseContrast,
 		DecreaseContrast,
 		MakeDarker,
-		MakeLighter
+		MakeLighter,
+		cvSaturate = Saturate,
+		cvDesaturate = Desaturate,
+		cvBlue = MoreBlue,
+		cvRed = MoreRed,
+		cvGreen = MoreGreen,
+		cvYellow = MoreYellow,
+		cvCyan = MoreCyan,
+		cvMagenta = MoreMagenta,
+		cvContrastInc = IncreaseContrast,
+		cvContrastDec = DecreaseContrast,
+		cvLighter = MakeLighter,
+		cvDarker = MakeDarker
 	}
 
 	/// <summary>

@@ -13,6 +13,10 @@ namespace Rallato.POAssist
 		ObjectCleared,
 		NewObjectSelected,
 		SpecificDataModified,
+		Add,
+		Delete,
+		Modify,
+		DBModified
 	};
 
 	public enum EValidationOperation

@@ -40,7 +40,13 @@ namespace Rallato.POAssist
 		NotInValidStateForAddition,
 		DataLenghtExceededAllowed,
 		UpdateFailedBecauseRecordWasDeleted,
-		RecordWasInUse
+		RecordWasInUse,
+		CanceledWarning,
+		Created,
+		Resurrected,
+		SuccessRequiresNetworkRefresh,
+		keResultNoActionRequired,
+		keResultSucceed = Success
 	};
 
 	public enum EDBAdditionalInformation
@@ -55,7 +61,8 @@ namespace Rallato.POAssist
 		AutopaymentProviderDiffers,
 		RecordLimitExeceded,
 		DatabaseConstraintFailed,
-		InvalidFileFormat
+		InvalidFileFormat,
+		keADOwnershipUpdateFailed
 
 	};
 }

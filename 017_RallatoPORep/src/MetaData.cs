@@ -9,7 +9,8 @@ namespace Rallato.PORep
 	{
 		DataUIGridColumns = 0,
 
-		UltraGrid = DataUIGridColumns
+		UltraGrid = DataUIGridColumns,
+		mdtGridOnly = DataUIGridColumns
 	}
 
 	/// <summary>Answers what a grid needs to show a list of these objects.</summary>
@@ -27,7 +28,8 @@ namespace Rallato.PORep
 		NoCrop = 2,
 
 		XSelect = DGC_DEFAULT_SHOW,
-		XHidden = Invisible
+		XHidden = Invisible,
+		Required
 	}
 
 	[Serializable]

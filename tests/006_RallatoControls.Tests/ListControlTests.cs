@@ -178,6 +178,7 @@ namespace Rallato.ControlsTests
 		{
 			public byte[] Strokes;
 			public PMTS.PMTSTo3rdParty.Interfaces.Signature.IESignReturnObject GetSignature() { return this; }
+			public bool Connected { get { return true; } }
 			public PMTS.PMTSTo3rdParty.Interfaces.Signature.ESignReturnObjectType ReturnType { get { return PMTS.PMTSTo3rdParty.Interfaces.Signature.ESignReturnObjectType.Ink; } }
 			public object Signature { get { return Strokes; } }
 			public Size Size { get { return new Size(100, 40); } }

@@ -9,6 +9,7 @@ namespace Rallato.Common.Documents {
 	  HighCompression = 70,
 	  MaximumCompression = 50,
 
-	  NOT_YET_INITIALIZED = Invalid
+	  NOT_YET_INITIALIZED = Invalid,
+	  Lossless = PrefectQuality
 	};
 }

@@ -10,6 +10,9 @@ namespace Rallato.Common.Documents {
     EntireMouth,
     Inner,
     Outer,
-    Landscape
+    Landscape,
+    Mirror,
+    Inverted,
+    Occlusal
   }
 }

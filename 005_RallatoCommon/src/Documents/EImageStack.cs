@@ -6,6 +6,8 @@ namespace Rallato.Common.Documents {
 	  Invalid = -1,
 	  ImagePushed = 0,
 	  ImagePoped,
-	  StackCleared
+	  StackCleared,
+	  ImageChanged,
+	  OriginalImageSet
 	};
 }

@@ -8,7 +8,9 @@ namespace Rallato.POAssist.Documents
 		Invalid = 0,
 		BySingleEntity,
 		ByEntitySearchRange,
-		ByFamily
+		ByFamily,
+		CustomRange = ByEntitySearchRange,
+		Advanced
 	}
 
 	/// <summary>
@@ -23,7 +25,13 @@ namespace Rallato.POAssist.Documents
 		ReferredTo = 4,
 		ReferredBy = 8,
 		DentalCarrier = 16,
-		MedicalCarrier = 32
+		MedicalCarrier = 32,
+		PatientsProvider = Provider,
+		PatientsEmployer = Employer,
+		PatientsReferralSource = ReferredBy,
+		PatientsReferredByDestination = ReferredTo,
+		PatientsDentalInsurance = DentalCarrier,
+		PatientsMedicalInsurance = MedicalCarrier
 	}
 
 	public interface IGenericAnnotationRecord

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
@@ -57,6 +58,23 @@ namespace Rallato.Customizer
 		{
 			object value;
 			return m_items.TryGetValue(key, out value) ? value : null;
+		}
+
+		/// <summary>Keeps a form's place and size (its normal ones when it is maximized or minimized).</summary>
+		public void AddFormPosAndSize(string key, Form form)
+		{
+			m_items[key] = form.WindowState == FormWindowState.Normal ? form.Bounds : form.RestoreBounds;
+		}
+
+		/// <summary>Puts a form back where AddFormPosAndSize found it, when anything was kept under the key.</summary>
+		public void ApplyFormPosAndSize(string key, Form form)
+		{
+			object bounds = GetItem(key);
+			if (bounds is Rectangle)
+			{
+				form.StartPosition = FormStartPosition.Manual;
+				form.Bounds = (Rectangle)bounds;
+			}
 		}
 	}
 

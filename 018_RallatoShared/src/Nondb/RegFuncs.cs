@@ -40,6 +40,17 @@ namespace Rallato.Shared.Nondb
 			return Rallato.BizRules.RegFuncs.WritePrivateProfileEntry(a_section, a_key, a_value.ToString());
 		}
 
+		public static bool WriteAppSettings(string a_section, string a_key, bool a_value)
+		{
+			return Rallato.BizRules.RegFuncs.WritePrivateProfileEntry(a_section, a_key, a_value);
+		}
+
+		/// <summary>An enum setting is written as its number.</summary>
+		public static bool WriteAppSettings(string a_section, string a_key, Enum a_value)
+		{
+			return WriteAppSettings(a_section, a_key, Convert.ToInt32(a_value));
+		}
+
 		public static string GetInfString(string a_section, string a_key, string a_default)
 		{
 			return Rallato.BizRules.InfFuncs.GetPrivateInfEntry(a_section, a_key, a_default);

@@ -21,5 +21,6 @@ namespace PMTS.PMTSTo3rdParty.Interfaces.Signature
 	public interface IESignatureDevice
 	{
 		IESignReturnObject GetSignature();
+		bool Connected { get; }
 	}
 }

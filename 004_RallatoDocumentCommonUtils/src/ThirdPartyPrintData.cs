@@ -1,10 +1,7 @@
 using Rallato.Document.CommonUtils.HelperForms;
-using Rallato.Forms;
 using Rallato.POAssist.Documents;
 using Rallato.Document.CommonUtils.Settings;
 using Rallato.Common.Documents;
-using Rallato.Common.LoggerService;
-using Rallato.Persist.Common;
 
 namespace Rallato.Document.CommonUtils
 {

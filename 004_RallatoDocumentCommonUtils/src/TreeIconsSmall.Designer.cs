@@ -8,7 +8,7 @@ namespace Rallato.Document.CommonUtils {
     // with the /str option, or rebuild your VS project.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "2.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    internal class TreeIconsSmall {
+    internal partial class TreeIconsSmall {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

@@ -42,10 +42,10 @@ namespace Rallato.POAssist
 		UpdateFailedBecauseRecordWasDeleted,
 		RecordWasInUse,
 		CanceledWarning,
-		Created,
 		Resurrected,
 		SuccessRequiresNetworkRefresh,
 		keResultNoActionRequired,
+		Created = Success,
 		keResultSucceed = Success
 	};
 

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Rallato.Shared.Forms;
 using Rallato.Shared.Nondb;
-using MELSADEX.MELSADEXTo3rdParty.Interfaces.Signature;
+using PMTS.PMTSTo3rdParty.Interfaces.Signature;
 
 namespace Rallato.Document.CommonUtils.Controls
 {

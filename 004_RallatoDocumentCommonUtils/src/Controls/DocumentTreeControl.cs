@@ -21,6 +21,7 @@ using Rallato.POAssist;
 using Rallato.POAssist.Documents;
 using Rallato.ReportEngine;
 using Rallato.Shared.Legacy;
+using Insurance = Rallato.POAssist.Insurance;
 
 namespace Rallato.Document.CommonUtils.Controls
 {

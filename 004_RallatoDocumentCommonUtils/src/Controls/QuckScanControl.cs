@@ -2,23 +2,13 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Rallato.CustomForms;
 using Rallato.POAssist.Documents;
-using Rallato.POAssist.Forms;
-using Rallato.Document.Controls;
 
 using Infragistics.Win;
 using Infragistics.Win.UltraWinToolbars;
 
-using VintaSoft.TwainDotNet;
-using VintaSoft.TwainDotNet.WinForms;
 
-using Rallato.Common.Logger;
-using Rallato.Common.Services;
-using Rallato.POAssist.Documents.ImageManipulation;
-using Rallato.Document.CommonUtils.Properties;
 using Infragistics.Win.Misc;
-using Rallato.Common.Images;
 
 namespace Rallato.Document.CommonUtils.Controls
 {
@@ -32,7 +22,8 @@ namespace Rallato.Document.CommonUtils.Controls
         TextWithImage = 1,
         Image = 2,
         GSImage = 3,
-        HRGSImage = 4
+        HRGSImage = 4,
+        ColorImage = TextWithImage
     }
     /// <summary>
     /// Receives the acquired images as a list of strings.

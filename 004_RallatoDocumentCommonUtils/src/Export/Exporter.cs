@@ -8,7 +8,6 @@ using System.Drawing.Imaging;
 using Rallato.Common.Documents;
 using Rallato.POAssist.Documents;
 using Rallato.POAssist;
-using Rallato.POAssist.Templates;
 
 using Rallato.Document.CommonUtils.Settings;
 using Rallato.Document.CommonUtils.Import;

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Rallato.Forms;
 
 namespace Rallato.Document.CommonUtils.HelperForms
 {

@@ -6,10 +6,7 @@ using System.Windows.Forms ;
 
 using Rallato.Controls ;
 using Rallato.Common.Documents ;
-using Rallato.Controls.Design;
 using Rallato.POAssist.Documents;
-using Rallato.POAssist.Documents.Interfaces;
-using Rallato.POAssist.Resources;
 
 namespace Rallato.Document.CommonUtils.HelperForms
 {

@@ -11,7 +11,6 @@ using Rallato.Shared.Legacy;
 using Rallato.POAssist;
 using Rallato.POAssist.Documents;
 using Rallato.Common.Documents;
-using Rallato.Common.Controls;
 using Rallato.Customizer;
 using Rallato.Document.CommonUtils.Settings;
 using Rallato.Document.CommonUtils.HelperForms;

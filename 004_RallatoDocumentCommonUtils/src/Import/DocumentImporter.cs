@@ -10,7 +10,6 @@ using Rallato.Shared.Legacy;
 using Rallato.Shared.Nondb;
 using Rallato.POAssist;
 using Rallato.POAssist.Documents;
-using Rallato.Common.Controls;
 using Rallato.Common.Documents;
 using Rallato.Customizer;
 using Rallato.Document.CommonUtils.HelperForms;

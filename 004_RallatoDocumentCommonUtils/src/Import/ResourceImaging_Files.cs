@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Rallato.Common.LoggerService;
-using Rallato.CustomForms;
 using Rallato.POAssist.Documents;
 
 namespace Rallato.Document.CommonUtils.Import
@@ -23,6 +21,7 @@ namespace Rallato.Document.CommonUtils.Import
         Invalid = 0x00,
         ImageFormats = 0x01,
         OLEDocumentTypes = 0x02,
-        ImageAndOleTypes = 0x03
+        ImageAndOleTypes = 0x03,
+        OLETypes = OLEDocumentTypes
     }
 }

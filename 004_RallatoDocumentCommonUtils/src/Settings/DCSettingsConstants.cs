@@ -18,7 +18,9 @@ namespace Rallato.Document.CommonUtils.Settings
         DisplaySortOrderChanged = 8,
         DocumentPathChanged = 16,
         ImageExportChanged = 32,
-        ImageCompressionChanged = 64
+        ImageCompressionChanged = 64,
+        SortOrder = DisplaySortOrderChanged,
+        EDCSCI_ColorChanged = DisplayColorChanged
     }
     public enum EZoomPreviewType
     {
@@ -33,7 +35,8 @@ namespace Rallato.Document.CommonUtils.Settings
         Invalid,
         Png,
         JPeg,
-        Bmp
+        Bmp,
+        Tiff
     }
     public enum EDowngrageImageResolution
     {
@@ -41,6 +44,7 @@ namespace Rallato.Document.CommonUtils.Settings
         Ask,
         DowngradeImage,
         DoNotDowngrade,
+        Normal_150_DPI = DowngradeImage
     }
 
     #endregion

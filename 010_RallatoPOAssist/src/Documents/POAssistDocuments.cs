@@ -9,8 +9,8 @@ namespace Rallato.POAssist.Documents
 		BySingleEntity,
 		ByEntitySearchRange,
 		ByFamily,
-		CustomRange = ByEntitySearchRange,
-		Advanced
+		Advanced,
+		CustomRange = ByEntitySearchRange
 	}
 
 	/// <summary>

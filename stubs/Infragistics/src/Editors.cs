@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinEditors
@@ -728,11 +729,14 @@ namespace Infragistics.Win.UltraWinEditors
 
 	/// <summary>
 	/// Shows a colour with its name; a click opens a colour dialog. Every colour change raises
-	/// ColorWin32Changed, ColorOleChanged and ColorHtmlChanged.
+	/// ColorWin32Changed, ColorOleChanged and ColorHtmlChanged. Until a colour is chosen or set,
+	/// the DefaultColor is shown.
 	/// </summary>
 	public class UltraColorPicker : Control, ISupportInitialize
 	{
 		private Color m_color = Color.Black;
+		private Color m_defaultColor = Color.Black;
+		private bool m_hasValue;
 
 		public event EventHandler ColorWin32Changed;
 
@@ -758,6 +762,54 @@ namespace Infragistics.Win.UltraWinEditors
 			set
 			{
 				SetColor(ColorTranslator.FromWin32(value));
+			}
+		}
+
+		/// <summary>
+		/// The colour, always a boxed Color. Setting a Color selects it, a string selects the
+		/// colour of that name (as Text), and null or DBNull goes back to the DefaultColor.
+		/// </summary>
+		public object Value
+		{
+			get
+			{
+				return m_color;
+			}
+			set
+			{
+				if (value is Color)
+				{
+					SetColor((Color)value);
+				}
+				else if (value is string)
+				{
+					Text = (string)value;
+				}
+				else if (value == null || value is DBNull)
+				{
+					SetColor(m_defaultColor);
+					m_hasValue = false;
+				}
+			}
+		}
+
+		/// <summary>
+		/// The colour shown while no colour has been chosen or set.
+		/// </summary>
+		public Color DefaultColor
+		{
+			get
+			{
+				return m_defaultColor;
+			}
+			set
+			{
+				m_defaultColor = value;
+				if (!m_hasValue)
+				{
+					SetColor(value);
+					m_hasValue = false;
+				}
 			}
 		}
 
@@ -820,6 +872,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 		private void SetColor(Color color)
 		{
+			m_hasValue = true;
 			if (color == m_color)
 			{
 				return;
@@ -851,11 +904,24 @@ namespace Infragistics.Win.UltraWinEditors
 	}
 
 	/// <summary>
-	/// A PictureBox with an Infragistics border style.
+	/// A PictureBox that fits its image into the DisplayRectangle: with MaintainAspectRatio the
+	/// image keeps its proportions and is centred along the spare side, otherwise it is stretched
+	/// to fill. The background comes from the Appearance (BackColor, with BackColor2 as a
+	/// vertical or horizontal gradient over the control or the whole form), else from BackColor.
 	/// </summary>
 	public class UltraPictureBox : PictureBox
 	{
 		private UIElementBorderStyle m_borderStyle;
+		private Appearance m_appearance;
+		private bool m_maintainAspectRatio = true;
+		private ScaleImage m_scaleImage;
+
+		public UltraPictureBox()
+		{
+			SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true);
+			Appearance = new Appearance();
+			base.SizeMode = PictureBoxSizeMode.Zoom;
+		}
 
 		public new UIElementBorderStyle BorderStyle
 		{
@@ -873,5 +939,90 @@ namespace Infragistics.Win.UltraWinEditors
 		public Color BorderShadowColor { get; set; }
 
 		public Color ImageTransparentColor { get; set; }
+
+		public Appearance Appearance
+		{
+			get
+			{
+				return m_appearance;
+			}
+			set
+			{
+				if (m_appearance != null)
+				{
+					m_appearance.Changed -= new EventHandler(OnAppearanceChanged);
+				}
+				m_appearance = value ?? new Appearance();
+				m_appearance.Changed += new EventHandler(OnAppearanceChanged);
+				Invalidate();
+			}
+		}
+
+		/// <summary>
+		/// True keeps the image's proportions (the default); false stretches it to the control.
+		/// </summary>
+		public bool MaintainAspectRatio
+		{
+			get
+			{
+				return m_maintainAspectRatio;
+			}
+			set
+			{
+				m_maintainAspectRatio = value;
+				base.SizeMode = value ? PictureBoxSizeMode.Zoom : PictureBoxSizeMode.StretchImage;
+			}
+		}
+
+		/// <summary>
+		/// Only stored: the image is always fitted to the DisplayRectangle, where callers that map
+		/// mouse positions onto the image expect it.
+		/// </summary>
+		public ScaleImage ScaleImage
+		{
+			get
+			{
+				return m_scaleImage;
+			}
+			set
+			{
+				m_scaleImage = value;
+			}
+		}
+
+		protected override void OnPaintBackground(PaintEventArgs e)
+		{
+			Color backColor = m_appearance.BackColor.IsEmpty ? BackColor : m_appearance.BackColor;
+			Color backColor2 = m_appearance.BackColor2;
+			GradientStyle style = m_appearance.BackGradientStyle;
+			if (backColor2.IsEmpty || (style != GradientStyle.Vertical && style != GradientStyle.Horizontal))
+			{
+				using (Brush brush = new SolidBrush(backColor))
+				{
+					e.Graphics.FillRectangle(brush, ClientRectangle);
+				}
+				return;
+			}
+			Rectangle span = ClientRectangle;
+			Form form = FindForm();
+			if (m_appearance.BackGradientAlignment == GradientAlignment.Form && form != null)
+			{
+				span = RectangleToClient(form.RectangleToScreen(form.ClientRectangle));
+			}
+			if (span.Width <= 0 || span.Height <= 0)
+			{
+				return;
+			}
+			LinearGradientMode mode = style == GradientStyle.Vertical ? LinearGradientMode.Vertical : LinearGradientMode.Horizontal;
+			using (LinearGradientBrush brush = new LinearGradientBrush(span, backColor, backColor2, mode))
+			{
+				e.Graphics.FillRectangle(brush, ClientRectangle);
+			}
+		}
+
+		private void OnAppearanceChanged(object sender, EventArgs e)
+		{
+			Invalidate();
+		}
 	}
 }

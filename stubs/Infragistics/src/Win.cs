@@ -39,10 +39,22 @@ namespace Infragistics.Win
 		Horizontal
 	}
 
+	/// <summary>
+	/// What a gradient spans: the element itself, or the whole form it is on.
+	/// </summary>
 	public enum GradientAlignment
 	{
 		Default,
-		Element
+		Element,
+		Form
+	}
+
+	public enum ScaleImage
+	{
+		Default,
+		Never,
+		OnlyWhenNeeded,
+		Always
 	}
 
 	public enum HAlign
@@ -107,12 +119,16 @@ namespace Infragistics.Win
 	#region Appearance
 
 	/// <summary>
-	/// Font settings of an Appearance. Empty values leave the owner's font as it is.
+	/// Font settings of an Appearance. Empty values (and Default for the styles) leave the owner's
+	/// font as it is.
 	/// </summary>
 	public class FontData
 	{
 		private string m_name;
 		private float m_sizeInPoints;
+		private DefaultableBoolean m_bold;
+		private DefaultableBoolean m_italic;
+		private DefaultableBoolean m_underline;
 		internal event EventHandler Changed;
 
 		public string Name
@@ -141,6 +157,45 @@ namespace Infragistics.Win
 			}
 		}
 
+		public DefaultableBoolean Bold
+		{
+			get
+			{
+				return m_bold;
+			}
+			set
+			{
+				m_bold = value;
+				OnChanged();
+			}
+		}
+
+		public DefaultableBoolean Italic
+		{
+			get
+			{
+				return m_italic;
+			}
+			set
+			{
+				m_italic = value;
+				OnChanged();
+			}
+		}
+
+		public DefaultableBoolean Underline
+		{
+			get
+			{
+				return m_underline;
+			}
+			set
+			{
+				m_underline = value;
+				OnChanged();
+			}
+		}
+
 		private void OnChanged()
 		{
 			if (Changed != null)
@@ -150,11 +205,31 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
-		/// The baseFont with this name and size applied, or baseFont itself when neither is set.
+		/// The style with one flag set (True), cleared (False) or left (Default).
+		/// </summary>
+		internal static FontStyle ApplyStyle(FontStyle style, FontStyle flag, DefaultableBoolean value)
+		{
+			if (value == DefaultableBoolean.True)
+			{
+				return style | flag;
+			}
+			if (value == DefaultableBoolean.False)
+			{
+				return style & ~flag;
+			}
+			return style;
+		}
+
+		/// <summary>
+		/// The baseFont with this name, size and styles applied, or baseFont itself when none is
+		/// set.
 		/// </summary>
 		internal Font Apply(Font baseFont)
 		{
-			if (string.IsNullOrEmpty(m_name) && m_sizeInPoints <= 0)
+			FontStyle style = ApplyStyle(baseFont.Style, FontStyle.Bold, m_bold);
+			style = ApplyStyle(style, FontStyle.Italic, m_italic);
+			style = ApplyStyle(style, FontStyle.Underline, m_underline);
+			if (string.IsNullOrEmpty(m_name) && m_sizeInPoints <= 0 && style == baseFont.Style)
 			{
 				return baseFont;
 			}
@@ -162,7 +237,7 @@ namespace Infragistics.Win
 			float size = m_sizeInPoints > 0 ? m_sizeInPoints : baseFont.SizeInPoints;
 			try
 			{
-				return new Font(name, size, baseFont.Style, GraphicsUnit.Point);
+				return new Font(name, size, style, GraphicsUnit.Point);
 			}
 			catch (ArgumentException)
 			{

@@ -7,6 +7,7 @@ using Rallato.Controls;
 using Rallato.POAssist;
 using Rallato.POAssist.Documents;
 using Rallato.Shared.Legacy;
+using POADataResult = Rallato.POAssist.DBOpResult;
 
 namespace Rallato.Document.CommonUtils.HelperForms.SetupForms
 {

@@ -177,7 +177,7 @@ namespace Rallato.Document.CommonUtils.HelperForms.SetupForms
         #endregion
 
         private System.Windows.Forms.ListBox printersListBox;
-        private Controls.RallatoGroupBox rallatoGroupBox1;
+        private Rallato.Controls.RallatoGroupBox rallatoGroupBox1;
         private System.Windows.Forms.RadioButton actualSizeRadioButton;
         private System.Windows.Forms.RadioButton thridPageRadioButton;
         private System.Windows.Forms.RadioButton fit2PageRadioButton;

@@ -16,7 +16,7 @@ X=()
 passed=0; failed=0; status=0
 for proj in tests/*/*.csproj; do
     dll="$(basename "$proj" .csproj).dll"
-    out=$(cd bin && "${X[@]}" mono "$RUNNER" "$dll" -noshadow -parallel none 2>&1); rc=$?
+    out=$(cd bin && timeout 900 "${X[@]}" mono "$RUNNER" "$dll" -noshadow -parallel none 2>&1); rc=$?
     echo "$out"
     line=$(echo "$out" | grep -E "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+" | tail -1)
     if [ -z "$line" ]; then failed=$((failed+1)); status=1; continue; fi

@@ -3,10 +3,11 @@ using System.Drawing;
 
 namespace PMTS.PMTSTo3rdParty.Interfaces.Signature
 {
+	/// <summary>Ink is the default: what a pen draws on the control without a pad.</summary>
 	public enum ESignReturnObjectType
 	{
-		Image = 0,
-		Ink
+		Ink = 0,
+		Image
 	}
 
 	/// <summary>A signature a pad captured: an Image, or serialized ink strokes (byte[]).</summary>

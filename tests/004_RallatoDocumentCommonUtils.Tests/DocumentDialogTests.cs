@@ -1,0 +1,140 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Rallato.Common.Documents;
+using Rallato.Document.CommonUtils.Controls;
+using Rallato.Document.CommonUtils.HelperForms;
+using Rallato.Document.CommonUtils.ImageForms;
+using Rallato.Document.CommonUtils.Import;
+using Rallato.ESignControl;
+using Rallato.POAssist;
+using Rallato.POAssist.Documents;
+using Rallato.Tests;
+using Xunit;
+
+namespace Rallato.DocumentCenterTests
+{
+	public class DocumentDialogTests
+	{
+		/// <summary>Acts on the next form that opens and matches.</summary>
+		private static void Answer(Func<Form, bool> match, Action<Form> act)
+		{
+			Timer timer = new Timer { Interval = 100 };
+			timer.Tick += delegate
+			{
+				Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(match);
+				if (form == null)
+					return;
+				timer.Stop();
+				act(form);
+			};
+			timer.Start();
+		}
+
+		private static T Field<T>(object owner, string name)
+		{
+			return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+		}
+
+		private static object Call(object owner, Type type, string name, params object[] args)
+		{
+			return type.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static).Invoke(owner, args);
+		}
+
+		private static DCDocumentAttachment PatientDocument(int patientId)
+		{
+			TestDatabase.Execute("INSERT IGNORE INTO Pat_dat (PatId, FirstName, LastName, PrimProviderId, GuarantorId) VALUES (?, 'Dia', 'Logue', 'DR01', ?)", patientId, patientId);
+			string folder = Path.Combine(Path.GetTempPath(), "pelnero-dd-" + Guid.NewGuid()) + "/";
+			Directory.CreateDirectory(folder);
+			GenericDocumentSettings.DocumentsRootPath = folder;
+			DocumentManager manager = new DocumentManager();
+			if (manager.FirstCategory == null)
+				manager.CreateNewCategory("X-Rays");
+			string html = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".html");
+			File.WriteAllText(html, "<p>consent</p>");
+			DCDocumentAttachment attachment;
+			manager.CreateNewOLEDocument(html, EDocumentFormat.HTML, new Patient(patientId).AttachmentKey, out attachment);
+			return attachment;
+		}
+
+		[Fact]
+		public void TheNameRangeIsWrittenIntoTheFilter()
+		{
+			DocumentFilter filter = new DocumentFilter(new DocumentManager(), EAttachmentEntityType.Patient);
+			Answer(f => f is RangeSetupForm, f =>
+			{
+				Field<TextBox>(f, "textBox1").Text = "Hold";
+				Field<TextBox>(f, "textBox2").Text = "Holz";
+				Field<Button>(f, "theOkButton").PerformClick();
+			});
+
+			Assert.True(RangeSetupForm.Launch(filter));
+			Assert.Equal("Hold", filter.BeginNameRange);
+			Assert.Equal("Holz", filter.EndNameRange);
+			Assert.Equal(EFilterMode.CustomRange, filter.Mode);
+		}
+
+		[Fact]
+		public void TheEmployerPickerReturnsTheChosenRow()
+		{
+			TestDatabase.Execute("INSERT IGNORE INTO Emp_dat (EmpId, Name) VALUES (9402, 'Acme Dental Supply')");
+			Answer(f => f.Text == "Select Employer", f =>
+			{
+				ListBox list = f.Controls.OfType<ListBox>().Single();
+				list.SelectedItem = "Acme Dental Supply";
+				f.AcceptButton.PerformClick();
+			});
+
+			Employer employer = (Employer)SelectEntityForm.Launch(EAttachmentEntityType.Employer);
+			Assert.Equal(9402, employer.AttachmentKey.ForiegnKey);
+		}
+
+		[Fact]
+		public void ASignatureIsSavedOnTheAttachmentAndListed()
+		{
+			DCDocumentAttachment attachment = PatientDocument(9403);
+			Form form = (Form)Activator.CreateInstance(typeof(SignForm), true);
+			Call(form, typeof(SignForm), "Populate", attachment);
+			Field<AttachmentSignatureControl>(form, "attachmentSignatureControl1").SignatureData = new InkData(new Size(100, 40), BitConverter.GetBytes(0));
+
+			Assert.True((bool)Call(form, typeof(SignForm), "ApplySignature", attachment));
+			Assert.True(attachment.IsSigned);
+			Assert.Equal("Dia Logue", attachment.Signature.SignerName.Trim());
+
+			AttachmentListControl list = new AttachmentListControl();
+			list.AttachToDocument(attachment.Document.Manager, attachment.Document);
+			Assert.Equal(1, list.AttachmentCount);
+		}
+
+		[Fact]
+		public void TheImageEditorTurnsAndUndoes()
+		{
+			ImageEditor editor = new ImageEditor();
+			Bitmap scan = new Bitmap(30, 20);
+			scan.SetResolution(96, 96);
+			editor.SetOriginalImage(scan, true);
+			editor.RotateFlipImage(RotateFlipType.Rotate90FlipNone);
+			Assert.Equal(new Size(20, 30), editor.Image.Size);
+			Assert.True(editor.ImageModified);
+			editor.UndoChange();
+			Assert.Equal(new Size(30, 20), editor.Image.Size);
+		}
+
+		[Fact]
+		public void AQuickScanWithTheStandInScannerReportsNoPages()
+		{
+			Type quickScan = typeof(DocumentImporter).Assembly.GetType("Rallato.Document.CommonUtils.Controls.QuickScanForm");
+			List<string> delivered = null;
+			Answer(f => f.GetType() == quickScan, f => Field<Button>(f, "scanButton").PerformClick());
+			ImagesAcquiredHandler callback = files => delivered = files;
+
+			List<Image> images = (List<Image>)quickScan.GetMethod("Launch", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new VintaSoft.Twain.VSTwain(), 0, false, callback });
+			Assert.Empty(images);
+			Assert.True(delivered == null || delivered.Count == 0);
+		}
+	}
+}

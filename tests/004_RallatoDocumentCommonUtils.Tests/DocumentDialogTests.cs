@@ -79,6 +79,20 @@ namespace Rallato.DocumentCenterTests
 		}
 
 		[Fact]
+		public void APageRangeIsRefusedUntilItRunsForward()
+		{
+			SelectPagesForm form = new SelectPagesForm(false, 5);
+			Field<RadioButton>(form, "PageRangeRB").Checked = true;
+			Field<NumericUpDown>(form, "FromPageNUD").Value = 4;
+			Field<NumericUpDown>(form, "ToPageNUD").Value = 2;
+			Assert.False(Field<Button>(form, "OKBtn").Enabled);
+
+			Field<NumericUpDown>(form, "ToPageNUD").Value = 5;
+			Assert.True(Field<Button>(form, "OKBtn").Enabled);
+			Assert.Equal(new[] { 2, 4, 5 }, new[] { form.Selection, form.FromPage, form.ToPage });
+		}
+
+		[Fact]
 		public void TheEmployerPickerReturnsTheChosenRow()
 		{
 			TestDatabase.Execute("INSERT IGNORE INTO Emp_dat (EmpId, Name) VALUES (9402, 'Acme Dental Supply')");

@@ -79,6 +79,38 @@ namespace Rallato.DocumentCenterTests
 		}
 
 		[Fact]
+		public void TheFilterSetupWritesTypesDatesAndTheAttachmentsToInclude()
+		{
+			DocumentManager manager = PatientDocument(9404).Document.Manager;
+			manager.CreateNewCategory("Letters 9404");
+			DocumentFilter filter = new DocumentFilter(manager, EAttachmentEntityType.Patient);
+			Answer(f => f is FilterSetupForm, f =>
+			{
+				ListBox types = Field<ListBox>(f, "listBox1");
+				types.SelectedItems.Clear();
+				types.SelectedItems.Add(manager.Categories.Single(c => c.Name == "Letters 9404"));
+				Field<CheckBox>(f, "referredToCheckBox").Checked = true;
+				Field<Button>(f, "theOkButton").PerformClick();
+			});
+
+			FilterSetupForm.Launch(filter);
+			Assert.Equal("Letters 9404", filter.Categories.Single().Name);
+			Assert.Equal(EAdditionalPatientAttachmentTypes.ReferredTo, filter.AdditionalAttachmentsTypes);
+		}
+
+		[Fact]
+		public void AnEditOfASharedDocumentIsSavedForAllItsAttachments()
+		{
+			DCDocumentAttachment attachment = PatientDocument(9405);
+			attachment.Document.CreateNewAttachment(new Provider("DR01").AttachmentKey);
+			attachment.Document.Description = "Consent 9405";
+			Answer(f => f is RadioMessageBox, f => f.AcceptButton.PerformClick());
+
+			Assert.Equal(EDivergeDocumentResult.SavedChangesForAll, DivergeDocumentForm.LaunchAndSave(attachment));
+			Assert.Equal("Consent 9405", new DocumentManager().LoadAttachmentsForEntity(new Provider("DR01").AttachmentKey).Last().Document.Description);
+		}
+
+		[Fact]
 		public void APageRangeIsRefusedUntilItRunsForward()
 		{
 			SelectPagesForm form = new SelectPagesForm(false, 5);

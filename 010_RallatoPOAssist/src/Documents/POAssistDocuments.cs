@@ -28,8 +28,8 @@ namespace Rallato.POAssist.Documents
 		MedicalCarrier = 32,
 		PatientsProvider = Provider,
 		PatientsEmployer = Employer,
-		PatientsReferralSource = ReferredBy,
-		PatientsReferredByDestination = ReferredTo,
+		PatientsReferralSource = ReferredTo,
+		PatientsReferredByDestination = ReferredBy,
 		PatientsDentalInsurance = DentalCarrier,
 		PatientsMedicalInsurance = MedicalCarrier
 	}

@@ -171,6 +171,23 @@ namespace Rallato.DocumentCenterTests
 		}
 
 		[Fact]
+		public void AChosenAdjustmentChangesTheImage()
+		{
+			Bitmap grey = new Bitmap(40, 40);
+			using (Graphics g = Graphics.FromImage(grey))
+				g.Clear(Color.FromArgb(120, 120, 120));
+			Answer(f => f is ImageAdjustmentsForm, f =>
+			{
+				Call(f, typeof(ImageAdjustmentsForm), "redPictureBox_Click", f, EventArgs.Empty);
+				Field<Button>(f, "theOKButton").PerformClick();
+			});
+
+			Bitmap adjusted = (Bitmap)ImageAdjustmentsForm.Launch(grey);
+			Color pixel = adjusted.GetPixel(20, 20);
+			Assert.True(pixel.R > pixel.B, pixel.ToString());
+		}
+
+		[Fact]
 		public void AQuickScanWithTheStandInScannerReportsNoPages()
 		{
 			Type quickScan = typeof(DocumentImporter).Assembly.GetType("Rallato.Document.CommonUtils.Controls.QuickScanForm");

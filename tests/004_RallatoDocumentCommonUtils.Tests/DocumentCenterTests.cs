@@ -48,22 +48,6 @@ namespace Rallato.DocumentCenterTests
 			return manager;
 		}
 
-		/// <summary>Answers the next dialog of the given type that opens: fills its first text box and presses its first button.</summary>
-		private static void Answer<TForm>(string text) where TForm : Form
-		{
-			Timer timer = new Timer { Interval = 100 };
-			timer.Tick += delegate
-			{
-				TForm form = Application.OpenForms.OfType<TForm>().FirstOrDefault();
-				if (form == null)
-					return;
-				timer.Stop();
-				form.Controls.OfType<TextBox>().First().Text = text;
-				form.Controls.OfType<Button>().First().PerformClick();
-			};
-			timer.Start();
-		}
-
 		[Fact]
 		public void SettingsAreStoredAndAnnounced()
 		{
@@ -125,7 +109,11 @@ namespace Rallato.DocumentCenterTests
 			Patient patient = new Patient(9401);
 			DocumentImporter importer = new DocumentImporter();
 
-			Answer<Rallato.Document.CommonUtils.HelperForms.DocumentInfoForm>("Bitewing 9401");
+			DocumentDialogTests.Answer(f => f is Rallato.Document.CommonUtils.HelperForms.DocumentInfoForm, f =>
+			{
+				f.Controls.OfType<TextBox>().First().Text = "Bitewing 9401";
+				f.AcceptButton.PerformClick();
+			});
 			Assert.Equal(EImportDocumentResult.Success, importer.FromFile(manager, patient, ImageFile(Color.Red), false));
 			Assert.Equal("Bitewing 9401", importer.LastImportedAttachment.Document.Description);
 

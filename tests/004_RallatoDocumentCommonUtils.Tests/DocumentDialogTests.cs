@@ -8,6 +8,8 @@ using System.Windows.Forms;
 using Rallato.Common.Documents;
 using Rallato.Document.CommonUtils.Controls;
 using Rallato.Document.CommonUtils.HelperForms;
+using Rallato.Document.CommonUtils.HelperForms.SetupForms;
+using Rallato.Document.CommonUtils.Settings;
 using Rallato.Document.CommonUtils.ImageForms;
 using Rallato.Document.CommonUtils.Import;
 using Rallato.ESignControl;
@@ -20,8 +22,8 @@ namespace Rallato.DocumentCenterTests
 {
 	public class DocumentDialogTests
 	{
-		/// <summary>Acts on the next form that opens and matches.</summary>
-		private static void Answer(Func<Form, bool> match, Action<Form> act)
+		/// <summary>Acts on the next form that opens and matches; the form is closed when the act fails.</summary>
+		internal static void Answer(Func<Form, bool> match, Action<Form> act)
 		{
 			Timer timer = new Timer { Interval = 100 };
 			timer.Tick += delegate
@@ -30,7 +32,14 @@ namespace Rallato.DocumentCenterTests
 				if (form == null)
 					return;
 				timer.Stop();
-				act(form);
+				try
+				{
+					act(form);
+				}
+				catch (Exception)
+				{
+					form.Close();
+				}
 			};
 			timer.Start();
 		}
@@ -154,6 +163,76 @@ namespace Rallato.DocumentCenterTests
 			AttachmentListControl list = new AttachmentListControl();
 			list.AttachToDocument(attachment.Document.Manager, attachment.Document);
 			Assert.Equal(1, list.AttachmentCount);
+		}
+
+		[Fact]
+		public void TheSignaturesOfADocumentAreListed()
+		{
+			DCDocumentAttachment attachment = PatientDocument(9406);
+			Form sign = (Form)Activator.CreateInstance(typeof(SignForm), true);
+			Call(sign, typeof(SignForm), "Populate", attachment);
+			Field<AttachmentSignatureControl>(sign, "attachmentSignatureControl1").SignatureData = new InkData(new Size(100, 40), BitConverter.GetBytes(0));
+			Call(sign, typeof(SignForm), "ApplySignature", attachment);
+			int rows = -1;
+			Answer(f => f is ViewSignaturesForm, f =>
+			{
+				rows = Field<Rallato.Controls.RallatoUltraGrid.RallatoUltraGrid>(f, "rallatoUltraGrid1").VisibleRowCount;
+				Field<Button>(f, "button1").PerformClick();
+			});
+
+			ViewSignaturesForm.Launch(attachment.Document);
+			Assert.Equal(1, rows);
+		}
+
+		[Fact]
+		public void AnAttachmentIsAddedFromTheEntityPicker()
+		{
+			DCDocumentAttachment attachment = PatientDocument(9407);
+			TestDatabase.Execute("INSERT IGNORE INTO Emp_dat (EmpId, Name) VALUES (9407, 'Bright Smiles Inc')");
+			Answer(f => f.Text == "Select Employer", f =>
+			{
+				f.Controls.OfType<ListBox>().Single().SelectedItem = "Bright Smiles Inc";
+				f.AcceptButton.PerformClick();
+			});
+			Answer(f => f is ModifyAttachmentForm, f =>
+			{
+				Call(f, typeof(ModifyAttachmentForm), "CheveronButton_Clicked", Field<Control>(f, "employerCheveronButton"), EventArgs.Empty);
+				Field<Button>(f, "theCloseButton").PerformClick();
+			});
+
+			ModifyAttachmentForm.Launch(attachment.Document, attachment.Document.Manager);
+			Assert.Single(new DocumentManager().LoadAttachmentsForEntity(new Employer(9407).AttachmentKey));
+		}
+
+		[Fact]
+		public void TheSetupDialogsWriteTheirSettingsAndTypes()
+		{
+			DocumentManager manager = PatientDocument(9408).Document.Manager;
+			Answer(f => f is SetupPrinterForm, f =>
+			{
+				Field<ListBox>(f, "printersListBox").SelectedIndex = 0;
+				Field<RadioButton>(f, "thridPageRadioButton").Checked = true;
+				Field<Button>(f, "theOkayButton").PerformClick();
+			});
+			SetupPrinterForm.Launch();
+			Assert.Equal(Rallato.Common.Documents.EDCPrinterPageLayoutSettings.OneThirdPage, DCSettingsManager.Printer.PageLayoutSettings);
+
+			Answer(f => f is SetupDisplayForm, f =>
+			{
+				Field<PreviewZoomCombo>(f, "previewZoomCombo1").SelectedPreviewZoom = new ZoomPreviewFactor(EZoomPreviewType.DocumentWidth);
+				Field<Button>(f, "buttonOK").PerformClick();
+			});
+			SetupDisplayForm.Launch();
+			Assert.Equal(EZoomPreviewType.DocumentWidth, DCSettingsManager.Zoom.ZoomPreviewDefault.PreviewType);
+
+			Answer(f => f is DocCenterTypesSetup, f =>
+			{
+				Field<TextBox>(f, "newCategoryTextBox").Text = "Referrals 9408";
+				Field<Button>(f, "addButton").PerformClick();
+				Field<Button>(f, "closeButton").PerformClick();
+			});
+			DocCenterTypesSetup.Launch(manager);
+			Assert.Contains(new DocumentManager().Categories, c => c.Name == "Referrals 9408");
 		}
 
 		[Fact]

@@ -993,6 +993,11 @@ namespace Infragistics.Win.UltraWinEditors
 		protected override void OnPaintBackground(PaintEventArgs e)
 		{
 			Color backColor = m_appearance.BackColor.IsEmpty ? BackColor : m_appearance.BackColor;
+			// A picture box with no colour of its own shows a window background.
+			if (backColor.A == 0)
+			{
+				backColor = SystemColors.Window;
+			}
 			Color backColor2 = m_appearance.BackColor2;
 			GradientStyle style = m_appearance.BackGradientStyle;
 			if (backColor2.IsEmpty || (style != GradientStyle.Vertical && style != GradientStyle.Horizontal))

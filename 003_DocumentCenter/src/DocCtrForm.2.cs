@@ -10,28 +10,20 @@ using Infragistics.Win.UltraWinToolbars;
 
 using Rallato.Common;
 using Rallato.Common.Documents;
-using Rallato.Common.DatabaseObjects;
-using Rallato.Common.DataAccess;
 using Rallato.Controls;
 using Rallato.Customizer;
 using Rallato.POAssist.Documents;
 using Rallato.POAssist;
-using Rallato.Report.Printing;
-using Rallato.Shared.Encapsulators;
 using Rallato.Shared.Forms;
 using Rallato.Shared.Legacy;
 using Rallato.Shared.Nondb;
-using Rallato.Splash;
 using Rallato.Document.CommonUtils.Import;
 using Rallato.Document.CommonUtils.Export;
 using Rallato.Document.CommonUtils.Controls;
 using Rallato.Document.CommonUtils.HelperForms;
 using Rallato.Document.CommonUtils.HelperForms.SetupForms;
 using Rallato.Document.Viewer;
-using DocCtrCaching;
 
-using edu = Rallato.Document.CommonUtils.HelperForms.ErrorForms;
-using eop = Rallato.Document.CommonUtils.HelperForms.ExportOptionsForm;
 
 namespace DocumentCenter
 {

@@ -9,7 +9,6 @@ using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinStatusBar;
 using Rallato.Common;
 using Infragistics.Win;
-using Rallato.UAC;
 using Rallato.Document.CommonUtils;
 using Rallato.Document.CommonUtils.Controls;
 using Rallato.Document.CommonUtils.Import;
@@ -20,8 +19,6 @@ using Rallato.Document.Viewer;
 using Rallato.Common.Forms;
 using Rallato.Common.Documents;
 using Rallato.Controls;
-using Rallato.Document.CommonUtils.Controls.AttachmentFilterList;
-using Rallato.Shared.Misc;
 using Rallato.Shared.Legacy;
 using Rallato.Shared.Forms;
 using Rallato.Shared.Nondb;
@@ -171,7 +168,7 @@ namespace DocumentCenter
 		public void ResetPatientAlertIcons(Rallato.POAssist.Patient updateInfo)
 		{
 			//If (patient selected has patient alert) Set to flagged icons
-			if (updateInfo != null && updateInfo.IsValid && updateInfo.PatientAlert != EPatientAlert.NoAlert)
+			if (updateInfo != null && updateInfo.IsValid && (EPatientAlert)updateInfo.PatientAlert != EPatientAlert.NoAlert)
 			{
 				((ToolBase)ultraToolbarsManager1.Tools["Patient Alerts"]).SharedProps.AppearancesSmall.Appearance.Image = m_ImagesSmall[(int) EToolbarBitmaps.PatientAlerts];
 				((ToolBase)ultraToolbarsManager1.Tools["Patient Alerts"]).SharedProps.AppearancesLarge.Appearance.Image = m_ImagesLarge[(int) EToolbarBitmaps.PatientAlerts];

@@ -16,15 +16,10 @@ using Rallato.Shared.Nondb;
 using Rallato.Common.Documents;
 using Rallato.Document.CommonUtils;
 using Rallato.Document.CommonUtils.Controls;
-using Rallato.Document.CommonUtils.DICOM1;
-using Rallato.Document.CommonUtils.ProgressDialog;
-using Rallato.Document.CommonUtils.SignatureCapture;
-using Rallato.Document.CommonUtils.Utility;
 using Rallato.Document.CommonUtils.Import;
 using Rallato.Shared.Legacy;
 using Pelnero.SingleInstance.InstanceEnforcer;
 using Pelnero.SingleInstance;
-using Rallato.Document.CommonUtils.Print;
 
 namespace DocumentCenter
 {

@@ -20,6 +20,7 @@ namespace Rallato.Common {
     Presenter,
     DocumentCenter,
     PatientPicture,
-    PatientQuestionaire
+    PatientQuestionaire,
+    DocCenter = DocumentCenter
   }
 }

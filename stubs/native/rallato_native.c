@@ -1,5 +1,5 @@
 /* Stand-in for the product's native DLLs (Rallato32.dll, RallatoDb32.dll, RallatoBmDb.dll,
- * RallatoUtils.dll, insemp.dll). Profile and INF settings are real files (PELNERO.INI and PELNERO.INF
+ * RallatoUtils.dll, insemp.dll, a few user32.dll calls). Profile and INF settings are real files (PELNERO.INI and PELNERO.INF
  * in $PELNERO_HOME, else this library's folder) read and written by the Windows profile-string rules.
  * Sign-in, the pickers and the biometric reader belong to the host and a device: they answer as
  * described at each function. */
@@ -303,3 +303,21 @@ int RallatoGetUser(void *hwnd, const char *title, char *provid)
     snprintf(provid, 10, "%s", v);
     return 1;
 }
+
+/* user32.dll, for the Document Center: no window is a popup of another, and no clipboard viewer
+   chain exists, so a viewer has no next window and no messages are passed along. */
+void *GetLastActivePopup(void *hwnd) { return hwnd; }
+void *GetActiveWindow(void) { return 0; }
+void *SetClipboardViewer(void *hwnd) { return 0; }
+int ChangeClipboardChain(void *remove, void *next) { return 1; }
+int SendMessage(void *hwnd, int msg, void *wparam, void *lparam) { return 0; }
+
+/* The legacy programs' patient dialogs (alerts, medical alerts, quick label, continuing care, the
+   referral dialog, office messages) belong to the host: none is shown, and nothing is changed. */
+void RALLATO_PopupPatientAlert(void *hwnd, int patientId, int area) { }
+int RALLATO_DisplayMedAlerts(void *hwnd, int patientId) { return 0; }
+int RALLATO_SetupPatientAlert(void *hwnd, int patientId) { return 0; }
+void RALLATO_PrintQuickLabel(void *hwnd, int patientId, int module) { }
+void RALLATO_CreateRecallDisplay(void *hwnd, int guarantorId) { }
+void RALLATO_PatientNameReferralDlg(int patientId) { }
+void RALLATO_SendPatientEMail(void *hwnd, int patientId, const char *providerId, int module, int area) { }

@@ -100,6 +100,7 @@ namespace Rallato.PatPictTests
 				Application.DoEvents();
 			later.WaitForExit(20000);
 
+			form.Close();
 			Assert.Equal(9922, form.Patient.PatientId);
 			Assert.True(later.HasExited);
 		}

@@ -11,6 +11,11 @@ namespace Rallato.Document.CommonUtils.HelperForms
         SaveCanceled,
         SaveFailed,
         SavedAsNewDocument,
-        SavedChangesForAll
+        SavedChangesForAll,
+        GroupDiverge,
+        CancelDiverge = SaveCanceled,
+        SaveChanges = SaveFailed,
+        FamilyDiverge = SavedAsNewDocument,
+        AllDiverge = SavedChangesForAll
     }
 }

@@ -9,7 +9,10 @@ namespace Rallato.Document.CommonUtils.Import
         Undefined,
         Success,
         UserCanceled,
-        Failure
+        Failure,
+        Cancelled = UserCanceled,
+        Cancel = UserCanceled,
+        UnknownImportResult = Undefined
     }
     /// <summary>
     /// ImageAndOleTypes is the two single bits combined, 0x01 | 0x02 = 0x03. Invalid (0) means no

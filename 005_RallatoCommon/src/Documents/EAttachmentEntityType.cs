@@ -58,6 +58,10 @@ namespace Rallato.Common.Documents {
     PhysicianReferredToBy = ByReferral,
     PhysicianReferredTo = ToReferral,
     RefferedBy = ByReferral,
-    RefferedTo = ToReferral
+    RefferedTo = ToReferral,
+    AttachToPatient = Patient,
+    AttachToProvider = Provider,
+    RefferedFrom = ByReferral,
+    Insurance = DentalCarrier
 	}
 }

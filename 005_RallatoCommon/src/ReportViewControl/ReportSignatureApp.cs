@@ -11,7 +11,8 @@ namespace Rallato.Common.ReportViewControl
         Error = 0,
         ZoomPercent,
         ZoomFullPage,
-        ZoomPageWidth
+        ZoomPageWidth,
+        FitFull = ZoomFullPage
     }
 
     /// <summary>

@@ -10,7 +10,14 @@ namespace Rallato.POAssist.Documents
 		ByEntitySearchRange,
 		ByFamily,
 		Advanced,
-		CustomRange = ByEntitySearchRange
+		CustomRange = ByEntitySearchRange,
+		ModeCurrentEntity = BySingleEntity,
+		SingleEntity = BySingleEntity,
+		ByName = BySingleEntity,
+		Range = ByEntitySearchRange,
+		ByRange = ByEntitySearchRange,
+		FamilyEntity = ByFamily,
+		ByNone = Invalid
 	}
 
 	/// <summary>

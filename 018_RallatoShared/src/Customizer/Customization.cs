@@ -5,6 +5,7 @@ using System.Drawing;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
+using Infragistics.Win.UltraWinToolbars;
 
 namespace Rallato.Customizer
 {
@@ -64,6 +65,38 @@ namespace Rallato.Customizer
 		public void AddFormPosAndSize(string key, Form form)
 		{
 			m_items[key] = form.WindowState == FormWindowState.Normal ? form.Bounds : form.RestoreBounds;
+		}
+
+		/// <summary>Keeps whether a form is maximized; a minimized form is kept as normal.</summary>
+		public void AddFormState(string key, Form form)
+		{
+			m_items[key] = form.WindowState == FormWindowState.Minimized ? FormWindowState.Normal : form.WindowState;
+		}
+
+		public void ApplyFormState(string key, Form form)
+		{
+			object state = GetItem(key);
+			if (state is FormWindowState)
+				form.WindowState = (FormWindowState)state;
+		}
+
+		/// <summary>Keeps which of the manager's toolbars are shown.</summary>
+		public void AddUltraToolbarManager(string key, UltraToolbarsManager manager)
+		{
+			Dictionary<string, bool> shown = new Dictionary<string, bool>();
+			foreach (UltraToolbar toolbar in manager.Toolbars)
+				shown[toolbar.Key] = toolbar.Visible;
+			m_items[key] = shown;
+		}
+
+		public void ApplyUltraToolbarManager(string key, UltraToolbarsManager manager)
+		{
+			Dictionary<string, bool> shown = GetItem(key) as Dictionary<string, bool>;
+			if (shown == null)
+				return;
+			foreach (UltraToolbar toolbar in manager.Toolbars)
+				if (shown.ContainsKey(toolbar.Key))
+					toolbar.Visible = shown[toolbar.Key];
 		}
 
 		/// <summary>Puts a form back where AddFormPosAndSize found it, when anything was kept under the key.</summary>

@@ -9,7 +9,7 @@ namespace Rallato.Shared.Legacy
 	/// The practice-database rules of the legacy programs that the business objects call: what a
 	/// patient has on file, month-end close, and the bookkeeping of a procedure's life.
 	/// </summary>
-	public static class LegacyFuncs
+	public static partial class LegacyFuncs
 	{
 		/// <summary>Bits of GetPatientIconsStatus.</summary>
 		[Flags]

@@ -10,7 +10,7 @@ namespace Rallato.Shared.Legacy
 	}
 
 	/// <summary>The referral rules of the legacy programs.</summary>
-	public static class ReferralFuncs
+	public static partial class ReferralFuncs
 	{
 		/// <summary>
 		/// Records that the patient is referred to the referral contact on the date (a legacy date

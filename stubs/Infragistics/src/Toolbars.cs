@@ -25,7 +25,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		Default,
 		Edge,
 		Edges,
-		Hidden
+		Hidden,
+		NoGlyph
 	}
 
 	public enum RuntimeCustomizationOptions
@@ -45,13 +46,25 @@ namespace Infragistics.Win.UltraWinToolbars
 	{
 		Default,
 		ImageAndText,
-		ImageOnly
+		ImageOnly,
+		TextOnlyAlways
 	}
 
 	public enum StateButtonMenuDisplayStyle
 	{
 		Default,
 		DisplayCheckmark
+	}
+
+	/// <summary>
+	/// How a popup menu tool on a toolbar shows its arrow: Segmented splits the button, so that
+	/// its face raises ToolClick and only the arrow opens the menu.
+	/// </summary>
+	public enum DropDownArrowStyle
+	{
+		Default,
+		Standard,
+		Segmented
 	}
 
 	#endregion
@@ -83,12 +96,13 @@ namespace Infragistics.Win.UltraWinToolbars
 	#region Tool properties
 
 	/// <summary>
-	/// Holds the Appearance of a tool in one image size.
+	/// Holds the Appearance of a tool in one image size, and the one it has on menus.
 	/// </summary>
 	public class ToolAppearances
 	{
 		private readonly SharedProps m_owner;
 		private Appearance m_appearance;
+		private Appearance m_appearanceOnMenu;
 
 		internal ToolAppearances(SharedProps owner)
 		{
@@ -120,11 +134,47 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 		}
 
+		/// <summary>
+		/// The Appearance the tool has on a popup menu; when not set, Appearance is used there too.
+		/// </summary>
+		public Appearance AppearanceOnMenu
+		{
+			get
+			{
+				if (m_appearanceOnMenu == null)
+				{
+					AppearanceOnMenu = new Appearance();
+				}
+				return m_appearanceOnMenu;
+			}
+			set
+			{
+				if (m_appearanceOnMenu != null)
+				{
+					m_appearanceOnMenu.Changed -= new EventHandler(OnAppearanceChanged);
+				}
+				m_appearanceOnMenu = value;
+				if (m_appearanceOnMenu != null)
+				{
+					m_appearanceOnMenu.Changed += new EventHandler(OnAppearanceChanged);
+				}
+				m_owner.OnSubObjectChanged();
+			}
+		}
+
 		internal Appearance AppearanceIfSet
 		{
 			get
 			{
 				return m_appearance;
+			}
+		}
+
+		internal Appearance AppearanceOnMenuIfSet
+		{
+			get
+			{
+				return m_appearanceOnMenu;
 			}
 		}
 
@@ -142,11 +192,16 @@ namespace Infragistics.Win.UltraWinToolbars
 	{
 		private readonly ToolBase m_tool;
 		private string m_caption;
+		private string m_category;
 		private string m_customizerCaption;
+		private string m_customizerDescription;
 		private string m_toolTipText;
 		private bool m_enabled = true;
 		private bool m_visible = true;
 		private int m_width;
+		private int m_minWidth;
+		private int m_maxWidth;
+		private Shortcut m_shortcut;
 		private ToolDisplayStyle m_displayStyle;
 		private readonly ToolAppearances m_appearancesSmall;
 		private readonly ToolAppearances m_appearancesLarge;
@@ -171,6 +226,21 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 		}
 
+		/// <summary>
+		/// The group the Customize dialog lists the tool under.
+		/// </summary>
+		public string Category
+		{
+			get
+			{
+				return m_category;
+			}
+			set
+			{
+				m_category = value;
+			}
+		}
+
 		public string CustomizerCaption
 		{
 			get
@@ -180,6 +250,38 @@ namespace Infragistics.Win.UltraWinToolbars
 			set
 			{
 				m_customizerCaption = value;
+			}
+		}
+
+		/// <summary>
+		/// The text the Customize dialog shows for the selected tool.
+		/// </summary>
+		public string CustomizerDescription
+		{
+			get
+			{
+				return m_customizerDescription;
+			}
+			set
+			{
+				m_customizerDescription = value;
+			}
+		}
+
+		/// <summary>
+		/// The key that clicks the tool while its form is active; it is shown beside the tool's
+		/// menu entries.
+		/// </summary>
+		public Shortcut Shortcut
+		{
+			get
+			{
+				return m_shortcut;
+			}
+			set
+			{
+				m_shortcut = value;
+				OnSubObjectChanged();
 			}
 		}
 
@@ -223,7 +325,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 
 		/// <summary>
-		/// The width of a combo tool on a toolbar; 0 keeps the default width.
+		/// The width of a combo or label tool on a toolbar; 0 keeps the default width.
 		/// </summary>
 		public int Width
 		{
@@ -236,6 +338,59 @@ namespace Infragistics.Win.UltraWinToolbars
 				m_width = value;
 				OnSubObjectChanged();
 			}
+		}
+
+		/// <summary>
+		/// The least width of a combo or label tool on a toolbar; 0 sets no limit.
+		/// </summary>
+		public int MinWidth
+		{
+			get
+			{
+				return m_minWidth;
+			}
+			set
+			{
+				m_minWidth = value;
+				OnSubObjectChanged();
+			}
+		}
+
+		/// <summary>
+		/// The greatest width of a combo or label tool on a toolbar; 0 sets no limit.
+		/// </summary>
+		public int MaxWidth
+		{
+			get
+			{
+				return m_maxWidth;
+			}
+			set
+			{
+				m_maxWidth = value;
+				OnSubObjectChanged();
+			}
+		}
+
+		/// <summary>
+		/// Width kept within MinWidth and MaxWidth; 0 when no width is set.
+		/// </summary>
+		internal int ResolveWidth()
+		{
+			int width = m_width;
+			if (width <= 0)
+			{
+				return 0;
+			}
+			if (m_maxWidth > 0 && width > m_maxWidth)
+			{
+				width = m_maxWidth;
+			}
+			if (m_minWidth > 0 && width < m_minWidth)
+			{
+				width = m_minWidth;
+			}
+			return width;
 		}
 
 		public ToolDisplayStyle DisplayStyle
@@ -397,6 +552,15 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 		}
 
+		/// <summary>The manager the tool belongs to.</summary>
+		public UltraToolbarsManager ToolbarsManager
+		{
+			get
+			{
+				return Manager;
+			}
+		}
+
 		/// <summary>
 		/// A new instance of this tool, for a toolbar or popup menu.
 		/// </summary>
@@ -457,11 +621,14 @@ namespace Infragistics.Win.UltraWinToolbars
 
 	/// <summary>
 	/// A button with a checked state. Changing Checked, by a click or in code, raises ToolClick.
+	/// The state buttons of one option set are exclusive: checking one clears the others, which
+	/// raise no ToolClick for it. A state button is a button, so callers may treat it as one.
 	/// </summary>
-	public class StateButtonTool : ToolBase
+	public class StateButtonTool : ButtonTool
 	{
 		private bool m_checked;
 		private StateButtonMenuDisplayStyle m_menuDisplayStyle;
+		private string m_optionSetKey;
 
 		public StateButtonTool(string key) : base(key)
 		{
@@ -469,6 +636,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		public StateButtonTool(string key, string optionSetKey) : base(key)
 		{
+			m_optionSetKey = optionSetKey;
 		}
 
 		public bool Checked
@@ -486,7 +654,65 @@ namespace Infragistics.Win.UltraWinToolbars
 				}
 				root.m_checked = value;
 				root.OnSharedPropsChanged();
+				if (value)
+				{
+					root.ClearOtherOptions();
+				}
 				RaiseToolClick();
+			}
+		}
+
+		/// <summary>
+		/// The key of the option set the button belongs to; empty for none.
+		/// </summary>
+		public string OptionSetKey
+		{
+			get
+			{
+				return ((StateButtonTool)Root).m_optionSetKey ?? "";
+			}
+			set
+			{
+				((StateButtonTool)Root).m_optionSetKey = value;
+			}
+		}
+
+		/// <summary>
+		/// The manager's option set of this button, or null.
+		/// </summary>
+		internal OptionSet OptionSet
+		{
+			get
+			{
+				UltraToolbarsManager manager = Root.Manager;
+				string key = OptionSetKey;
+				if (manager == null || key.Length == 0)
+				{
+					return null;
+				}
+				return manager.OptionSets.Find(key);
+			}
+		}
+
+		/// <summary>
+		/// Clears the other root buttons of this root's option set.
+		/// </summary>
+		private void ClearOtherOptions()
+		{
+			UltraToolbarsManager manager = Manager;
+			string key = OptionSetKey;
+			if (manager == null || key.Length == 0)
+			{
+				return;
+			}
+			foreach (ToolBase tool in manager.Tools)
+			{
+				StateButtonTool other = tool as StateButtonTool;
+				if (other != null && other != this && other.m_checked && string.Equals(other.OptionSetKey, key, StringComparison.OrdinalIgnoreCase))
+				{
+					other.m_checked = false;
+					other.OnSharedPropsChanged();
+				}
 			}
 		}
 
@@ -500,6 +726,16 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				((StateButtonTool)Root).m_menuDisplayStyle = value;
 			}
+		}
+	}
+
+	/// <summary>
+	/// A caption that cannot be clicked, e.g. a name shown on a toolbar.
+	/// </summary>
+	public class LabelTool : ToolBase
+	{
+		public LabelTool(string key) : base(key)
+		{
 		}
 	}
 
@@ -669,11 +905,24 @@ namespace Infragistics.Win.UltraWinToolbars
 	}
 
 	/// <summary>
+	/// Settings of the menu a popup menu tool opens.
+	/// </summary>
+	public class PopupMenuSettings
+	{
+		/// <summary>
+		/// How the tools on the menu show: image and text (Default), image only or text only.
+		/// </summary>
+		public ToolDisplayStyle ToolDisplayStyle { get; set; }
+	}
+
+	/// <summary>
 	/// A menu of tools: a drop-down on a toolbar, a submenu in a menu, or a context menu.
 	/// </summary>
 	public class PopupMenuTool : ToolBase
 	{
 		private ToolsCollection m_tools;
+		private PopupMenuSettings m_settings = new PopupMenuSettings();
+		private DropDownArrowStyle m_dropDownArrowStyle;
 
 		public PopupMenuTool(string key) : base(key)
 		{
@@ -688,9 +937,37 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 		}
 
+		public PopupMenuSettings Settings
+		{
+			get
+			{
+				return ((PopupMenuTool)Root).m_settings;
+			}
+		}
+
+		public DropDownArrowStyle DropDownArrowStyle
+		{
+			get
+			{
+				return ((PopupMenuTool)Root).m_dropDownArrowStyle;
+			}
+			set
+			{
+				PopupMenuTool root = (PopupMenuTool)Root;
+				root.m_dropDownArrowStyle = value;
+				UltraToolbarsManager manager = root.Manager;
+				if (manager != null)
+				{
+					// The toolbar item changes kind, so the toolbars are made again.
+					manager.RebuildAll();
+				}
+			}
+		}
+
 		internal override void InitializeInstance()
 		{
 			m_tools = new ToolsCollection(this);
+			m_settings = new PopupMenuSettings();
 		}
 	}
 
@@ -820,6 +1097,17 @@ namespace Infragistics.Win.UltraWinToolbars
 					return m_toolbar.Manager;
 				}
 				return m_popup.Manager;
+			}
+		}
+
+		/// <summary>
+		/// The popup menu tool these tools belong to, or null.
+		/// </summary>
+		internal PopupMenuTool Popup
+		{
+			get
+			{
+				return m_popup;
 			}
 		}
 
@@ -993,6 +1281,112 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 	}
 
+	/// <summary>
+	/// Groups state buttons, which name it by OptionSetKey, so that one at most is checked.
+	/// </summary>
+	public class OptionSet
+	{
+		private readonly string m_key;
+		private bool m_allowAllUp = true;
+
+		public OptionSet(string key)
+		{
+			m_key = key;
+		}
+
+		public string Key
+		{
+			get
+			{
+				return m_key;
+			}
+		}
+
+		/// <summary>
+		/// True lets a click clear the checked button, leaving none checked; false keeps it
+		/// checked until another button of the set is checked.
+		/// </summary>
+		public bool AllowAllUp
+		{
+			get
+			{
+				return m_allowAllUp;
+			}
+			set
+			{
+				m_allowAllUp = value;
+			}
+		}
+	}
+
+	public class OptionSetsCollection : IEnumerable
+	{
+		private readonly List<OptionSet> m_sets = new List<OptionSet>();
+
+		internal OptionSetsCollection()
+		{
+		}
+
+		public int Count
+		{
+			get
+			{
+				return m_sets.Count;
+			}
+		}
+
+		public OptionSet this[string key]
+		{
+			get
+			{
+				OptionSet set = Find(key);
+				if (set == null)
+				{
+					throw new KeyNotFoundException("No option set with key '" + key + "'.");
+				}
+				return set;
+			}
+		}
+
+		public void Add(OptionSet optionSet)
+		{
+			if (Exists(optionSet.Key))
+			{
+				throw new ArgumentException("An option set with key '" + optionSet.Key + "' already exists.", "optionSet");
+			}
+			m_sets.Add(optionSet);
+		}
+
+		public OptionSet Add(string key)
+		{
+			OptionSet optionSet = new OptionSet(key);
+			Add(optionSet);
+			return optionSet;
+		}
+
+		public bool Exists(string key)
+		{
+			return Find(key) != null;
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return m_sets.GetEnumerator();
+		}
+
+		internal OptionSet Find(string key)
+		{
+			foreach (OptionSet set in m_sets)
+			{
+				if (string.Equals(set.Key, key, StringComparison.OrdinalIgnoreCase))
+				{
+					return set;
+				}
+			}
+			return null;
+		}
+	}
+
 	#endregion
 
 	#region Toolbars
@@ -1059,6 +1453,11 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		public int DockedRow { get; set; }
 
+		/// <summary>
+		/// Where the toolbar would float. Only stored: the stand-in toolbars stay docked.
+		/// </summary>
+		public Point FloatingLocation { get; set; }
+
 		public Size FloatingSize { get; set; }
 
 		public bool ShowInToolbarList { get; set; }
@@ -1075,6 +1474,12 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (m_strip != null)
 				{
 					m_strip.LayoutStyle = value ? ToolStripLayoutStyle.Flow : ToolStripLayoutStyle.HorizontalStackWithOverflow;
+					if (m_manager != null && !m_manager.IsInitializing)
+					{
+						// Menus on a main menu bar show as captions.
+						Rebuild();
+						LayoutDockArea();
+					}
 				}
 			}
 		}
@@ -1247,6 +1652,24 @@ namespace Infragistics.Win.UltraWinToolbars
 			return Math.Max(total, m_strip.Font.Height + 6) + padding.Vertical + 2;
 		}
 
+		/// <summary>
+		/// The width the toolbar needs to show all its tools on one row.
+		/// </summary>
+		internal int ComputeWidth()
+		{
+			int width = 0;
+			foreach (ToolStripItem item in m_strip.Items)
+			{
+				if (!item.Available)
+				{
+					continue;
+				}
+				Size size = item.AutoSize ? item.GetPreferredSize(Size.Empty) : item.Size;
+				width += size.Width + item.Margin.Horizontal;
+			}
+			return width + m_strip.Padding.Horizontal + 4;
+		}
+
 		private void LayoutDockArea()
 		{
 			if (m_strip != null && m_strip.Parent is UltraToolbarsDockArea)
@@ -1266,12 +1689,47 @@ namespace Infragistics.Win.UltraWinToolbars
 			m_manager = manager;
 		}
 
+		public int Count
+		{
+			get
+			{
+				return m_toolbars.Count;
+			}
+		}
+
 		public UltraToolbar this[int index]
 		{
 			get
 			{
 				return m_toolbars[index];
 			}
+		}
+
+		public UltraToolbar this[string key]
+		{
+			get
+			{
+				foreach (UltraToolbar toolbar in m_toolbars)
+				{
+					if (string.Equals(toolbar.Key, key, StringComparison.OrdinalIgnoreCase))
+					{
+						return toolbar;
+					}
+				}
+				throw new KeyNotFoundException("No toolbar with key '" + key + "'.");
+			}
+		}
+
+		public bool Exists(string key)
+		{
+			foreach (UltraToolbar toolbar in m_toolbars)
+			{
+				if (string.Equals(toolbar.Key, key, StringComparison.OrdinalIgnoreCase))
+				{
+					return true;
+				}
+			}
+			return false;
 		}
 
 		public void AddRange(UltraToolbar[] toolbars)
@@ -1309,6 +1767,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	{
 		private readonly ToolsCollection m_tools;
 		private readonly ToolbarsCollection m_toolbars;
+		private readonly OptionSetsCollection m_optionSets = new OptionSetsCollection();
 		private readonly ToolbarSettings m_toolbarSettings = new ToolbarSettings();
 		private readonly List<UltraToolbarsDockArea> m_dockAreas = new List<UltraToolbarsDockArea>();
 		private Appearance m_appearance;
@@ -1361,6 +1820,14 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 		}
 
+		public OptionSetsCollection OptionSets
+		{
+			get
+			{
+				return m_optionSets;
+			}
+		}
+
 		/// <summary>
 		/// The back colour and font of the toolbars.
 		/// </summary>
@@ -1387,6 +1854,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		public Control DockWithinContainer { get; set; }
 
 		public bool LockToolbars { get; set; }
+
+		public bool Office2007UICompatibility { get; set; }
 
 		public RuntimeCustomizationOptions RuntimeCustomizationOptions { get; set; }
 
@@ -1485,6 +1954,27 @@ namespace Infragistics.Win.UltraWinToolbars
 		public void ShowPopup(string popupMenuKey)
 		{
 			ShowPopup(popupMenuKey, null, Point.Empty);
+		}
+
+		/// <summary>
+		/// Opens the Customize dialog: it shows or hides the toolbars and lists the tools by
+		/// category.
+		/// </summary>
+		public void Customize()
+		{
+			Control container = DockWithinContainer;
+			Form owner = container == null ? null : container.FindForm();
+			using (CustomizeDialog dialog = new CustomizeDialog(this))
+			{
+				if (owner != null && owner.Visible)
+				{
+					dialog.ShowDialog(owner);
+				}
+				else
+				{
+					dialog.ShowDialog();
+				}
+			}
 		}
 
 		#endregion
@@ -1662,8 +2152,19 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 			else if (tool is PopupMenuTool)
 			{
-				ToolStripDropDownButton button = new ToolStripDropDownButton();
 				PopupMenuTool popup = (PopupMenuTool)tool;
+				ToolStripDropDownItem button;
+				if (popup.DropDownArrowStyle == DropDownArrowStyle.Segmented)
+				{
+					// The face of a split button is a tool of its own; only the arrow opens the menu.
+					ToolStripSplitButton split = new ToolStripSplitButton();
+					split.ButtonClick += new EventHandler(OnItemClick);
+					button = split;
+				}
+				else
+				{
+					button = new ToolStripDropDownButton();
+				}
 				button.DropDownItems.AddRange(BuildMenuItems(popup.Tools, 1));
 				button.DropDownOpening += delegate(object sender, EventArgs e)
 				{
@@ -1671,6 +2172,10 @@ namespace Infragistics.Win.UltraWinToolbars
 					button.DropDownItems.AddRange(BuildMenuItems(popup.Tools, 1));
 				};
 				item = button;
+			}
+			else if (tool is LabelTool)
+			{
+				item = new ToolStripLabel();
 			}
 			else if (tool is PopupControlContainerTool)
 			{
@@ -1698,6 +2203,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal ToolStripItem[] BuildMenuItems(ToolsCollection tools, int depth)
 		{
 			List<ToolStripItem> items = new List<ToolStripItem>();
+			ToolDisplayStyle menuStyle = tools.Popup == null ? ToolDisplayStyle.Default : tools.Popup.Settings.ToolDisplayStyle;
 			foreach (ToolBase tool in tools)
 			{
 				if (tool.InstanceProps.IsFirstInGroup && items.Count > 0)
@@ -1708,6 +2214,10 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (tool is ComboBoxTool)
 				{
 					item = CreateComboItem((ComboBoxTool)tool);
+				}
+				else if (tool is LabelTool)
+				{
+					item = new ToolStripLabel();
 				}
 				else
 				{
@@ -1735,7 +2245,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					item = menuItem;
 				}
 				item.Tag = tool;
-				ApplyToolProps(item, tool, true);
+				ApplyToolProps(item, tool, true, menuStyle);
 				items.Add(item);
 			}
 			return items.ToArray();
@@ -1769,10 +2279,16 @@ namespace Infragistics.Win.UltraWinToolbars
 			return combo;
 		}
 
-		/// <summary>
-		/// Shows the root tool's shared properties and state on an item.
-		/// </summary>
 		private void ApplyToolProps(ToolStripItem item, ToolBase tool, bool inMenu)
+		{
+			ApplyToolProps(item, tool, inMenu, ToolDisplayStyle.Default);
+		}
+
+		/// <summary>
+		/// Shows the root tool's shared properties and state on an item. menuStyle is the display
+		/// style the popup menu holding the item sets for its tools.
+		/// </summary>
+		private void ApplyToolProps(ToolStripItem item, ToolBase tool, bool inMenu, ToolDisplayStyle menuStyle)
 		{
 			SharedProps props = tool.SharedProps;
 			string caption = props.Caption ?? tool.Key;
@@ -1781,7 +2297,21 @@ namespace Infragistics.Win.UltraWinToolbars
 			item.Enabled = props.Enabled;
 			item.Visible = props.Visible;
 
-			Appearance appearance = props.AppearancesSmall.AppearanceIfSet ?? props.AppearancesLarge.AppearanceIfSet;
+			Appearance appearance = null;
+			if (inMenu)
+			{
+				appearance = props.AppearancesSmall.AppearanceOnMenuIfSet ?? props.AppearancesLarge.AppearanceOnMenuIfSet;
+				// A menu appearance without an image takes the image of the plain one.
+				Appearance plain = props.AppearancesSmall.AppearanceIfSet ?? props.AppearancesLarge.AppearanceIfSet;
+				if (appearance == null || (appearance.Image == null && plain != null && plain.Image != null))
+				{
+					appearance = appearance == null ? plain : MergeImage(appearance, plain);
+				}
+			}
+			else
+			{
+				appearance = props.AppearancesSmall.AppearanceIfSet ?? props.AppearancesLarge.AppearanceIfSet;
+			}
 			Image image = appearance == null ? null : appearance.ResolveImage(m_imageListSmall);
 			if (tool is PopupColorPickerTool && image == null)
 			{
@@ -1796,14 +2326,66 @@ namespace Infragistics.Win.UltraWinToolbars
 					item.Font = font;
 				}
 			}
-			item.Image = image;
-			if (inMenu || props.DisplayStyle == ToolDisplayStyle.ImageAndText)
+			if (appearance != null)
 			{
-				item.DisplayStyle = image == null ? ToolStripItemDisplayStyle.Text : ToolStripItemDisplayStyle.ImageAndText;
+				if (!appearance.ForeColor.IsEmpty)
+				{
+					item.ForeColor = appearance.ForeColor;
+				}
+				if (!appearance.BackColor.IsEmpty)
+				{
+					item.BackColor = appearance.BackColor;
+				}
+				if (appearance.TextHAlign != HAlign.Default)
+				{
+					item.TextAlign = Appearance.ToContentAlignment(appearance.TextHAlign, ContentAlignment.MiddleCenter);
+				}
+			}
+			if (inMenu && tool is StateButtonTool && ((StateButtonTool)tool).MenuDisplayStyle == StateButtonMenuDisplayStyle.DisplayCheckmark)
+			{
+				// The state shows as a check mark, which a menu entry only draws without an image.
+				image = null;
+			}
+			item.Image = image;
+			// A toolbar shows the image alone unless the tool asks for text; a menu shows both
+			// unless the menu asks otherwise. TextOnlyAlways drops the image everywhere, and the
+			// menus on a main menu bar show their captions unless they ask for an image.
+			bool menuOnMenuBar = !inMenu && tool is PopupMenuTool && props.DisplayStyle == ToolDisplayStyle.Default && IsMainMenuBarStrip(item.Owner);
+			bool textOnly = image == null || menuOnMenuBar || props.DisplayStyle == ToolDisplayStyle.TextOnlyAlways || (inMenu && menuStyle == ToolDisplayStyle.TextOnlyAlways);
+			bool imageOnly = inMenu ? menuStyle == ToolDisplayStyle.ImageOnly : props.DisplayStyle != ToolDisplayStyle.ImageAndText;
+			if (textOnly)
+			{
+				item.DisplayStyle = ToolStripItemDisplayStyle.Text;
+			}
+			else if (imageOnly)
+			{
+				item.DisplayStyle = ToolStripItemDisplayStyle.Image;
 			}
 			else
 			{
-				item.DisplayStyle = image == null ? ToolStripItemDisplayStyle.Text : ToolStripItemDisplayStyle.Image;
+				item.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
+			}
+			if (item is ToolStripMenuItem)
+			{
+				ToolStripMenuItem menuItem = (ToolStripMenuItem)item;
+				try
+				{
+					menuItem.ShortcutKeys = (Keys)props.Shortcut;
+				}
+				catch (ArgumentException)
+				{
+					// A key WinForms does not take as a menu shortcut is left off.
+					menuItem.ShortcutKeys = Keys.None;
+				}
+			}
+			if (tool is LabelTool)
+			{
+				int width = props.ResolveWidth();
+				if (width > 0)
+				{
+					item.AutoSize = false;
+					item.Width = width;
+				}
 			}
 
 			m_syncing = true;
@@ -1842,9 +2424,9 @@ namespace Infragistics.Win.UltraWinToolbars
 					{
 						combo.Text = comboTool.Text;
 					}
-					if (props.Width > 0)
+					if (props.ResolveWidth() > 0)
 					{
-						combo.Width = props.Width;
+						combo.Width = props.ResolveWidth();
 					}
 				}
 			}
@@ -1865,6 +2447,12 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (tool is StateButtonTool)
 			{
 				StateButtonTool stateTool = (StateButtonTool)tool;
+				OptionSet optionSet = stateTool.OptionSet;
+				if (stateTool.Checked && optionSet != null && !optionSet.AllowAllUp)
+				{
+					// The checked button of such a set stays down until another is chosen.
+					return;
+				}
 				stateTool.Checked = !stateTool.Checked;
 			}
 			else if (tool is PopupColorPickerTool)
@@ -1895,6 +2483,41 @@ namespace Infragistics.Win.UltraWinToolbars
 		private void OnAppearanceChanged(object sender, EventArgs e)
 		{
 			RebuildAll();
+		}
+
+		private bool IsMainMenuBarStrip(ToolStrip strip)
+		{
+			if (strip == null)
+			{
+				return false;
+			}
+			foreach (UltraToolbar toolbar in m_toolbars)
+			{
+				if (toolbar.m_strip == strip)
+				{
+					return toolbar.IsMainMenuBar;
+				}
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// A copy of a menu appearance that takes the image of the plain appearance.
+		/// </summary>
+		private static Appearance MergeImage(Appearance onMenu, Appearance plain)
+		{
+			Appearance merged = new Appearance();
+			merged.BackColor = onMenu.BackColor;
+			merged.ForeColor = onMenu.ForeColor;
+			merged.BorderColor = onMenu.BorderColor;
+			merged.TextHAlign = onMenu.TextHAlign;
+			merged.FontData.Name = onMenu.FontData.Name;
+			merged.FontData.SizeInPoints = onMenu.FontData.SizeInPoints;
+			merged.FontData.Bold = onMenu.FontData.Bold;
+			merged.FontData.Italic = onMenu.FontData.Italic;
+			merged.FontData.Underline = onMenu.FontData.Underline;
+			merged.Image = plain.Image;
+			return merged;
 		}
 
 		private Image MakeSwatch(Color color)
@@ -2021,16 +2644,30 @@ namespace Infragistics.Win.UltraWinToolbars
 						toolbars.Add(toolbar);
 					}
 				}
+				// By row, then by column; toolbars that tie keep the order they were added in.
+				List<UltraToolbar> added = new List<UltraToolbar>(toolbars);
 				toolbars.Sort(delegate(UltraToolbar a, UltraToolbar b)
 				{
-					return a.DockedRow.CompareTo(b.DockedRow);
+					int result = a.DockedRow.CompareTo(b.DockedRow);
+					if (result == 0)
+					{
+						result = a.DockedColumn.CompareTo(b.DockedColumn);
+					}
+					return result != 0 ? result : added.IndexOf(a).CompareTo(added.IndexOf(b));
 				});
 				int y = 0;
-				foreach (UltraToolbar toolbar in toolbars)
+				int index = 0;
+				while (index < toolbars.Count)
 				{
-					int height = toolbar.ComputeHeight(Width);
-					toolbar.m_strip.SetBounds(0, y, Width, height);
-					y += height;
+					// The toolbars of one docked row sit side by side; a main menu bar or a toolbar
+					// that fills its row takes a row of its own.
+					List<UltraToolbar> row = new List<UltraToolbar>();
+					row.Add(toolbars[index++]);
+					while (index < toolbars.Count && toolbars[index].DockedRow == row[0].DockedRow && !FillsRow(row[0]) && !FillsRow(toolbars[index]))
+					{
+						row.Add(toolbars[index++]);
+					}
+					y += LayoutRow(row, y);
 				}
 				if (Dock == DockStyle.Top || Dock == DockStyle.Bottom)
 				{
@@ -2041,6 +2678,42 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				m_inLayout = false;
 			}
+		}
+
+		/// <summary>
+		/// Places the toolbars of one row from the left, each as wide as its tools; the last one
+		/// takes the rest of the row. Returns the row height.
+		/// </summary>
+		private int LayoutRow(List<UltraToolbar> row, int y)
+		{
+			if (row.Count == 1)
+			{
+				int height = row[0].ComputeHeight(Width);
+				row[0].m_strip.SetBounds(0, y, Width, height);
+				return height;
+			}
+			int x = 0;
+			int rowHeight = 0;
+			for (int i = 0; i < row.Count; i++)
+			{
+				int rest = Math.Max(0, Width - x);
+				int width = i == row.Count - 1 ? rest : Math.Min(row[i].ComputeWidth(), rest);
+				int height = row[i].ComputeHeight(width);
+				row[i].m_strip.SetBounds(x, y, width, height);
+				x += width;
+				rowHeight = Math.Max(rowHeight, height);
+			}
+			return rowHeight;
+		}
+
+		private bool FillsRow(UltraToolbar toolbar)
+		{
+			DefaultableBoolean fill = toolbar.Settings.FillEntireRow;
+			if (fill == DefaultableBoolean.Default)
+			{
+				fill = m_manager.ToolbarSettings.FillEntireRow;
+			}
+			return toolbar.IsMainMenuBar || fill == DefaultableBoolean.True;
 		}
 
 		protected override void OnResize(EventArgs e)
@@ -2056,6 +2729,193 @@ namespace Infragistics.Win.UltraWinToolbars
 				m_manager.UnregisterDockArea(this);
 			}
 			base.Dispose(disposing);
+		}
+	}
+
+	#endregion
+
+	#region Customize dialog
+
+	/// <summary>
+	/// The dialog of UltraToolbarsManager.Customize. The Toolbars page shows or hides each
+	/// toolbar at once; the Commands page lists the tools by category, with the description of
+	/// the one selected.
+	/// </summary>
+	internal class CustomizeDialog : Form
+	{
+		private const string AllCommands = "All Commands";
+		private readonly UltraToolbarsManager m_manager;
+		private readonly CheckedListBox m_toolbarList;
+		private readonly ListBox m_categoryList;
+		private readonly ListBox m_commandList;
+		private readonly Label m_description;
+		private readonly List<UltraToolbar> m_toolbars = new List<UltraToolbar>();
+		private bool m_filling;
+
+		internal CustomizeDialog(UltraToolbarsManager manager)
+		{
+			m_manager = manager;
+			Text = "Customize";
+			FormBorderStyle = FormBorderStyle.FixedDialog;
+			MaximizeBox = false;
+			MinimizeBox = false;
+			ShowInTaskbar = false;
+			StartPosition = FormStartPosition.CenterParent;
+			ClientSize = new Size(440, 340);
+
+			TabControl tabs = new TabControl();
+			tabs.SetBounds(8, 8, 424, 290);
+
+			TabPage toolbarsPage = new TabPage("Toolbars");
+			Label toolbarsLabel = new Label();
+			toolbarsLabel.Text = "Toolbars:";
+			toolbarsLabel.SetBounds(8, 8, 300, 16);
+			m_toolbarList = new CheckedListBox();
+			m_toolbarList.CheckOnClick = true;
+			m_toolbarList.SetBounds(8, 28, 398, 224);
+			m_toolbarList.ItemCheck += new ItemCheckEventHandler(OnToolbarCheck);
+			toolbarsPage.Controls.Add(toolbarsLabel);
+			toolbarsPage.Controls.Add(m_toolbarList);
+
+			TabPage commandsPage = new TabPage("Commands");
+			Label categoriesLabel = new Label();
+			categoriesLabel.Text = "Categories:";
+			categoriesLabel.SetBounds(8, 8, 150, 16);
+			m_categoryList = new ListBox();
+			m_categoryList.SetBounds(8, 28, 150, 184);
+			m_categoryList.SelectedIndexChanged += new EventHandler(OnCategoryChanged);
+			Label commandsLabel = new Label();
+			commandsLabel.Text = "Commands:";
+			commandsLabel.SetBounds(166, 8, 200, 16);
+			m_commandList = new ListBox();
+			m_commandList.SetBounds(166, 28, 240, 184);
+			m_commandList.SelectedIndexChanged += new EventHandler(OnCommandChanged);
+			m_description = new Label();
+			m_description.SetBounds(8, 218, 398, 36);
+			commandsPage.Controls.Add(categoriesLabel);
+			commandsPage.Controls.Add(m_categoryList);
+			commandsPage.Controls.Add(commandsLabel);
+			commandsPage.Controls.Add(m_commandList);
+			commandsPage.Controls.Add(m_description);
+
+			tabs.TabPages.Add(toolbarsPage);
+			tabs.TabPages.Add(commandsPage);
+
+			Button closeButton = new Button();
+			closeButton.Text = "Close";
+			closeButton.SetBounds(356, 308, 76, 24);
+			closeButton.DialogResult = DialogResult.OK;
+
+			Controls.Add(tabs);
+			Controls.Add(closeButton);
+			AcceptButton = closeButton;
+			CancelButton = closeButton;
+
+			FillToolbars();
+			FillCategories();
+		}
+
+		/// <summary>
+		/// A tool's name without its mnemonic marks: the customizer caption, else the caption, else
+		/// the key.
+		/// </summary>
+		private static string DisplayName(ToolBase tool)
+		{
+			SharedProps props = tool.SharedProps;
+			string name = !string.IsNullOrEmpty(props.CustomizerCaption) ? props.CustomizerCaption : (!string.IsNullOrEmpty(props.Caption) ? props.Caption : tool.Key);
+			return name.Replace("&&", "\0").Replace("&", "").Replace("\0", "&");
+		}
+
+		private void FillToolbars()
+		{
+			m_filling = true;
+			try
+			{
+				// With hiding not allowed the list only shows which toolbars are there.
+				m_toolbarList.Enabled = m_manager.ToolbarSettings.AllowHiding != DefaultableBoolean.False;
+				foreach (UltraToolbar toolbar in m_manager.Toolbars)
+				{
+					m_toolbars.Add(toolbar);
+					m_toolbarList.Items.Add(string.IsNullOrEmpty(toolbar.Text) ? toolbar.Key : toolbar.Text, toolbar.Visible);
+				}
+			}
+			finally
+			{
+				m_filling = false;
+			}
+		}
+
+		private void FillCategories()
+		{
+			List<string> categories = new List<string>();
+			foreach (ToolBase tool in m_manager.Tools)
+			{
+				string category = tool.SharedProps.Category;
+				if (!string.IsNullOrEmpty(category) && !categories.Contains(category))
+				{
+					categories.Add(category);
+				}
+			}
+			categories.Sort(StringComparer.CurrentCultureIgnoreCase);
+			m_categoryList.Items.Add(AllCommands);
+			foreach (string category in categories)
+			{
+				m_categoryList.Items.Add(category);
+			}
+			m_categoryList.SelectedIndex = 0;
+		}
+
+		private void OnToolbarCheck(object sender, ItemCheckEventArgs e)
+		{
+			if (!m_filling && e.Index >= 0 && e.Index < m_toolbars.Count)
+			{
+				m_toolbars[e.Index].Visible = e.NewValue == CheckState.Checked;
+			}
+		}
+
+		private void OnCategoryChanged(object sender, EventArgs e)
+		{
+			string category = m_categoryList.SelectedItem as string;
+			m_commandList.BeginUpdate();
+			m_commandList.Items.Clear();
+			foreach (ToolBase tool in m_manager.Tools)
+			{
+				if (category == AllCommands || string.Equals(tool.SharedProps.Category, category, StringComparison.CurrentCulture))
+				{
+					m_commandList.Items.Add(new CommandEntry(tool));
+				}
+			}
+			m_commandList.EndUpdate();
+			m_description.Text = "";
+		}
+
+		private void OnCommandChanged(object sender, EventArgs e)
+		{
+			CommandEntry entry = m_commandList.SelectedItem as CommandEntry;
+			m_description.Text = entry == null ? "" : (entry.Tool.SharedProps.CustomizerDescription ?? "");
+		}
+
+		private sealed class CommandEntry
+		{
+			private readonly ToolBase m_tool;
+
+			internal CommandEntry(ToolBase tool)
+			{
+				m_tool = tool;
+			}
+
+			internal ToolBase Tool
+			{
+				get
+				{
+					return m_tool;
+				}
+			}
+
+			public override string ToString()
+			{
+				return DisplayName(m_tool);
+			}
 		}
 	}
 

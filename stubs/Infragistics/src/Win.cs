@@ -264,6 +264,8 @@ namespace Infragistics.Win
 		private HAlign m_textHAlign;
 		private TextTrimming m_textTrimming;
 		private FontData m_fontData;
+		private Image m_loadedImage;
+		private string m_loadedImageName;
 
 		internal event EventHandler Changed;
 
@@ -458,13 +460,18 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
-		/// The Image as a picture: an Image as is, an int looked up in images, otherwise null.
+		/// The Image as a picture: an Image as is, an int looked up in images, a string as the
+		/// name of a picture file (relative names from the program's folder), otherwise null.
 		/// </summary>
 		internal Image ResolveImage(ImageList images)
 		{
 			if (m_image is Image)
 			{
 				return (Image)m_image;
+			}
+			if (m_image is string)
+			{
+				return LoadImageFile((string)m_image);
 			}
 			if (m_image is int && images != null)
 			{
@@ -475,6 +482,48 @@ namespace Infragistics.Win
 				}
 			}
 			return null;
+		}
+
+		/// <summary>
+		/// The picture in the named file, loaded once; null when there is no such picture.
+		/// </summary>
+		private Image LoadImageFile(string fileName)
+		{
+			if (m_loadedImage != null && m_loadedImageName == fileName)
+			{
+				return m_loadedImage;
+			}
+			string path = fileName;
+			try
+			{
+				if (string.IsNullOrEmpty(path))
+				{
+					return null;
+				}
+				if (!System.IO.Path.IsPathRooted(path))
+				{
+					path = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, path);
+				}
+				if (!System.IO.File.Exists(path))
+				{
+					return null;
+				}
+				// A copy, so that the file is not kept open.
+				using (Image fromFile = System.Drawing.Image.FromFile(path))
+				{
+					m_loadedImage = new Bitmap(fromFile);
+				}
+				m_loadedImageName = fileName;
+				return m_loadedImage;
+			}
+			catch (Exception e)
+			{
+				if (e is OutOfMemoryException || e is ArgumentException || e is System.IO.IOException || e is NotSupportedException || e is UnauthorizedAccessException)
+				{
+					return null;
+				}
+				throw;
+			}
 		}
 
 		internal static ContentAlignment ToContentAlignment(HAlign align, ContentAlignment fallback)

@@ -81,6 +81,12 @@ namespace VintaSoft.Twain
 		{
 		}
 
+		/// <summary>The number of data sources: the one that delivers nothing.</summary>
+		public int SourcesCount
+		{
+			get { return 1; }
+		}
+
 		public string GetSourceProductName(int index)
 		{
 			if (index != 0)

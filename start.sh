@@ -11,6 +11,8 @@ if [ ! -f "bin/$NAME.exe" ] || [ ! -f bin/libRallatoNative.so ]; then
     dotnet build Rallato.sln -nologo -v q && bash stubs/native/build.sh || exit 1
 fi
 bash db/start.sh || exit 1
+# The programs start each other from [General] ExePath: this bin/ folder unless PELNERO.INI names one.
+grep -qi '^ExePath=' "$PELNERO_HOME/PELNERO.INI" || sed -i "/^\[General\]/a ExePath=$PWD/bin/" "$PELNERO_HOME/PELNERO.INI"
 cd bin
 if [ -z "$DISPLAY" ]; then
     exec xvfb-run -a -s "-screen 0 1280x1024x24" mono "$NAME.exe" "$@"

@@ -18,23 +18,12 @@ using Rallato.ReportBase;
 using Rallato.ReportEngine;
 using Rallato.Tests;
 using Xunit;
+using static Rallato.Tests.Dialogs;
 
 namespace Rallato.DocumentCenterTests
 {
 	public class DocumentCenterTests
 	{
-		private static string ImageFile(Color colour)
-		{
-			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".jpg");
-			using (Bitmap image = new Bitmap(30, 20))
-			{
-				using (Graphics g = Graphics.FromImage(image))
-					g.Clear(colour);
-				image.Save(file, ImageFormat.Jpeg);
-			}
-			return file;
-		}
-
 		/// <summary>A manager over a new document folder, with a document type to file under.</summary>
 		private static DocumentManager Documents()
 		{
@@ -109,7 +98,7 @@ namespace Rallato.DocumentCenterTests
 			Patient patient = new Patient(9401);
 			DocumentImporter importer = new DocumentImporter();
 
-			DocumentDialogTests.Answer(f => f is Rallato.Document.CommonUtils.HelperForms.DocumentInfoForm, f =>
+			Dialogs.Answer(f => f is Rallato.Document.CommonUtils.HelperForms.DocumentInfoForm, f =>
 			{
 				f.Controls.OfType<TextBox>().First().Text = "Bitewing 9401";
 				f.AcceptButton.PerformClick();

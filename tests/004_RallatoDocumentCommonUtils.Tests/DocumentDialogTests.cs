@@ -17,43 +17,12 @@ using Rallato.POAssist;
 using Rallato.POAssist.Documents;
 using Rallato.Tests;
 using Xunit;
+using static Rallato.Tests.Dialogs;
 
 namespace Rallato.DocumentCenterTests
 {
 	public class DocumentDialogTests
 	{
-		/// <summary>Acts on the next form that opens and matches; the form is closed when the act fails.</summary>
-		internal static void Answer(Func<Form, bool> match, Action<Form> act)
-		{
-			Timer timer = new Timer { Interval = 100 };
-			timer.Tick += delegate
-			{
-				Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(match);
-				if (form == null)
-					return;
-				timer.Stop();
-				try
-				{
-					act(form);
-				}
-				catch (Exception)
-				{
-					form.Close();
-				}
-			};
-			timer.Start();
-		}
-
-		private static T Field<T>(object owner, string name)
-		{
-			return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-		}
-
-		private static object Call(object owner, Type type, string name, params object[] args)
-		{
-			return type.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static).Invoke(owner, args);
-		}
-
 		private static DCDocumentAttachment PatientDocument(int patientId)
 		{
 			TestDatabase.Execute("INSERT IGNORE INTO Pat_dat (PatId, FirstName, LastName, PrimProviderId, GuarantorId) VALUES (?, 'Dia', 'Logue', 'DR01', ?)", patientId, patientId);

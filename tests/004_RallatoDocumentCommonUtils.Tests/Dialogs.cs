@@ -1,0 +1,59 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace Rallato.Tests
+{
+	/// <summary>Answers the modal dialogs a test opens, and reaches the private members of forms.</summary>
+	public static class Dialogs
+	{
+		/// <summary>Acts on the next form that opens and matches; the form is closed when the act fails.</summary>
+		public static void Answer(Func<Form, bool> match, Action<Form> act)
+		{
+			Timer timer = new Timer { Interval = 100 };
+			timer.Tick += delegate
+			{
+				Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(match);
+				if (form == null)
+					return;
+				timer.Stop();
+				try
+				{
+					act(form);
+				}
+				catch (Exception)
+				{
+					form.Close();
+				}
+			};
+			timer.Start();
+		}
+
+		/// <summary>A new image file of one colour.</summary>
+		public static string ImageFile(Color colour)
+		{
+			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".jpg");
+			using (Bitmap image = new Bitmap(30, 20))
+			{
+				using (Graphics g = Graphics.FromImage(image))
+					g.Clear(colour);
+				image.Save(file, ImageFormat.Jpeg);
+			}
+			return file;
+		}
+
+		public static T Field<T>(object owner, string name)
+		{
+			return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+		}
+
+		public static object Call(object owner, Type type, string name, params object[] args)
+		{
+			return type.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static).Invoke(owner, args);
+		}
+	}
+}

@@ -613,8 +613,90 @@ CREATE TABLE `NotesProc_dat` (
   PRIMARY KEY (`NoteID`)
 );
 
+CREATE TABLE `QForm_dat` (
+  `FormUniqueID` INT NOT NULL AUTO_INCREMENT,
+  `FormID` INT NOT NULL DEFAULT 0,
+  `FormName` VARCHAR(100) NULL,
+  `FormGUID` VARCHAR(40) NULL,
+  `CategoryID` SMALLINT NOT NULL DEFAULT 0,
+  `FormRespondentType` SMALLINT NOT NULL DEFAULT 0,
+  `VersionNumber` SMALLINT NOT NULL DEFAULT 0,
+  `VersionDate` DATETIME NULL,
+  `Active` TINYINT(1) NOT NULL DEFAULT 0,
+  `PatientSignatureFlag` TINYINT(1) NOT NULL DEFAULT 0,
+  `ProviderSignatureFlag` TINYINT(1) NOT NULL DEFAULT 0,
+  `WitnessSignatureFlag` TINYINT(1) NOT NULL DEFAULT 0,
+  `PracticeInfoFlag` TINYINT(1) NOT NULL DEFAULT 0,
+  PRIMARY KEY (`FormUniqueID`)
+);
+
+CREATE TABLE `QQuestion_dat` (
+  `QuestionUniqueID` INT NOT NULL AUTO_INCREMENT,
+  `QuestionID` INT NOT NULL DEFAULT 0,
+  `QuestionType` SMALLINT NOT NULL DEFAULT 0,
+  `QuestionText` TEXT NULL,
+  `StringResponse` TEXT NULL,
+  `NumberResponse` INT NOT NULL DEFAULT 0,
+  `BoolResponse` TINYINT(1) NOT NULL DEFAULT 0,
+  `DateResponse` DATETIME NULL,
+  PRIMARY KEY (`QuestionUniqueID`)
+);
+
+CREATE TABLE `QFormQuestionLink_dat` (
+  `FormUniqueID` INT NOT NULL DEFAULT 0,
+  `QuestionUniqueID` INT NOT NULL DEFAULT 0,
+  `QuestionOrder` SMALLINT NOT NULL DEFAULT 0,
+  PRIMARY KEY (`FormUniqueID`, `QuestionUniqueID`)
+);
+
 CREATE TABLE `QResponseSet_dat` (
   `ResponseSetId` INT NOT NULL AUTO_INCREMENT,
+  `RespondentType` INT NOT NULL DEFAULT 0,
   `PatientId` INT NOT NULL DEFAULT 0,
+  `NewPatientGUID` VARCHAR(40) NULL,
+  `RespondentProviderId` VARCHAR(4) NULL,
+  `ResponseSetProviderId` VARCHAR(4) NULL,
+  `FormUniqueID` INT NOT NULL DEFAULT 0,
+  `FormID` INT NOT NULL DEFAULT 0,
+  `FormName` VARCHAR(100) NULL,
+  `FormDate` DATETIME NULL,
+  `Category` VARCHAR(60) NULL,
+  `EntryDate` DATETIME NULL,
+  `ResponseDate` DATETIME NULL,
+  `ModifiedDate` DATETIME NULL,
+  `ApptDate` DATETIME NULL,
+  `PatientSignatureID` INT NOT NULL DEFAULT 0,
+  `ProviderSignatureID` INT NOT NULL DEFAULT 0,
+  `WitnessSignatureID` INT NOT NULL DEFAULT 0,
+  `SignRelationToPatient` VARCHAR(40) NULL,
+  `HasResponses` TINYINT(1) NOT NULL DEFAULT 0,
+  `WebResponse` TINYINT(1) NOT NULL DEFAULT 0,
+  `NewPatient` TINYINT(1) NOT NULL DEFAULT 0,
+  `FormHasPatientInfo` TINYINT(1) NOT NULL DEFAULT 0,
+  `PatientInfoHasUpdated` TINYINT(1) NOT NULL DEFAULT 0,
+  `PatientLastName` VARCHAR(40) NULL,
+  `PatientFirstName` VARCHAR(40) NULL,
+  `PatientMiddleInitial` VARCHAR(1) NULL,
   PRIMARY KEY (`ResponseSetId`)
+);
+
+CREATE TABLE `QResponse_dat` (
+  `ResponseUniqueID` INT NOT NULL AUTO_INCREMENT,
+  `ResponseSetUniqueID` INT NOT NULL DEFAULT 0,
+  `QuestionUniqueID` INT NOT NULL DEFAULT 0,
+  `ResponseType` SMALLINT NOT NULL DEFAULT 0,
+  `ResponseInfo` TEXT NULL,
+  PRIMARY KEY (`ResponseUniqueID`)
+);
+
+CREATE TABLE `DefQuestCat_dat` (
+  `DefId` SMALLINT NOT NULL DEFAULT 0,
+  `Description` VARCHAR(60) NULL,
+  PRIMARY KEY (`DefId`)
+);
+
+CREATE TABLE `DefMedAlert_dat` (
+  `DefId` SMALLINT NOT NULL DEFAULT 0,
+  `Description` VARCHAR(60) NULL,
+  PRIMARY KEY (`DefId`)
 );

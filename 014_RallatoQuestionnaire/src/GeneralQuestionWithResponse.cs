@@ -99,12 +99,11 @@ namespace Rallato.Questionnaire
 
         public override void ReadXml(XmlReader xmlReader)
         {
-            // The attribute is read before Read() moves the reader off the question element. It is
-            // null when absent.
-            m_LineNumber = xmlReader.GetAttribute(LINES_ATTRIBUTE);
-
             // Move to element
             xmlReader.Read();
+
+            // Null when absent.
+            m_LineNumber = xmlReader.GetAttribute(LINES_ATTRIBUTE);
 
             // read through getting the elements that we want
             bool lb = xmlReader.Read();

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using Rallato.Shared;
 using Rallato.POAssist;
 using Rallato.POAssist.Insurance;
-using Rallato.Shared.Misc;
 
 namespace Rallato.Questionnaire {
 	/// <summary>

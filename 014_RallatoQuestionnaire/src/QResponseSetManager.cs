@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Rallato.Persist.Core;
 using Rallato.Persist;
-using Rallato.PORep.Definition;
 using Rallato.PORep.Questionaire;
 using Rallato.PORep;
 using Rallato.POAssist;

@@ -93,6 +93,8 @@ namespace Rallato.Questionnaire
         fax = 73,
         mobile = 74,
         other = 75,
+        headofhouse = eResponsiblePartyResponseTypes.headofhouse,
+        guarantor = 95,
     }
 
     /// <summary>
@@ -195,5 +197,38 @@ namespace Rallato.Questionnaire
         /// stored value.
         /// </summary>
         headofhouse = 78,
+        // The values of the head-of-house choice (0 is none): the patient, the patient's spouse, or
+        // the guarantor of a dependent (patient1) or of a spouse who is not head of house (patient2).
+        patient = 1,
+        spouse = 2,
+        patient1 = 3,
+        patient2 = 4,
+    }
+
+    /// <summary>
+    /// The response codes of the lookup questions, in the code space above: medical alerts 76,
+    /// referral 77, employer 78-85.
+    /// </summary>
+    public enum eResponseTypes : short
+    {
+        MedicalAlert = eMedicalAlertTypes.medicalalerts,
+        ReferringDentist = eReferralTypes.referral,
+        Employer = eEmployerResponseTypes.headofhouse,
+        EmployerName = eEmployerResponseTypes.name,
+        EmployerStreet = eEmployerResponseTypes.street1,
+        EmployerStreet2 = eEmployerResponseTypes.street2,
+        EmployerCity = eEmployerResponseTypes.city,
+        EmployerState = eEmployerResponseTypes.state,
+        EmployerZip = eEmployerResponseTypes.zip,
+        EmployerPhone = eEmployerResponseTypes.phone,
+    }
+
+    /// <summary>
+    /// The last question type answered by a plain form control; earlier answers of these types are
+    /// carried into a new response set.
+    /// </summary>
+    public static class FormControlTypes
+    {
+        public const eQuestionTypes DatePicker = eQuestionTypes.DateText;
     }
 }

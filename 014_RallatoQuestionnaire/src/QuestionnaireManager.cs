@@ -4,7 +4,6 @@ using System.Linq;
 using Rallato.Persist;
 using Rallato.Persist.Core;
 using Rallato.PORep.Questionaire;
-using Rallato.Persist.Properties;
 using Rallato.POAssist;
 using Rallato.Customizer;
 

@@ -1,11 +1,5 @@
 using System.Windows.Forms;
 using Rallato.POAssist;
-using Rallato.PORep.Report;
-using Rallato.PORep.Result;
-using Rallato.PORep.Data;
-using Rallato.PORep.Template.XRpt;
-using Rallato.PORep.Report.XRpt;
-using Rallato.PORep.Template;
 using Rallato.Common.Reports;
 
 namespace Rallato.Questionnaire

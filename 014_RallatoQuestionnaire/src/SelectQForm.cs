@@ -196,6 +196,21 @@ namespace Rallato.Questionnaire
 			}
 		}
 
+		private void rallatoUltraGrid1_MouseUp(object sender, MouseEventArgs e)
+		{
+			// A click beside the rows leaves the row chosen before it selected.
+			if (rallatoUltraGrid1.SelectedItem == null)
+			{
+				foreach (UltraGridRow row in rallatoUltraGrid1.Rows)
+				{
+					if (row.Index == m_CurrentSelectedGridRow)
+					{
+						rallatoUltraGrid1.SelectedItem = row.ListObject;
+					}
+				}
+			}
+		}
+
 		#region ICustomizable Members
 
 		/// <summary>

@@ -3,7 +3,6 @@ using System.Xml.Serialization;
 using Rallato.Questionnaire;
 using Rallato.Common;
 using System.Windows.Forms;
-using Rallato.Common.Errors;
 
 
 namespace Rallato.Questionnaire

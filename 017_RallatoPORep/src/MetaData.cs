@@ -10,7 +10,8 @@ namespace Rallato.PORep
 		DataUIGridColumns = 0,
 
 		UltraGrid = DataUIGridColumns,
-		mdtGridOnly = DataUIGridColumns
+		mdtGridOnly = DataUIGridColumns,
+		DisplyableListColumns = DataUIGridColumns
 	}
 
 	/// <summary>Answers what a grid needs to show a list of these objects.</summary>
@@ -29,7 +30,8 @@ namespace Rallato.PORep
 
 		XSelect = DGC_DEFAULT_SHOW,
 		XHidden = Invisible,
-		Required
+		Required,
+		Enabled = DGC_DEFAULT_SHOW
 	}
 
 	[Serializable]

@@ -407,7 +407,14 @@ namespace Rallato.PORep
 		Patient = 0,
 		NonPatient,
 		Inactive,
-		Archived
+		Archived,
+		Deceased
+	}
+
+	/// <summary>A person's place in the family; 2 is a married head of house or spouse.</summary>
+	public enum eFamPos : short
+	{
+		spouse = 2
 	}
 
 	[System.Flags]

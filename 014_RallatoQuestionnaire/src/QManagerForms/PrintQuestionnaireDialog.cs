@@ -156,7 +156,7 @@ namespace Rallato.Questionnaire.QManagerForms
             string style = qFormProperties.Style;
             if ((this.m_reportDlg != null) && !this.m_reportDlg.UseReportStyle)
             {
-                style = Rallato.Shared.Legacy.ReportTypes.None.ToString();
+                style = ReportTypes.None.ToString();
             }
             return style;
         }

@@ -15,7 +15,8 @@ namespace Rallato.Shared.Legacy
 			ChangeDefaultPrinter = Rallato.BizRules.Password.ESecurityPermissions.DocCenterPrint,
 			IMAGE_EDIT = Rallato.BizRules.Password.ESecurityPermissions.ImageOpen,
 			keDocumentsExportData = Rallato.BizRules.Password.ESecurityPermissions.DocCenterExport,
-			DocCenter_EditMode = Rallato.BizRules.Password.ESecurityPermissions.DocCenterEditInfo
+			DocCenter_EditMode = Rallato.BizRules.Password.ESecurityPermissions.DocCenterEditInfo,
+			QReportQ = Rallato.BizRules.Password.ESecurityPermissions.PatQuestionnairePrint
 		}
 
 		public static bool CheckRights(EPermission permission)

@@ -56,6 +56,11 @@ namespace Rallato.Shared.Nondb
 			return Rallato.BizRules.InfFuncs.GetPrivateInfEntry(a_section, a_key, a_default);
 		}
 
+		public static bool WriteInfString(string a_section, string a_key, string a_value)
+		{
+			return Rallato.BizRules.InfFuncs.WritePrivateInfEntry(a_section, a_key, a_value);
+		}
+
 		/// <summary>The database folder (PELNERO.INI General/DBPath), ending in a separator.</summary>
 		public static string GetDatabasePath()
 		{

@@ -4,3 +4,9 @@ INSERT INTO Practice (PracticeId, BiomEnabled, Title, Street, City, State, Zip, 
 INSERT INTO RscProv_dat (RscId, First, Last, Title, Class) VALUES ('DR01', 'Anna', 'Smith', 'DDS', 0);
 INSERT INTO Pat_dat (PatId, FirstName, LastName, PrimProviderId, GuarantorId, FamilyId, IsGuarantor, IsHeadOfHouse, Gender, BirthDate)
   VALUES (1, 'John', 'Doe', 'DR01', 1, 1, 1, 1, 'M', '1980-04-12');
+-- A patient questionnaire form for the Questionnaire example: the patient's name and a yes/no question.
+INSERT INTO QForm_dat (FormUniqueID, FormID, FormName, FormGUID, FormRespondentType, VersionNumber, VersionDate, Active, PracticeInfoFlag)
+  VALUES (1, 1, 'Medical History', 'QF-0001', 1, 1, '2026-01-05', 1, 1);
+INSERT INTO QQuestion_dat (QuestionUniqueID, QuestionID, QuestionType, QuestionText)
+  VALUES (1, 1, 23, 'Patient'), (2, 2, 10, 'Are you taking any medication?');
+INSERT INTO QFormQuestionLink_dat (FormUniqueID, QuestionUniqueID, QuestionOrder) VALUES (1, 1, 0), (1, 2, 1);

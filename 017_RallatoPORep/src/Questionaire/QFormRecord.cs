@@ -8,7 +8,7 @@ namespace Rallato.PORep.Questionaire
 	/// One version of a questionnaire form; FormID is kept by every version of the form.
 	/// </summary>
 	[TableMapping("QForm_dat")]
-	public class QFormRecord : Persistent
+	public class QFormRecord : Persistent, IMetaDataCollection
 	{
 		private int m_formUniqueID;
 		private int m_formID;
@@ -228,6 +228,11 @@ namespace Rallato.PORep.Questionaire
 				metaData.Add(new DUGMetaDataElement("VersionDate", "Date", EDefaultColumnState.DGC_DEFAULT_SHOW, 2, 90));
 				return metaData;
 			}
+		}
+
+		public object QueryMetaData(EMetaDataType type)
+		{
+			return MetaData;
 		}
 
 		public static EntityCollection LoadActiveForms(Connection connection)

@@ -7,6 +7,6 @@ INSERT INTO Pat_dat (PatId, FirstName, LastName, PrimProviderId, GuarantorId, Fa
 -- A patient questionnaire form for the Questionnaire example: the patient's name and a yes/no question.
 INSERT INTO QForm_dat (FormUniqueID, FormID, FormName, FormGUID, FormRespondentType, VersionNumber, VersionDate, Active, PracticeInfoFlag)
   VALUES (1, 1, 'Medical History', 'QF-0001', 1, 1, '2026-01-05', 1, 1);
-INSERT INTO QQuestion_dat (QuestionUniqueID, QuestionID, QuestionType, QuestionText)
-  VALUES (1, 1, 23, 'Patient'), (2, 2, 10, 'Are you taking any medication?');
+INSERT INTO QQuestion_dat (QuestionUniqueID, QuestionType, QuestionText)
+  VALUES (1, 23, 'Patient'), (2, 10, 'Are you taking any medication?');
 INSERT INTO QFormQuestionLink_dat (FormUniqueID, QuestionUniqueID, QuestionOrder) VALUES (1, 1, 0), (1, 2, 1);

@@ -632,7 +632,6 @@ CREATE TABLE `QForm_dat` (
 
 CREATE TABLE `QQuestion_dat` (
   `QuestionUniqueID` INT NOT NULL AUTO_INCREMENT,
-  `QuestionID` INT NOT NULL DEFAULT 0,
   `QuestionType` SMALLINT NOT NULL DEFAULT 0,
   `QuestionText` TEXT NULL,
   `StringResponse` TEXT NULL,

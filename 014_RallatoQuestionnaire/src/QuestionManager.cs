@@ -10,11 +10,6 @@ namespace Rallato.Questionnaire
     {
         private QQuestionRecord m_Question = new QQuestionRecord();
 
-        public QQuestionRecord QuestionRecord
-        {
-            get { return m_Question; }
-        }
-
         public int QuestionUniqueID
         {
             get { return m_Question.QuestionUniqueID; }

@@ -289,7 +289,7 @@ namespace Rallato.Questionnaire
 				foreach(QQuestionRecord qRecord in m_Questionnaire.QuestionRecords)
 				{
 					QFormQuestionLinkRecord linkRecord = new QFormQuestionLinkRecord();
-					linkRecord.QuestionUniqueID = qRecord.QuestionID;
+					linkRecord.QuestionUniqueID = qRecord.QuestionUniqueID;
 					linkRecord.FormUniqueID = m_Questionnaire.UniqueID;
 					linkRecord.QuestionOrder = (short)order++;
 

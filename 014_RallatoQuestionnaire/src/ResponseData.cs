@@ -57,11 +57,6 @@ namespace Rallato.Questionnaire
             m_ResponseType = responseType;
         }
 
-        public string Name
-        {
-            get { return m_Name; }
-        }
-
         public string Value
         {
             get { return m_Value; }

@@ -23,8 +23,8 @@ namespace Rallato.QuestionnaireTests
 		{
 			TestDatabase.Execute("INSERT INTO QForm_dat (FormUniqueID, FormID, FormName, FormGUID, CategoryID, FormRespondentType, VersionNumber, Active, PracticeInfoFlag) VALUES (?, ?, ?, ?, ?, 1, 1, 1, 1)",
 				n, n, "History " + n, "G-" + n, n);
-			TestDatabase.Execute("INSERT INTO QQuestion_dat (QuestionUniqueID, QuestionID, QuestionType, QuestionText, StringResponse) VALUES (?, ?, 10, 'Do you smoke?', NULL), (?, ?, 14, 'Conditions', 'Asthma\nDiabetes\nHeart'), (?, ?, 23, 'Your name', NULL), (?, ?, 8, 'Your physician', NULL)",
-				n + 1, n + 1, n + 2, n + 2, n + 3, n + 3, n + 4, n + 4);
+			TestDatabase.Execute("INSERT INTO QQuestion_dat (QuestionUniqueID, QuestionType, QuestionText, StringResponse) VALUES (?, 10, 'Do you smoke?', NULL), (?, 14, 'Conditions', 'Asthma\nDiabetes\nHeart'), (?, 23, 'Your name', NULL), (?, 8, 'Your physician', NULL)",
+				n + 1, n + 2, n + 3, n + 4);
 			TestDatabase.Execute("INSERT INTO QFormQuestionLink_dat (FormUniqueID, QuestionUniqueID, QuestionOrder) VALUES (?, ?, 2), (?, ?, 0), (?, ?, 1), (?, ?, 3)",
 				n, n + 3, n, n + 1, n, n + 2, n, n + 4);
 			TestDatabase.Execute("INSERT INTO Pat_dat (PatId, FirstName, LastName, PrimProviderId, GuarantorId, IsGuarantor, IsHeadOfHouse, GuidId) VALUES (?, 'Ruth', 'Miller', 'DR01', ?, 1, 1, ?)",
@@ -86,6 +86,9 @@ namespace Rallato.QuestionnaireTests
 			Assert.True(added.SaveQuestionnaire());
 			int id = added.CurrentQ.UniqueID;
 			Assert.Equal("Consent 14100", new QFormRecord(id).FormName);
+			added.CurrentQ.QuestionRecords = manager.CurrentQ.QuestionRecords;
+			Assert.True(added.CreateFormQuestionLinkRecords());
+			Assert.Equal(new[] { 14101, 14102, 14103, 14104 }, added.QuestionsList().Select(q => q.QuestionUniqueID).ToArray());
 			Assert.True(added.DeleteQuestionnaire());
 			Assert.Equal(0, new QFormRecord(id).FormUniqueID);
 		}

@@ -5,13 +5,12 @@ using Rallato.Persist.Core;
 namespace Rallato.PORep.Questionaire
 {
 	/// <summary>
-	/// A question of a form; QuestionID is kept by every version of the question.
+	/// A question of a form.
 	/// </summary>
 	[TableMapping("QQuestion_dat")]
 	public class QQuestionRecord : Persistent
 	{
 		private int m_questionUniqueID;
-		private int m_questionID;
 		private short m_questionType;
 		private string m_questionText = "";
 		private string m_stringResponse = "";
@@ -35,20 +34,6 @@ namespace Rallato.PORep.Questionaire
 					KeyValueChanged = true;
 					Dirty = true;
 					m_questionUniqueID = value;
-				}
-			}
-		}
-
-		[ColumnMapping("QuestionID")]
-		public int QuestionID
-		{
-			get { return m_questionID; }
-			set
-			{
-				if (m_questionID != value)
-				{
-					Dirty = true;
-					m_questionID = value;
 				}
 			}
 		}

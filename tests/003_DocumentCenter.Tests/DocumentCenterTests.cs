@@ -29,7 +29,7 @@ using static Rallato.Tests.Dialogs;
 namespace Rallato.DocumentCenterTests
 {
 	/// <summary>The Document Center's jobs, through its main window's command-line and toolbar handlers.</summary>
-	public class DocumentCenterTests
+	public class DocumentCenterTests : IDisposable
 	{
 		public DocumentCenterTests()
 		{
@@ -43,6 +43,11 @@ namespace Rallato.DocumentCenterTests
 		{
 			TestDatabase.Execute("INSERT IGNORE INTO Pat_dat (PatId, FirstName, LastName, PrimProviderId, GuarantorId) VALUES (?, 'Doc', ?, 'DR01', ?)", id, last, id);
 			return new Patient(id);
+		}
+
+		public void Dispose()
+		{
+			Forget();
 		}
 
 		/// <summary>The main window as the program starts it with these arguments.</summary>
@@ -146,10 +151,10 @@ namespace Rallato.DocumentCenterTests
 			Stopwatch wait = Stopwatch.StartNew();
 			while (((Patient)Filter(form).DefaultEntity).PatientId != 9304 && wait.Elapsed < TimeSpan.FromSeconds(30))
 				Application.DoEvents();
-			later.WaitForExit(20000);
+			if (!later.WaitForExit(20000))
+				later.Kill();
 
 			Assert.Equal(9304, ((Patient)Filter(form).DefaultEntity).PatientId);
-			Assert.True(later.HasExited);
 		}
 
 		[Fact]

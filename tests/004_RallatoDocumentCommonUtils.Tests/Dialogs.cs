@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -11,16 +12,20 @@ namespace Rallato.Tests
 	/// <summary>Answers the modal dialogs a test opens, and reaches the private members of forms.</summary>
 	public static class Dialogs
 	{
+		private static readonly List<Timer> s_waiting = new List<Timer>();
+
 		/// <summary>Acts on the next form that opens and matches; the form is closed when the act fails.</summary>
 		public static void Answer(Func<Form, bool> match, Action<Form> act)
 		{
 			Timer timer = new Timer { Interval = 100 };
+			s_waiting.Add(timer);
 			timer.Tick += delegate
 			{
 				Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(match);
 				if (form == null)
 					return;
 				timer.Stop();
+				s_waiting.Remove(timer);
 				try
 				{
 					act(form);
@@ -31,6 +36,14 @@ namespace Rallato.Tests
 				}
 			};
 			timer.Start();
+		}
+
+		/// <summary>Stops waiting for the dialogs that did not open, so that none answers a later test's.</summary>
+		public static void Forget()
+		{
+			foreach (Timer timer in s_waiting)
+				timer.Stop();
+			s_waiting.Clear();
 		}
 
 		/// <summary>A new image file of one colour.</summary>

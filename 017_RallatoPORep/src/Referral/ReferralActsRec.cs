@@ -6,91 +6,15 @@ using Rallato.Common.Referral;
 namespace Rallato.PORep.Referral
 {
 	/// <summary>
-	/// The referral acts of a patient, as the referral lists read them.
+	/// The referral acts of a patient, as the referral lists read them: a ReferralActsRecord under the
+	/// name and the date property those lists use.
 	/// </summary>
-	[TableMapping("ReferralActs_dat")]
-	public class ReferralActsRec : Persistent
+	public class ReferralActsRec : ReferralActsRecord
 	{
-		private int m_referralActsId;
-		private int m_referralId;
-		private int m_patientId;
-		private DateTime m_refActDate;
-		private EProviderReferralType m_type;
-
-		public ReferralActsRec()
-		{
-		}
-
-		[ColumnMapping("ReferralActsId")]
-		[AutoNumber]
-		public int ReferralActsId
-		{
-			get { return m_referralActsId; }
-			set
-			{
-				if (m_referralActsId != value)
-				{
-					KeyValueChanged = true;
-					Dirty = true;
-					m_referralActsId = value;
-				}
-			}
-		}
-
-		[ColumnMapping("ReferralId")]
-		public int ReferralId
-		{
-			get { return m_referralId; }
-			set
-			{
-				if (m_referralId != value)
-				{
-					Dirty = true;
-					m_referralId = value;
-				}
-			}
-		}
-
-		[ColumnMapping("PatientId")]
-		public int PatientId
-		{
-			get { return m_patientId; }
-			set
-			{
-				if (m_patientId != value)
-				{
-					Dirty = true;
-					m_patientId = value;
-				}
-			}
-		}
-
-		[ColumnMapping("Date")]
 		public DateTime RefActDate
 		{
-			get { return m_refActDate; }
-			set
-			{
-				if (m_refActDate != value)
-				{
-					Dirty = true;
-					m_refActDate = value;
-				}
-			}
-		}
-
-		[ColumnMapping("Type")]
-		public EProviderReferralType Type
-		{
-			get { return m_type; }
-			set
-			{
-				if (m_type != value)
-				{
-					Dirty = true;
-					m_type = value;
-				}
-			}
+			get { return Date; }
+			set { Date = value; }
 		}
 
 		public static EntityCollection LoadAllForPatientByType(int patientId, EProviderReferralType type)

@@ -948,12 +948,7 @@ namespace Infragistics.Win.UltraWinEditors
 			}
 			set
 			{
-				if (m_appearance != null)
-				{
-					m_appearance.Changed -= new EventHandler(OnAppearanceChanged);
-				}
-				m_appearance = value ?? new Appearance();
-				m_appearance.Changed += new EventHandler(OnAppearanceChanged);
+				Appearance.Hook(ref m_appearance, value ?? new Appearance(), OnAppearanceChanged);
 				Invalidate();
 			}
 		}

@@ -435,15 +435,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		private void Set(ref Appearance field, Appearance value)
 		{
-			if (field != null)
-			{
-				field.Changed -= new EventHandler(OnAppearanceChanged);
-			}
-			field = value;
-			if (field != null)
-			{
-				field.Changed += new EventHandler(OnAppearanceChanged);
-			}
+			Appearance.Hook(ref field, value, OnAppearanceChanged);
 			m_grid.ApplySettings();
 		}
 
@@ -504,12 +496,7 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 			set
 			{
-				if (m_appearance != null)
-				{
-					m_appearance.Changed -= new EventHandler(OnAppearanceChanged);
-				}
-				m_appearance = value ?? new Appearance();
-				m_appearance.Changed += new EventHandler(OnAppearanceChanged);
+				Appearance.Hook(ref m_appearance, value ?? new Appearance(), OnAppearanceChanged);
 				m_grid.ApplySettings();
 			}
 		}
@@ -871,15 +858,7 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 			set
 			{
-				if (m_appearance != null)
-				{
-					m_appearance.Changed -= new EventHandler(OnAppearanceChanged);
-				}
-				m_appearance = value;
-				if (m_appearance != null)
-				{
-					m_appearance.Changed += new EventHandler(OnAppearanceChanged);
-				}
+				Appearance.Hook(ref m_appearance, value, OnAppearanceChanged);
 				OnAppearanceChanged(this, EventArgs.Empty);
 			}
 		}
@@ -1123,15 +1102,7 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 			set
 			{
-				if (m_cellAppearance != null)
-				{
-					m_cellAppearance.Changed -= new EventHandler(OnCellAppearanceChanged);
-				}
-				m_cellAppearance = value;
-				if (m_cellAppearance != null)
-				{
-					m_cellAppearance.Changed += new EventHandler(OnCellAppearanceChanged);
-				}
+				Appearance.Hook(ref m_cellAppearance, value, OnCellAppearanceChanged);
 				OnCellAppearanceChanged(this, EventArgs.Empty);
 			}
 		}

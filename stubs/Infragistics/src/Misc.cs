@@ -94,12 +94,7 @@ namespace Infragistics.Win.Misc
 			}
 			set
 			{
-				if (m_appearance != null)
-				{
-					m_appearance.Changed -= new EventHandler(OnAppearanceChanged);
-				}
-				m_appearance = value ?? new Appearance();
-				m_appearance.Changed += new EventHandler(OnAppearanceChanged);
+				Appearance.Hook(ref m_appearance, value ?? new Appearance(), OnAppearanceChanged);
 				ApplyAppearance();
 			}
 		}
@@ -162,12 +157,7 @@ namespace Infragistics.Win.Misc
 			}
 			set
 			{
-				if (m_appearance != null)
-				{
-					m_appearance.Changed -= new EventHandler(OnAppearanceChanged);
-				}
-				m_appearance = value ?? new Appearance();
-				m_appearance.Changed += new EventHandler(OnAppearanceChanged);
+				Appearance.Hook(ref m_appearance, value ?? new Appearance(), OnAppearanceChanged);
 				ApplyAppearance();
 			}
 		}

@@ -121,15 +121,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 			set
 			{
-				if (m_appearance != null)
-				{
-					m_appearance.Changed -= new EventHandler(OnAppearanceChanged);
-				}
-				m_appearance = value;
-				if (m_appearance != null)
-				{
-					m_appearance.Changed += new EventHandler(OnAppearanceChanged);
-				}
+				Appearance.Hook(ref m_appearance, value, OnAppearanceChanged);
 				m_owner.OnSubObjectChanged();
 			}
 		}
@@ -149,15 +141,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 			set
 			{
-				if (m_appearanceOnMenu != null)
-				{
-					m_appearanceOnMenu.Changed -= new EventHandler(OnAppearanceChanged);
-				}
-				m_appearanceOnMenu = value;
-				if (m_appearanceOnMenu != null)
-				{
-					m_appearanceOnMenu.Changed += new EventHandler(OnAppearanceChanged);
-				}
+				Appearance.Hook(ref m_appearanceOnMenu, value, OnAppearanceChanged);
 				m_owner.OnSubObjectChanged();
 			}
 		}
@@ -1839,12 +1823,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 			set
 			{
-				if (m_appearance != null)
-				{
-					m_appearance.Changed -= new EventHandler(OnAppearanceChanged);
-				}
-				m_appearance = value ?? new Appearance();
-				m_appearance.Changed += new EventHandler(OnAppearanceChanged);
+				Appearance.Hook(ref m_appearance, value ?? new Appearance(), OnAppearanceChanged);
 				RebuildAll();
 			}
 		}

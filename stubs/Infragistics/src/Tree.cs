@@ -252,15 +252,7 @@ namespace Infragistics.Win.UltraWinTree
 
 		private void SetAppearance(ref Appearance field, Appearance value)
 		{
-			if (field != null)
-			{
-				field.Changed -= new EventHandler(OnAppearanceChanged);
-			}
-			field = value;
-			if (field != null)
-			{
-				field.Changed += new EventHandler(OnAppearanceChanged);
-			}
+			Appearance.Hook(ref field, value, OnAppearanceChanged);
 			OnChanged();
 		}
 

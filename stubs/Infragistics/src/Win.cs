@@ -252,6 +252,20 @@ namespace Infragistics.Win
 	/// </summary>
 	public class Appearance
 	{
+		/// <summary>Puts value into the field, moving the change handler from the old appearance to it.</summary>
+		internal static void Hook(ref Appearance field, Appearance value, EventHandler changed)
+		{
+			if (field != null)
+			{
+				field.Changed -= changed;
+			}
+			field = value;
+			if (field != null)
+			{
+				field.Changed += changed;
+			}
+		}
+
 		private Color m_backColor = Color.Empty;
 		private Color m_backColor2 = Color.Empty;
 		private Color m_borderColor = Color.Empty;

@@ -618,3 +618,155 @@ CREATE TABLE `QResponseSet_dat` (
   `PatientId` INT NOT NULL DEFAULT 0,
   PRIMARY KEY (`ResponseSetId`)
 );
+
+-- 012 WebSync: setup wizard records and the WebSync tables
+CREATE TABLE `DefBillingType_dat` (
+  `Type` SMALLINT NOT NULL AUTO_INCREMENT,
+  `DefId` SMALLINT NOT NULL DEFAULT 0,
+  `Description` VARCHAR(255) NULL,
+  PRIMARY KEY (`Type`, `DefId`)
+);
+
+CREATE TABLE `DefRsStatus_dat` (
+  `Type` SMALLINT NOT NULL AUTO_INCREMENT,
+  `DefId` SMALLINT NOT NULL DEFAULT 0,
+  `Description` VARCHAR(255) NULL,
+  PRIMARY KEY (`Type`, `DefId`)
+);
+
+CREATE TABLE `DefPayment_dat` (
+  `Type` SMALLINT NOT NULL AUTO_INCREMENT,
+  `DefId` SMALLINT NOT NULL DEFAULT 0,
+  `Description` VARCHAR(255) NULL,
+  PRIMARY KEY (`Type`, `DefId`)
+);
+
+CREATE TABLE `DefAdjustment_dat` (
+  `Type` SMALLINT NOT NULL AUTO_INCREMENT,
+  `DefId` SMALLINT NOT NULL DEFAULT 0,
+  `Description` VARCHAR(255) NULL,
+  PRIMARY KEY (`Type`, `DefId`)
+);
+
+CREATE TABLE `RecType_dat` (
+  `Name` VARCHAR(255) NULL,
+  `Description` VARCHAR(255) NULL,
+  `PatId` INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE `NotesRefUpload_dat` (
+  `Type` SMALLINT NOT NULL DEFAULT 0,
+  `NoteID` INT NOT NULL DEFAULT 0,
+  `Text` TEXT NULL,
+  PRIMARY KEY (`Type`, `NoteID`)
+);
+
+CREATE TABLE `WebRsc_dat` (
+  `Id` VARCHAR(32) NOT NULL,
+  `UserId` VARCHAR(255) NULL,
+  `Password` VARCHAR(255) NULL,
+  `CCPayType` INT NOT NULL DEFAULT 0,
+  `CheckPayType` INT NOT NULL DEFAULT 0,
+  `ApplyPaymentAgree` SMALLINT NOT NULL DEFAULT 0,
+  `CCCreditType` INT NOT NULL DEFAULT 0,
+  `CheckCreditType` INT NOT NULL DEFAULT 0,
+  `MerchantId` VARCHAR(255) NULL,
+  PRIMARY KEY (`Id`)
+);
+
+CREATE TABLE `Appt_dat` (
+  `ApptId` INT NOT NULL AUTO_INCREMENT,
+  `Status` SMALLINT NOT NULL DEFAULT 0,
+  PRIMARY KEY (`ApptId`)
+);
+
+CREATE TABLE `BridaToPayments` (
+  `ID` INT NOT NULL AUTO_INCREMENT,
+  `PatID` INT NOT NULL DEFAULT 0,
+  `Approved` DATETIME NULL,
+  `PaymentType` INT NOT NULL DEFAULT 0,
+  `Name` VARCHAR(255) NULL,
+  `Number` VARCHAR(255) NULL,
+  `CheckNumber` VARCHAR(255) NULL,
+  `CardType` VARCHAR(255) NULL,
+  `ExpireDate` VARCHAR(255) NULL,
+  `Status` INT NOT NULL DEFAULT 0,
+  `Amount` DECIMAL(12,2) NOT NULL DEFAULT 0,
+  `IdentID` INT NOT NULL DEFAULT 0,
+  PRIMARY KEY (`ID`)
+);
+
+CREATE TABLE `BridaToPatUpd` (
+  `ID` INT NOT NULL AUTO_INCREMENT,
+  `PatID` INT NOT NULL DEFAULT 0,
+  `Submitted` DATETIME NULL,
+  `LastName` VARCHAR(255) NULL,
+  `FirstName` VARCHAR(255) NULL,
+  `MI` VARCHAR(255) NULL,
+  `PrefName` VARCHAR(255) NULL,
+  `Title` VARCHAR(255) NULL,
+  `Street` VARCHAR(255) NULL,
+  `Street2` VARCHAR(255) NULL,
+  `City` VARCHAR(255) NULL,
+  `State` VARCHAR(255) NULL,
+  `Zip` VARCHAR(255) NULL,
+  `EMail` VARCHAR(255) NULL,
+  `Phone` VARCHAR(255) NULL,
+  `WkPhone` VARCHAR(255) NULL,
+  `WkExt` VARCHAR(255) NULL,
+  `Fax` VARCHAR(255) NULL,
+  `Pager` VARCHAR(255) NULL,
+  `OtherPhone` VARCHAR(255) NULL,
+  `EmpName` VARCHAR(255) NULL,
+  `EmpPhone` VARCHAR(255) NULL,
+  `PInsSub` VARCHAR(255) NULL,
+  `PInsPlan` VARCHAR(255) NULL,
+  `SInsSub` VARCHAR(255) NULL,
+  `SInsPlan` VARCHAR(255) NULL,
+  `PMedInsSub` VARCHAR(255) NULL,
+  `PMedInsPlan` VARCHAR(255) NULL,
+  `SMedInsSub` VARCHAR(255) NULL,
+  `SMedInsPlan` VARCHAR(255) NULL,
+  `NoteText` VARCHAR(4000) NULL,
+  PRIMARY KEY (`ID`)
+);
+
+CREATE TABLE `BridaToReq` (
+  `ID` INT NOT NULL AUTO_INCREMENT,
+  `Requested` DATETIME NULL,
+  `LastName` VARCHAR(255) NULL,
+  `FirstName` VARCHAR(255) NULL,
+  `MI` VARCHAR(255) NULL,
+  `PrefName` VARCHAR(255) NULL,
+  `Street` VARCHAR(255) NULL,
+  `Street2` VARCHAR(255) NULL,
+  `City` VARCHAR(255) NULL,
+  `State` VARCHAR(255) NULL,
+  `Zip` VARCHAR(255) NULL,
+  `EMail` VARCHAR(255) NULL,
+  `Phone` VARCHAR(255) NULL,
+  `SSN` VARCHAR(255) NULL,
+  `Username` VARCHAR(255) NULL,
+  `Password` VARCHAR(255) NULL,
+  `IdentID` INT NOT NULL DEFAULT 0,
+  PRIMARY KEY (`ID`)
+);
+
+CREATE TABLE `BridaToPatients` (
+  `PatId` INT NOT NULL,
+  `PatConsentDate` DATETIME NULL,
+  `PatPWDate` DATETIME NULL,
+  `PatUserId` VARCHAR(255) NULL,
+  `PatPW` VARCHAR(255) NULL,
+  `PatEmail` VARCHAR(255) NULL,
+  `PatSendEmail` TINYINT(1) NOT NULL DEFAULT 0,
+  `PatSendApptReminders` TINYINT(1) NOT NULL DEFAULT 0,
+  `PatSendRecallReminders` TINYINT(1) NOT NULL DEFAULT 0,
+  `PatSendBillState` TINYINT(1) NOT NULL DEFAULT 0,
+  `PatSendTP` TINYINT(1) NOT NULL DEFAULT 0,
+  `PatSendAppt` TINYINT(1) NOT NULL DEFAULT 0,
+  `PatSendAccount` TINYINT(1) NOT NULL DEFAULT 0,
+  `PatSendRef` TINYINT(1) NOT NULL DEFAULT 0,
+  `WebRequestId` INT NOT NULL DEFAULT 0,
+  PRIMARY KEY (`PatId`)
+);

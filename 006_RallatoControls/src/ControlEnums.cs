@@ -11,7 +11,10 @@ namespace Rallato.Controls
 		GradientFill = PelneroStyle,
 		GradientRectangle = PelneroStyle,
 		ShinyGradient = PelneroStyle,
-		Solid = WindowsStyle
+		Solid = WindowsStyle,
+		LinearGradient = PelneroStyle,
+		LinearGradientInTitleBar = PelneroStyle,
+		VistaStyle = PelneroStyle
 	}
 
 	/// <summary>Where a group box shows its title.</summary>
@@ -24,7 +27,10 @@ namespace Rallato.Controls
 		Up,
 		Down,
 		Hide,
-		Horizontal = Top
+		Horizontal = Top,
+		LeftJustified = Top,
+		Center = Top,
+		BottomToTop = Up
 	}
 
 	/// <summary>What a node of the procedure-code tree holds (kept in its Tag).</summary>

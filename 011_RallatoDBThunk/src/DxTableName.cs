@@ -14,6 +14,14 @@ namespace Rallato.DBThunk {
 		public static readonly string Insurance	= "Ins_dat";
 		public static readonly string Insured	= "Insured_dat";
 		public static readonly string Practice	= "Practice";
+		public static readonly string Patient	= "Pat_dat";
+		public static readonly string Address	= "Address_dat";
+		/// <summary>The web sign-in is the web resource row of the WebSync settings.</summary>
+		public static readonly string BridaToRsc	= "WebRsc_dat";
+		public static readonly string BridaToPayments	= "BridaToPayments";
+		public static readonly string BridaToPatUpd	= "BridaToPatUpd";
+		public static readonly string BridaToReq	= "BridaToReq";
+		public static readonly string BridaToPatients	= "BridaToPatients";
 	}
 
 	/// <summary>

@@ -31,5 +31,8 @@ namespace Rallato.DBThunk {
 		 /// Selects the per-day notes that are merged into the punch table.
 		 /// </summary>
 		 TimeClockNote  = 51,
+		 ENRFpat		= Patient,
+		 ENRFacc		= Guarantor,
+		 ENRFcln		= Clinical,
 	};
 }

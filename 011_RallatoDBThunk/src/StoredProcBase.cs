@@ -69,6 +69,14 @@ namespace Rallato.DBThunk
 			return table;
 		}
 
+		/// <summary>The rows of a table whose integer column holds the value.</summary>
+		protected internal static DataTable SelectById(string a_table, string a_column, int a_id)
+		{
+			IDbCommand cmd = CreateCommand(string.Format("SELECT * FROM {0} WHERE {1} = ?", a_table, a_column));
+			AddParameter(cmd, a_column, DbType.Int32, 4).Value = a_id;
+			return ExecuteSelect(a_table + "-" + a_id, cmd);
+		}
+
 		protected internal static int ExecuteCount(IDbCommand a_command)
 		{
 			lock (m_lock)

@@ -14,6 +14,8 @@ namespace Rallato.DBThunk {
 		RxPatientFirstMiddleLast = 6,
 		PatientLastFirstMiddle	= 7,
 		PatientLastFrist		= 8,
+		EFirstLastMiddle		= 9,
+		FIRST_L_INITIAL			= 10,
 	};
 #endregion
 

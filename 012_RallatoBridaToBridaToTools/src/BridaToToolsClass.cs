@@ -6,7 +6,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Xml;
 
-using Rallato.Utilities;
 using Rallato.BizRules;
 using Rallato.BridaTo.BridaToTools.SetupWizard;
 

@@ -216,6 +216,27 @@ namespace Rallato.BridaTo.BridaToTools
 			this.DialogResult = DialogResult.OK;
 		}
 
+		/// <summary>The note as edited.</summary>
+		public string NoteText
+		{
+			get { return noteTextbox.Text; }
+		}
+
+		/// <summary>Where the note is to be added; Undefined for "Do Not Add".</summary>
+		public Rallato.DBThunk.ENoteRecFlavor NoteFlavor
+		{
+			get
+			{
+				switch (noteComboBox.SelectedIndex)
+				{
+					case 0: return Rallato.DBThunk.ENoteRecFlavor.ENRFpat;
+					case 1: return Rallato.DBThunk.ENoteRecFlavor.ENRFacc;
+					case 2: return Rallato.DBThunk.ENoteRecFlavor.ENRFcln;
+					default: return Rallato.DBThunk.ENoteRecFlavor.Undefined;
+				}
+			}
+		}
+
 		private void CancelButton_Click(object sender, System.EventArgs e)
 		{
 			// Cancel reports Abort. Closing from the title bar reports Cancel.

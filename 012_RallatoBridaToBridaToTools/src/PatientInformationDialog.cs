@@ -4,9 +4,7 @@ using System.Drawing.Text;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
-using Rallato.AppServer;
 using Rallato.DBThunk;
-using Rallato.Temperamental;
 using Rallato.CustomControl.ChangeBox;
 
 namespace Rallato.BridaTo.BridaToTools

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using Rallato.Controls;
-using Rallato.DbThunker;
 
 
 namespace Rallato.BridaTo.BridaToTools.SetupWizard

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using System.Security.Cryptography;
 
-using DBThunker;
 using Rallato.Controls;
 
 namespace Rallato.BridaTo.BridaToTools.SetupWizard

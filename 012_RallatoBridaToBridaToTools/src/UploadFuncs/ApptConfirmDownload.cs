@@ -1,11 +1,9 @@
 using System;
 using System.Security.Cryptography;
-using Rallato.ClassHelper.DbTxConst;
 using Rallato.POAssist;
 using Rallato.BridaTo.BridaToTools.SetupWizard;
 
 using Rallato.POAssist.Misc;
-using Rallato.BizRules.Classes;
 
 using Rallato.BridaTo.BridaToTools.IdentServices;
 namespace Rallato.BridaTo.BridaToTools.UploadFuncs

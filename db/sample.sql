@@ -4,3 +4,5 @@ INSERT INTO Practice (PracticeId, BiomEnabled, Title, Street, City, State, Zip, 
 INSERT INTO RscProv_dat (RscId, First, Last, Title, Class) VALUES ('DR01', 'Anna', 'Smith', 'DDS', 0);
 INSERT INTO Pat_dat (PatId, FirstName, LastName, PrimProviderId, GuarantorId, FamilyId, IsGuarantor, IsHeadOfHouse, Gender, BirthDate)
   VALUES (1, 'John', 'Doe', 'DR01', 1, 1, 1, 1, 'M', '1980-04-12');
+-- The practice's eCentral sign-in of the WebSync (012).
+INSERT INTO WebRsc_dat (Id, UserId, Password) VALUES ('1', 'practice', 'practice');

@@ -1,10 +1,11 @@
 /* Stand-in for the product's native DLLs (Rallato32.dll, RallatoDb32.dll, RallatoBmDb.dll,
- * RallatoUtils.dll, insemp.dll, a few user32.dll calls). Profile and INF settings are real files (PELNERO.INI and PELNERO.INF
+ * RallatoUtils.dll, insemp.dll, bridato.dll, a few user32.dll calls). Profile and INF settings are real files (PELNERO.INI and PELNERO.INF
  * in $PELNERO_HOME, else this library's folder) read and written by the Windows profile-string rules.
  * Sign-in, the pickers and the biometric reader belong to the host and a device: they answer as
  * described at each function. */
 #define _GNU_SOURCE
 #include <ctype.h>
+#include <stdarg.h>
 #include <dlfcn.h>
 #include <limits.h>
 #include <stdio.h>
@@ -321,3 +322,65 @@ void RALLATO_PrintQuickLabel(void *hwnd, int patientId, int module) { }
 void RALLATO_CreateRecallDisplay(void *hwnd, int guarantorId) { }
 void RALLATO_PatientNameReferralDlg(int patientId) { }
 void RALLATO_SendPatientEMail(void *hwnd, int patientId, const char *providerId, int module, int area) { }
+
+/* ---- bridato.dll: the WebSync library. Its uploads go to the product's servers and its payment
+ * posting to the host's ledger: each call is recorded as a line of BRIDATO.LOG beside PELNERO.INI
+ * and succeeds. Versions are [BridaTo] InternalVersion and AvailUpdateVersion of PELNERO.INI (0);
+ * no claims or eligibility checks wait to be sent. The zip-code dialog is the host's: it answers
+ * "nothing chosen" and leaves the city, state and zip as they were. ---- */
+static int bridato_log(const char *format, ...)
+{
+    char path[PATH_MAX], stamp[32];
+    time_t now = time(NULL);
+    va_list args;
+    FILE *f;
+    settings_path("BRIDATO.LOG", path, sizeof path);
+    f = fopen(path, "a");
+    if (!f) return 0;
+    strftime(stamp, sizeof stamp, "%Y-%m-%d %H:%M:%S", localtime(&now));
+    fprintf(f, "%s\t", stamp);
+    va_start(args, format);
+    vfprintf(f, format, args);
+    va_end(args);
+    fputc('\n', f);
+    fclose(f);
+    return 1;
+}
+
+int BRIDATO_GetInternalVersionNumber(void) { return profile_get_int(INI, "BridaTo", "InternalVersion", 0); }
+int BRIDATO_GetAvailUpdateVersion(void) { return profile_get_int(INI, "BridaTo", "AvailUpdateVersion", 0); }
+int BRIDATO_GetValidClaimCount(void) { return 0; }
+int BRIDATO_GetEligCount(void) { return 0; }
+int BRIDATO_UploadClaimTrack(int hwnd, int hinstance, int websync) { return bridato_log("UploadClaimTrack"); }
+int BRIDATO_UploadEligibility(int hwnd, int hinstance, int runMissed) { return bridato_log("UploadEligibility\t%d", runMissed); }
+int CommUpload(int isWebSync, int runMissed) { return bridato_log("CommUpload\t%d\t%d", isWebSync, runMissed); }
+int BRIDATO_UploadPatient(int patId) { return bridato_log("UploadPatient\t%d", patId); }
+int BRIDATO_PracticeSetup(void) { return bridato_log("PracticeSetup"); }
+
+/* The patients chosen for the sync: none, unless PELNERO_STUB_PATIENT names one. */
+int BRIDATO_SelectPatientsForSync(int *patients)
+{
+    patients[0] = env_int("PELNERO_STUB_PATIENT");
+    return 1;
+}
+
+void BRIDATO_ZipCodeDialog(char *city, char *state, char *zip, char *country) { }
+
+#pragma pack(push, 1)
+typedef struct {
+    char szPayerId[6];
+    int lPatId;
+    char szPaymentNote[260];
+    char szPayerName[260];
+    int TotalGuarantorPaymentAmount; /* cents */
+    char szCheckNumber[10];
+    int FundsNotificationDate;       /* days since 1 January 1900 */
+    int paymentType;                 /* 0 e-check, 1 card */
+} PAYMENT_INFO_SHORT;
+#pragma pack(pop)
+
+int BRIDATO_PaymentHelper(PAYMENT_INFO_SHORT info)
+{
+    return bridato_log("PaymentHelper\t%d\t%d\t%d\t%.260s\t%.10s\t%d", info.lPatId, info.TotalGuarantorPaymentAmount,
+        info.paymentType, info.szPayerName, info.szCheckNumber, info.FundsNotificationDate);
+}

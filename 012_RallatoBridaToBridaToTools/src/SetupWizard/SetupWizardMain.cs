@@ -1,14 +1,16 @@
 using System;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace Rallato.BridaTo.BridaToTools.SetupWizard
 {
 	/// <summary>
 	/// The WebSync setup wizard's window: a navigation list of the steps (Child, in declaration
-	/// order) beside the current step's pane. Each pane is its own borderless top-level form laid
-	/// over the window, since it saves its values when it is deactivated. Steps can be chosen in
-	/// the list only once the wizard has been completed.
+	/// order) beside the current step's pane. The panes save their values when deactivated; they
+	/// are borderless forms laid into this window (a top-level form owned by a modal dialog takes
+	/// no input under Mono), so leaving a pane deactivates it here. Steps can be chosen in the list
+	/// only once the wizard has been completed.
 	/// </summary>
 	public class SetupWizardMain : Form
 	{
@@ -16,6 +18,7 @@ namespace Rallato.BridaTo.BridaToTools.SetupWizard
 			"Patient Questionnaire", "Patient Financing", "Referral Uploads", "Insurance Eligibility",
 			"Insurance Claim Tracking", "Finish" };
 		private const int NavWidth = 180;
+		private static readonly MethodInfo OnDeactivate = typeof(Form).GetMethod("OnDeactivate", BindingFlags.NonPublic | BindingFlags.Instance);
 
 		private WizardSettings m_settings = new WizardSettings();
 		private Form m_pane;
@@ -42,6 +45,13 @@ namespace Rallato.BridaTo.BridaToTools.SetupWizard
 			Text = "WebSync Wizard";
 		}
 
+		/// <summary>The first pane comes once the window shows: showing it modally disables the forms open before.</summary>
+		protected override void OnShown(EventArgs e)
+		{
+			base.OnShown(e);
+			ShowPane(Child.Start);
+		}
+
 		public WizardSettings Settings
 		{
 			get { return m_settings; }
@@ -65,14 +75,14 @@ namespace Rallato.BridaTo.BridaToTools.SetupWizard
 
 		public void NextHandler(Child a_from)
 		{
-			if (noErrorFlag && a_from < Child.Finish)
-				ShowPane(a_from + 1);
+			if (a_from < Child.Finish)
+				Leave(a_from + 1);
 		}
 
 		public void BackHandler(Child a_from)
 		{
-			if (noErrorFlag && a_from > Child.Start)
-				ShowPane(a_from - 1);
+			if (a_from > Child.Start)
+				Leave(a_from - 1);
 		}
 
 		/// <summary>Leaves the wizard; nothing is saved.</summary>
@@ -82,54 +92,40 @@ namespace Rallato.BridaTo.BridaToTools.SetupWizard
 			Close();
 		}
 
-		protected override void OnShown(EventArgs e)
-		{
-			base.OnShown(e);
-			ShowPane(Child.Start);
-		}
-
-		protected override void OnMove(EventArgs e)
-		{
-			base.OnMove(e);
-			if (m_pane != null)
-				m_pane.Location = PaneLocation;
-		}
-
-		protected override void OnFormClosed(FormClosedEventArgs e)
-		{
-			if (m_pane != null)
-				m_pane.Close();
-			base.OnFormClosed(e);
-		}
-
-		private Point PaneLocation
-		{
-			get { return PointToScreen(new Point(NavWidth, 0)); }
-		}
-
 		private void Navigation_Click(object sender, EventArgs e)
 		{
-			if (m_navigation.SelectedIndex < 0 || !m_settings.completedOnce || !noErrorFlag)
-			{
-				m_navigation.SelectedIndex = (int)m_step;
-				return;
-			}
-			ShowPane((Child)m_navigation.SelectedIndex);
+			if (m_navigation.SelectedIndex >= 0 && m_settings.completedOnce)
+				Leave((Child)m_navigation.SelectedIndex);
+			m_navigation.SelectedIndex = (int)m_step;
 		}
 
-		/// <summary>Shows the step's pane; the pane it replaces saves as it loses activation, then closes.</summary>
+		/// <summary>The current pane saves as it is deactivated; its step is left unless that found an error.</summary>
+		private void Leave(Child a_to)
+		{
+			OnDeactivate.Invoke(m_pane, new object[] { EventArgs.Empty });
+			if (noErrorFlag)
+				ShowPane(a_to);
+		}
+
 		private void ShowPane(Child a_step)
 		{
 			Form old = m_pane;
 			m_step = a_step;
 			m_pane = CreatePane(a_step);
-			m_pane.StartPosition = FormStartPosition.Manual;
-			m_pane.Location = PaneLocation;
-			m_pane.Show(this);
-			m_pane.Activate();
+			m_pane.TopLevel = false;
+			m_pane.Location = new Point(NavWidth, 0);
+			Controls.Add(m_pane);
+			m_pane.Show();
+			m_pane.BringToFront();
+			// A pane scaled to the screen's font sets the window's size.
+			ClientSize = new Size(NavWidth + m_pane.Width, m_pane.Height);
 			m_navigation.SelectedIndex = (int)a_step;
 			if (old != null)
-				old.Close();
+			{
+				// Left from one of its own buttons, so it goes once that click is over.
+				Controls.Remove(old);
+				BeginInvoke((MethodInvoker)delegate { old.Dispose(); });
+			}
 		}
 
 		private Form CreatePane(Child a_step)

@@ -60,10 +60,10 @@ namespace Rallato.BridaTo.BridaToTools
 		public bool OKClicked { get { return m_okClicked; } }
 		/// <summary>True when the ticked services are to be turned on.</summary>
 		public bool boxChecked { get { return m_turnOn.Checked; } }
-		public bool emailChecked { get { return m_email.Visible && m_email.Checked; } }
-		public bool textMsgChecked { get { return m_textMsg.Visible && m_textMsg.Checked; } }
-		public bool postcardsChecked { get { return m_postcards.Visible && m_postcards.Checked; } }
-		public bool voiceMailChecked { get { return m_voice.Visible && m_voice.Checked; } }
+		public bool emailChecked { get { return m_email.Checked; } }
+		public bool textMsgChecked { get { return m_textMsg.Checked; } }
+		public bool postcardsChecked { get { return m_postcards.Checked; } }
+		public bool voiceMailChecked { get { return m_voice.Checked; } }
 
 		/// <summary>The chosen time zone's offset from UTC in hours.</summary>
 		public int timeZoneOffset()

@@ -19,6 +19,7 @@ namespace Rallato.BridaTo.BridaToTools
 		protected Button AddButton(string a_text, int a_left, int a_top, EventHandler a_click)
 		{
 			Button button = new Button();
+			button.Name = a_text;
 			button.Text = a_text;
 			button.Location = new Point(a_left, a_top);
 			if (a_click != null)

@@ -59,7 +59,7 @@ namespace Rallato.BridaTo.BridaToTools
             string _phoneString = StripPhone ( _workingString );
             
             if ( (_phoneString.Length != 7) && (_phoneString.Length != 10) ) {
-               _return = true;
+               _return = false;
             } else {
                if ( Number ( _phoneString ) == false ) {
                   _return = false;

@@ -52,7 +52,7 @@ namespace Rallato.BridaTo.BridaToTools
 			RunSync();
 			Cursor = Cursors.Default;
 			if (m_isAuto)
-				Close();
+				BeginInvoke((MethodInvoker)Close);
 		}
 
 		public void RunSync()

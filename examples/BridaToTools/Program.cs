@@ -64,7 +64,8 @@ namespace Rallato.Examples
 				File.WriteAllText(state, "{\"accounts\": {\"" + user + "\": \"" + password + "\"}}");
 			RegFuncs.WritePrivateProfileEntry("Ident", "IdentWebServiceURL", url + "services2");
 			RegFuncs.WritePrivateProfileEntry("Ident", "LabcaseWebServiceURL", url + "IdentPelnero");
-			Process process = Process.Start(new ProcessStartInfo("python3", "\"" + server + "\" " + port + " \"" + state + "\"") { UseShellExecute = false });
+			Process process = Process.Start(new ProcessStartInfo("python3", "\"" + server + "\" " + port + " \"" + state + "\" " + Process.GetCurrentProcess().Id)
+				{ UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
 			for (int i = 0; i < 50; i++)
 			{
 				try

@@ -5,13 +5,15 @@
 # JSON state file and answers from it. The practice reaches it through [Ident] IdentWebServiceURL and
 # [Ident] LabcaseWebServiceURL of PELNERO.INI.
 #
-#   python3 server.py PORT STATE.json
+#   python3 server.py PORT STATE.json [PID]
+#
+# With PID it stops when that process has ended.
 #
 # The state file may be written before the start: "accounts" {user: password} are the eCentral
 # sign-ins; "labs" {labId: {"name", "username", "password", "balance"}} the Labnet labs; under
 # "pending" {user: {"payments"|"requests"|"updates": [rows], "confirmed": [appointment ids]}} wait
 # the downloads, each handed out once; "versions" {software: version} the updates on offer.
-import json, sys, threading
+import json, os, sys, threading, time
 import xml.etree.ElementTree as ET
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from xml.sax.saxutils import escape
@@ -160,6 +162,17 @@ class Handler(BaseHTTPRequestHandler):
         pass
 
 
+def watch(pid):
+    while True:
+        time.sleep(1)
+        try:
+            os.kill(pid, 0)
+        except OSError:
+            os._exit(0)
+
+
 if __name__ == '__main__':
     STATE = sys.argv[2]
+    if len(sys.argv) > 3:
+        threading.Thread(target=watch, args=(int(sys.argv[3]),), daemon=True).start()
     ThreadingHTTPServer(('127.0.0.1', int(sys.argv[1])), Handler).serve_forever()

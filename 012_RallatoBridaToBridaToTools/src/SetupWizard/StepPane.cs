@@ -66,6 +66,7 @@ namespace Rallato.BridaTo.BridaToTools.SetupWizard
 		private void AddButton(string a_text, int a_left, EventHandler a_click)
 		{
 			Rallato.CustomControl.PinkieControls.ButtonXP button = new Rallato.CustomControl.PinkieControls.ButtonXP();
+			button.Name = "bttn" + a_text;
 			button.Text = a_text;
 			button.Location = new Point(a_left, 454);
 			button.Size = new Size(76, 23);

@@ -137,6 +137,15 @@ namespace Rallato.BridaToToolsTests
 				{
 					if (main.Step == Child.PatFin)
 						Field<TextBox>(main.Pane, "tbMerchantNo").Text = "M-42";
+					if (main.Step == Child.Corr)
+					{
+						Answer<EditCorrespondence>(f =>
+						{
+							Field<TextBox>(f, "CorrNameTextBox").Text = "Recall due";
+							Click(f, "OkButton");
+						});
+						Click(main.Pane, "bttnNew");
+					}
 					Click(main.Pane, "bttnNext");
 				}
 				Assert.False(File.Exists(WizardSettings.FilePath));
@@ -149,6 +158,42 @@ namespace Rallato.BridaToToolsTests
 			Assert.True(saved.completedOnce);
 			Assert.Equal("M-42", saved.PatFinanceSettings.merchantNo);
 			Assert.Equal("practice", saved.WebSyncSettings.userID);
+			Assert.Equal("Recall due", saved.CorrTypesList[0].corrName);
+			Assert.Equal(1, saved.CorrTypesList[0].filterID);
+		}
+
+		[Fact]
+		public void AnInvalidEligibilityRangeKeepsTheWizardOnItsStep()
+		{
+			Start(Practice + "}");
+			WizardSettings settings = new WizardSettings();
+			settings.LoadSettings();
+			settings.completedOnce = true;
+			settings.SaveSettings();
+			bool warned = false;
+			Child afterInvalid = Child.Start, afterValid = Child.Start;
+			Answer<SetupWizardMain>(main =>
+			{
+				Field<ListBox>(main, "m_navigation").SelectedIndex = (int)Child.InsElig;
+				typeof(SetupWizardMain).GetMethod("Navigation_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+					.Invoke(main, new object[] { null, EventArgs.Empty });
+				Field<ComboBox>(main.Pane, "cmbToUnits").Text = "Day(s)";
+				Field<ComboBox>(main.Pane, "cmbFromUnits").Text = "Day(s)";
+				Field<NumericUpDown>(main.Pane, "nudFrom").Value = 3;
+				Field<NumericUpDown>(main.Pane, "nudTo").Value = 1;
+				Answer<Form>(f => { warned = true; f.Close(); }, f => f.Text == "WebSync Wizard");
+				Click(main.Pane, "bttnNext");
+				afterInvalid = main.Step;
+				Field<NumericUpDown>(main.Pane, "nudTo").Value = 5;
+				Click(main.Pane, "bttnNext");
+				afterValid = main.Step;
+				Click(main.Pane, "bttnCancel");
+			}, main => main.Pane != null);
+			new BridaToToolsClass().ShowWebSyncWizard();
+
+			Assert.True(warned);
+			Assert.Equal(Child.InsElig, afterInvalid);
+			Assert.Equal(Child.InsTrack, afterValid);
 		}
 
 		[Fact]

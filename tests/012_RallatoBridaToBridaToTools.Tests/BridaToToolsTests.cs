@@ -166,17 +166,12 @@ namespace Rallato.BridaToToolsTests
 		public void AnInvalidEligibilityRangeKeepsTheWizardOnItsStep()
 		{
 			Start(Practice + "}");
-			WizardSettings settings = new WizardSettings();
-			settings.LoadSettings();
-			settings.completedOnce = true;
-			settings.SaveSettings();
+			CompleteTheWizard();
 			bool warned = false;
 			Child afterInvalid = Child.Start, afterValid = Child.Start;
 			Answer<SetupWizardMain>(main =>
 			{
-				Field<ListBox>(main, "m_navigation").SelectedIndex = (int)Child.InsElig;
-				typeof(SetupWizardMain).GetMethod("Navigation_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-					.Invoke(main, new object[] { null, EventArgs.Empty });
+				Jump(main, Child.InsElig);
 				Field<ComboBox>(main.Pane, "cmbToUnits").Text = "Day(s)";
 				Field<ComboBox>(main.Pane, "cmbFromUnits").Text = "Day(s)";
 				Field<NumericUpDown>(main.Pane, "nudFrom").Value = 3;
@@ -194,6 +189,59 @@ namespace Rallato.BridaToToolsTests
 			Assert.True(warned);
 			Assert.Equal(Child.InsElig, afterInvalid);
 			Assert.Equal(Child.InsTrack, afterValid);
+		}
+
+		[Fact]
+		public void TheClaimTrackingRangeIsPickedFromTheProvidersAndCarriers()
+		{
+			TestDatabase.Execute("INSERT INTO Emp_dat (EmpId, Name) VALUES (1701, 'Acme Works')");
+			TestDatabase.Execute("INSERT INTO Ins_dat (InsId, EmpId, InsCoName, GroupName) VALUES (1702, 1701, 'Delta Picks', 'Acme plan')");
+			Start(Practice + "}");
+			CompleteTheWizard();
+			string provider = null, carrier = null;
+			Answer<SetupWizardMain>(main =>
+			{
+				Jump(main, Child.InsTrack);
+				Pick<GetProvider>(main.Pane, "bttnProvFrom", "lvProviders", "DR01");
+				Pick<GetInsCarrier>(main.Pane, "bttnInsCarrierFrom", "lvInsCarriers", "Delta Picks");
+				provider = Field<TextBox>(main.Pane, "tbProvFrom").Text;
+				carrier = Field<TextBox>(main.Pane, "tbInsCarrierFrom").Text;
+				Click(main.Pane, "bttnCancel");
+			}, main => main.Pane != null);
+			new BridaToToolsClass().ShowWebSyncWizard();
+
+			Assert.Equal("DR01", provider);
+			Assert.Equal("Delta Picks", carrier);
+		}
+
+		private static void CompleteTheWizard()
+		{
+			WizardSettings settings = new WizardSettings();
+			settings.LoadSettings();
+			settings.completedOnce = true;
+			settings.SaveSettings();
+		}
+
+		/// <summary>Chooses a step in the wizard's navigation list.</summary>
+		private static void Jump(SetupWizardMain a_main, Child a_step)
+		{
+			Field<ListBox>(a_main, "m_navigation").SelectedIndex = (int)a_step;
+			typeof(SetupWizardMain).GetMethod("Navigation_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+				.Invoke(a_main, new object[] { null, EventArgs.Empty });
+		}
+
+		/// <summary>Opens a picker from its chevron and chooses the line that starts with the text.</summary>
+		private static void Pick<T>(Form a_pane, string a_chevron, string a_list, string a_text) where T : Form
+		{
+			Answer<T>(f =>
+			{
+				foreach (ListViewItem item in Field<ListView>(f, a_list).Items)
+					item.Selected = item.Text == a_text;
+				Click(f, "bttnOK");
+			});
+			Control chevron = Field<Control>(a_pane, a_chevron);
+			typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+				.Invoke(chevron, new object[] { EventArgs.Empty });
 		}
 
 		[Fact]

@@ -34,17 +34,6 @@ namespace Rallato.BridaTo.BridaToTools
 			CancelButton = AddButton("Close", 373, 226, delegate { DialogResult = DialogResult.OK; });
 		}
 
-		/// <summary>What each step reported, one line a step.</summary>
-		public string[] Log
-		{
-			get
-			{
-				string[] lines = new string[m_log.Items.Count];
-				m_log.Items.CopyTo(lines, 0);
-				return lines;
-			}
-		}
-
 		protected override void OnShown(EventArgs e)
 		{
 			base.OnShown(e);
@@ -55,7 +44,7 @@ namespace Rallato.BridaTo.BridaToTools
 				BeginInvoke((MethodInvoker)Close);
 		}
 
-		public void RunSync()
+		private void RunSync()
 		{
 			string uid, pwd;
 			UserFuncs.GetUserInfo(out uid, out pwd);

@@ -1,4 +1,3 @@
-#!/usr/bin/env python3
 # Stand-in for the two web services the WebSync tools call: eCentral "services2" (urn:services2, at
 # /services/services2) and Labnet "IdentPelnero" (urn:IdentPelnero, at /services/IdentPelnero).
 # A small SOAP 1.1 server (document/literal, as the proxies send it) that keeps what it is sent in a

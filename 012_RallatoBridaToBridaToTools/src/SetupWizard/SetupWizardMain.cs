@@ -52,11 +52,6 @@ namespace Rallato.BridaTo.BridaToTools.SetupWizard
 			ShowPane(Child.Start);
 		}
 
-		public WizardSettings Settings
-		{
-			get { return m_settings; }
-		}
-
 		/// <summary>The step whose pane is showing.</summary>
 		public Child Step
 		{

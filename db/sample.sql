@@ -10,3 +10,5 @@ INSERT INTO QForm_dat (FormUniqueID, FormID, FormName, FormGUID, FormRespondentT
 INSERT INTO QQuestion_dat (QuestionUniqueID, QuestionType, QuestionText)
   VALUES (1, 23, 'Patient'), (2, 10, 'Are you taking any medication?');
 INSERT INTO QFormQuestionLink_dat (FormUniqueID, QuestionUniqueID, QuestionOrder) VALUES (1, 1, 0), (1, 2, 1);
+-- The practice's eCentral sign-in of the WebSync (012).
+INSERT INTO WebRsc_dat (Id, UserId, Password) VALUES ('1', 'practice', 'practice');

@@ -698,6 +698,8 @@ CREATE TABLE `DefMedAlert_dat` (
   `DefId` SMALLINT NOT NULL DEFAULT 0,
   `Description` VARCHAR(60) NULL,
   PRIMARY KEY (`DefId`)
+);
+
 -- 012 WebSync: setup wizard records and the WebSync tables
 CREATE TABLE `DefBillingType_dat` (
   `Type` SMALLINT NOT NULL AUTO_INCREMENT,

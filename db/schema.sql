@@ -396,11 +396,16 @@ CREATE TABLE `ClinicalNote_dat` (
 );
 
 CREATE TABLE `Perio_dat` (
-  `ExamId` INT NOT NULL AUTO_INCREMENT,
   `PatientId` INT NOT NULL DEFAULT 0,
-  `Date` DATETIME NULL,
+  `Date` DATETIME NOT NULL,
   `ProviderId` VARCHAR(4) NULL,
-  PRIMARY KEY (`ExamId`)
+  `ExamData` LONGBLOB NULL,
+  `Notes` LONGBLOB NULL,
+  `MiscNote` TEXT NULL,
+  `CaseType` SMALLINT NOT NULL DEFAULT 0,
+  `PatientStatus` SMALLINT NOT NULL DEFAULT 0,
+  `PerioStatus` SMALLINT NOT NULL DEFAULT 0,
+  PRIMARY KEY (`PatientId`, `Date`)
 );
 
 CREATE TABLE `Dentition_dat` (

@@ -21,6 +21,7 @@ namespace Rallato.Common {
     DocumentCenter,
     PatientPicture,
     PatientQuestionaire,
-    DocCenter = DocumentCenter
+    DocCenter = DocumentCenter,
+    ChartStandalone = PatientQuestionaire + 1
   }
 }

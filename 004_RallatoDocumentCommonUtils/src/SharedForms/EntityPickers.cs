@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
+using Rallato.Common;
 using Rallato.Persist;
 using Rallato.Persist.Core;
 using Rallato.POAssist;
@@ -51,7 +52,17 @@ namespace Rallato.Shared.Forms
 		public enum ReturnValueEnum
 		{
 			A_PATIENT,
-			CANCELED
+			CANCELED,
+			OK = A_PATIENT
+		}
+
+		/// <summary>Picks a patient for a module; showMessage tells whether the caller may warn about the pick.</summary>
+		public static ReturnValueEnum Launch(out Patient patient, out bool showMessage, string userId, EPelneroModule module)
+		{
+			bool apptPatientsOnly = false;
+			patient = null;
+			showMessage = true;
+			return Launch(ref patient, ref apptPatientsOnly, "");
 		}
 
 		public static ReturnValueEnum Launch(ref Patient patient, ref bool apptPatientsOnly, string title)
@@ -75,7 +86,14 @@ namespace Rallato.Shared.Forms
 		{
 			Existing,
 			New,
-			Canceled
+			Canceled,
+			ProviderLoaded = Existing
+		}
+
+		/// <summary>Picks one of all the providers and staff.</summary>
+		public static EProvSelectResult Launch(ref Provider provider)
+		{
+			return Launch(ref provider, new UsersFilter(), 0);
 		}
 
 		public static EProvSelectResult Launch(ref Provider provider, UsersFilter filter, int selectedId)

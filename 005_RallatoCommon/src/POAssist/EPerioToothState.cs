@@ -16,6 +16,11 @@ namespace Rallato.Common.POAssist {
 
 	  Present = Normal,
 	  Missing = Extracted,
-	  ImplantOnly = ImplantAndCrown
+	  ImplantOnly = ImplantAndCrown,
+	  UneruptedTooth = Unerupted,
+	  MissingTooth = Extracted,
+	  ImpactedMesialTooth = ImpactedMesial,
+	  ImpactedDistalTooth = ImpactedDistal,
+	  ImplantCrown = ImplantAndCrown
 	}
 }

@@ -2,7 +2,6 @@ namespace Rallato.Perio.Business
 {
     using Rallato.Common.POAssist;
     using Rallato.Perio.Common;
-    using Rallato.PerioResources;
 
     /// <summary>
     /// 

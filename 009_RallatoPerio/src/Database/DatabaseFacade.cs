@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using BRIVINO.Interfaces;
 
 using Rallato.Common;
 using Rallato.Common.POAssist;
@@ -17,6 +16,7 @@ using Rallato.Perio.Business;
 using Rallato.Shared.Forms;
 using Rallato.PORep;
 using Rallato.PORep.Progress;
+using Rallato.PORep.Practice;
 
 namespace Rallato.Perio.Database
 {

@@ -1,4 +1,3 @@
-using windowsCommon = Rallato.Perio.Windows;
 using Rallato.Perio.Common;
 
 namespace Rallato.Perio.Facades

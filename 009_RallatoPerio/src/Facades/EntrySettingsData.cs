@@ -2,8 +2,6 @@ using System.Collections;
 using Rallato.Perio.Common;
 using Rallato.Perio.Business;
 using Rallato.Perio.Trails;
-using Rallato.Perio.Legacy;
-using Rallato.Perio.ReportSetups;
 
 namespace Rallato.Perio.Facades
 {

@@ -1,7 +1,6 @@
 using System;
 
 using Rallato.Perio.Common;
-using Rallato.Perio.Applications;
 
 using Rallato.POAssist;
 
@@ -403,7 +402,7 @@ namespace Rallato.Perio.Facades
 		{
 			
 			m_PrintData = printData;
-			IVisualDisplayOptions displayOptions = printData.Preferences.VisualPreferencesProvider.VisualPreferences;
+			IVisualPreferences displayOptions = printData.Preferences.VisualPreferencesProvider.VisualPreferences;
 			System.Drawing.Color [] colors = new System.Drawing.Color[5];
 			colors[0] = displayOptions.ExamComparisonPrefs.EC_FirstColor;
 			colors[1] = displayOptions.ExamComparisonPrefs.EC_SecondColor;

@@ -1,7 +1,6 @@
 using Rallato.Customizer;
-using Rallato.UIComponents;
 using Rallato.Perio.Common;
-using Rallato.Perio.Applications;
+using Rallato.Common.Reports.Perio;
 
 using Rallato.POAssist;
 using Rallato.Shared.Legacy;

@@ -1,5 +1,4 @@
 using Rallato.Perio.Common;
-using Rallato.Perio.Applications;
 using Rallato.Shared.Nondb;
 using Rallato.Shared.Forms;
 using Rallato.POAssist;	

@@ -1,6 +1,6 @@
 using System;
 using Rallato.Perio.Common;
-using Rallato.Perio.Applications;
+using Rallato.POAssist;
 using Rallato.Common.Reports.Perio;
 
 

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Rallato.Perio.Common;
-using Rallato.Perio.PerioClasses;
 using Rallato.XMLEngine;
 namespace Rallato.Perio.Preferences
 {

@@ -1,7 +1,6 @@
 using Rallato.Perio.Common;
 using System.Drawing;
 using System.Windows.Forms;
-using Rallato.Perio.PerioClasses;
 
 namespace Rallato.Perio.Preferences
 {

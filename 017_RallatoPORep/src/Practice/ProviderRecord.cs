@@ -328,6 +328,10 @@ namespace Rallato.PORep.Practice
 	{
 		Primary = 0,
 		Secondary,
-		Staff
+		Staff,
+		Hygenist,
+		LaboratoryTech,
+		Provider,
+		None
 	}
 }

@@ -56,6 +56,34 @@ namespace Rallato.Shared.Nondb
 			return Rallato.BizRules.InfFuncs.GetPrivateInfEntry(a_section, a_key, a_default);
 		}
 
+		/// <summary>The names of the settings groups under a group: the sections "a_section\name" of PELNERO.INI.</summary>
+		public static string[] GetSubKeyNames(string a_section)
+		{
+			System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
+			string home = Environment.GetEnvironmentVariable("PELNERO_HOME");
+			string file = Path.Combine(string.IsNullOrEmpty(home) ? AppDomain.CurrentDomain.BaseDirectory : home, "PELNERO.INI");
+			if (!File.Exists(file))
+				return names.ToArray();
+			string prefix = "[" + a_section + "\\";
+			foreach (string line in File.ReadAllLines(file))
+			{
+				string text = line.Trim();
+				if (text.StartsWith(prefix, StringComparison.OrdinalIgnoreCase) && text.EndsWith("]"))
+				{
+					string name = text.Substring(prefix.Length, text.Length - prefix.Length - 1);
+					if (name.IndexOf('\\') < 0)
+						names.Add(name);
+				}
+			}
+			return names.ToArray();
+		}
+
+		/// <summary>Removes the settings group "a_section\a_subKey".</summary>
+		public static bool DeleteSubKeyTree(string a_section, string a_subKey)
+		{
+			return Rallato.BizRules.RegFuncs.WritePrivateProfileEntry(a_section + "\\" + a_subKey, null, (string)null);
+		}
+
 		/// <summary>The database folder (PELNERO.INI General/DBPath), ending in a separator.</summary>
 		public static string GetDatabasePath()
 		{

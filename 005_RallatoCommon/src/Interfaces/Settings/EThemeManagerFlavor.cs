@@ -8,6 +8,9 @@ namespace Rallato.Common.Interfaces.Settings
 		Undefined = 0,
 		Theme,
 		Options,
-		Template
+		Template,
+		StandAlone,
+		ExamFormThemes,
+		Record
 	}
 }

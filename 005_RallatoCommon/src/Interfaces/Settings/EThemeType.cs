@@ -9,6 +9,11 @@ namespace Rallato.Common.Interfaces.Settings
 		User,
 		Reserved,
 		Temporary,
-		Defualt
+		Defualt,
+		Blue_Haven,
+		Perio,
+		Default = Defualt,
+		DefaultTheme = Defualt,
+		UserCreated = User
 	}
 }

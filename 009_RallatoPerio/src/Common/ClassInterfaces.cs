@@ -1,0 +1,314 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using Rallato.Common.Interfaces.Settings;
+using Rallato.Common.POAssist;
+
+namespace Rallato.Perio.Common
+{
+	public interface IAddress
+	{
+		string Line1 { get; set; }
+		string Line2 { get; set; }
+		string City { get; set; }
+		string State { get; set; }
+		string Zip { get; set; }
+	}
+
+	public interface IAppSettings
+	{
+	}
+
+	public interface IChangeExamDateData
+	{
+	}
+
+	public interface IChooseExamData
+	{
+	}
+
+	public interface IDataBase
+	{
+		void SelectAndLoadProvider( IDentalProvider dentalProvider );
+		void LoadDentalProvider( string providerID, IDentalProvider dentalProvider );
+		IPerioMouthFilter GetToothCodeStates( DateTime asOfWhen );
+		void InitNewExam( IPerioExam exam, DateTime date, ProviderID dentalProvider );
+		bool DeleteExam( IPerioExam exam );
+		void ChangeExamDate( IPerioExam exam, IPerioExam newExam, DateTime newDate, ProviderID dentalProvider );
+		void CopyExam( IPerioExam inExam, IPerioExam outExam );
+	}
+
+	public interface IDataEntryPaneData
+	{
+	}
+
+	public interface IDataEntryPreferences : IGraphPreferences
+	{
+		Color BackgroundStartColor { get; set; }
+		Color BackgroundEndColor { get; set; }
+		Color DE_DataBackgroundStartColor { get; set; }
+		Color DE_DataBackgroundEndColor { get; set; }
+		Color ToothNumbersColor { get; set; }
+		Color DE_DataLabelColor { get; set; }
+		Color DE_DataColor { get; set; }
+		Color DE_RedFlagColor { get; set; }
+		Color DE_SelectedDataColor { get; set; }
+		Color DE_SelectedFocusColor { get; set; }
+	}
+
+	public interface IDeleteExamData : IChooseExamData
+	{
+	}
+
+	public interface IDentalProvider
+	{
+		ProviderID ProviderId { get; set; }
+		IAddress Address { get; set; }
+		string EMail { get; set; }
+		string FullName { get; set; }
+		string Phone { get; set; }
+		string ShortName { get; set; }
+		ProviderType Type { get; set; }
+		string WebAddress { get; set; }
+	}
+
+	public interface IEntrySettingsData
+	{
+	}
+
+	public interface IExamComparisonPreferences : IGraphPreferences
+	{
+		Color EC_FifthColor { get; set; }
+		Color EC_FourthColor { get; set; }
+		Color EC_ThirdColor { get; set; }
+		Color EC_SecondColor { get; set; }
+		Color EC_FirstColor { get; set; }
+		Color EC_MGJColor { get; set; }
+		Color EC_RedFlagColor { get; set; }
+		Color EC_DataColor { get; set; }
+		Color EC_DataLabelsColor { get; set; }
+		Color ToothNumbersColor { get; set; }
+		Color EC_GingivaLinesColor { get; set; }
+		Color EC_CellBackgroundEndColor { get; set; }
+		Color EC_CellBackgroundStartColor { get; set; }
+		Color BackgroundEndColor { get; set; }
+		Color BackgroundStartColor { get; set; }
+	}
+
+	public interface IExamInfoCommonData
+	{
+	}
+
+	public interface IExamInfoThemeData : IExamInfoCommonData
+	{
+	}
+
+	public interface IGraphPreferences
+	{
+	}
+
+	public interface IGraphicalChartPreferences : IGraphPreferences
+	{
+		Color GC_RedFlagColor { get; set; }
+		Color GC_PDColor { get; set; }
+		Color GC_MGJColor { get; set; }
+		Color GC_CALColor { get; set; }
+		Color GC_GMColor { get; set; }
+		Color GC_PaintTypesColor { get; set; }
+		Color GC_ZoomingColor { get; set; }
+		Color ToothNumbersColor { get; set; }
+		Color GC_GingivaLinesColor { get; set; }
+		Color GC_DataTextColor { get; set; }
+		Color GC_DataBackgroundColor { get; set; }
+		Color BackgroundEndColor { get; set; }
+		Color BackgroundStartColor { get; set; }
+	}
+
+	public interface INewExamData
+	{
+	}
+
+	public interface INotes : System.Collections.IEnumerable
+	{
+		INote this[NoteType index] { get; set; }
+	}
+
+	public interface IOpenExamData : IChooseExamData
+	{
+	}
+
+	public interface IPath
+	{
+		PathName PathName { get; set; }
+		PathLegacyString LegacyPathString { get; set; }
+	}
+
+	public interface IPathInformation
+	{
+		PathName PathName { get; set; }
+		int Length { get; }
+		ArrayList Measurements { get; set; }
+		IMeasurement this[int index] { get; set; }
+	}
+
+	public interface IPathScriptPreferences
+	{
+		string LookUpPathStringByNameFromRegistry(Rallato.Perio.Common.PathName pathName);
+		void WritePathToRegistry(Rallato.Perio.Common.IPath path);
+		void PurgePathFromRegistry(Rallato.Perio.Common.PathName pathName);
+		ScriptLegacyString LookUpScriptStringByNameFromRegistry(ScriptName scriptName);
+		void WriteScriptToRegistry(ScriptName _name, ScriptLegacyString ScriptString);
+		void PurgeScript(ScriptName scriptName);
+	}
+
+	public interface IPathSetupData
+	{
+	}
+
+	public interface IPerioRecord
+	{
+		byte[] ExamData { get; set; }
+		byte[] Notes { get; set; }
+		short PatientStatus { get; set; }
+		short PerioStatus { get; set; }
+		short CaseType { get; set; }
+		PatientID PatientId { get; set; }
+		DateTime Date { get; set; }
+		String ProviderId { get; set; }
+		String MiscNotes { get; set; }
+	}
+
+	public interface IPreferences
+	{
+		IPrintPerioOptionsPreferences PrintOptions { get; set; }
+		IVisualPreferencesProvider VisualPreferencesProvider { get; set; }
+	}
+
+	public interface IPrintExamData
+	{
+	}
+
+	public interface IPrintFacade
+	{
+		IGraphicalPerioData GraphicalPerioData { get; set; }
+		IPrintOptionsData PrintOptionData { get; set; }
+		IPatient Patient { get; set; }
+		IDentalProvider DentalProvider { get; set; }
+		IPreferences Preferences { get; set; }
+		IVisualDisplayOptions VisualDisplayOption { get; set; }
+		Rallato.Perio.Common.UIToothNumberingSystem NumberingSystem { get; set; }
+	}
+
+	public interface IPrintOptionsData
+	{
+		bool PrintPreview { get; set; }
+		bool PrintCoverPage { get; set; }
+		string Email { get; set; }
+		string WebAddress { get; set; }
+		bool HideSSN { get; set; }
+		bool HideChartNumber { get; set; }
+		bool HideBirthday { get; set; }
+	}
+
+	public interface IPrintPerioExamDataDetails
+	{
+	}
+
+	public interface IPrintPerioOptionsDetails
+	{
+		string WebAddress { get; set; }
+		string Email { get; set; }
+		bool PrintPreview { get; set; }
+		bool PrintCoverPage { get; set; }
+		bool DisplayPrintOptions { get; set; }
+		bool HideSSN { get; set; }
+		bool HideChartNumber { get; set; }
+		bool HideBirthday { get; set; }
+	}
+
+	public interface IPrintPerioOptionsPreferences
+	{
+		void StorePrintDetails(IPrintPerioOptionsDetails details);
+	}
+
+	public interface IReport
+	{
+	}
+
+	public interface IReportDetails
+	{
+	}
+
+	public interface IScriptSetupData
+	{
+		void CopyScript(ScriptName oldName, ScriptName scriptName);
+		string GetScriptAsString(ScriptName name);
+		void CreateScriptFromLegacyText(ScriptName n, ScriptLegacyString t);
+		ArrayList GetPathsUsedInScript(ScriptName n);
+		ArrayList GetAllDefinedPaths();
+	}
+
+	public interface ISkip : ISkipConditions
+	{
+		bool ShouldSkip(byte toothPosition);
+	}
+
+	public interface ISkipConditions
+	{
+		bool SkipExtracted { get; set; }
+		bool SkipUnerupted { get; set; }
+		bool SkipPontic { get; set; }
+		bool SkipImplant { get; set; }
+		bool SkipCrown { get; set; }
+		bool SkipImplantAndCrown { get; set; }
+		bool SkipImpactedDistal { get; set; }
+		bool SkipImpactedMesial { get; set; }
+	}
+
+	public interface ISkipConditionsPreferences
+	{
+		void SaveSkipConditions(ISkipConditions skipConditions);
+		void LoadSkipConditions(ISkipConditions skipConditions);
+	}
+
+	public interface ITrail
+	{
+	}
+
+	public interface ITrailManager
+	{
+	}
+
+	public interface IVisualDisplayOptions
+	{
+		bool GetDisplayOption(DisplayOptions option);
+	}
+
+	public interface IVisualPreferences
+	{
+		bool HasProbingDepthRedFlagLimit { get; set; }
+		int ProbingDepthRedFlagLimit { get; set; }
+		bool ShowEntireMeasurementInRedFlagColor { get; set; }
+		bool HasClinicalAttachmentLevelRedFlagLimit { get; set; }
+		int ClinicalAttachmentLevelRedFlagLimit { get; set; }
+		IAppSettings AppSettings { get; set; }
+		IDataEntryPreferences DataEntryPrefs { get; set; }
+		IGraphicalChartPreferences GraphicalChartPrefs { get; set; }
+		IExamComparisonPreferences ExamComparisonPrefs { get; set; }
+		bool GetShowPaintType( PaintType whichPaintType );
+		void SetShowPaintType( PaintType whichPaintType, bool showIt );
+		string ThemeName { get; set; }
+		EThemeType ThemeType { get; set; }
+		int PaintTypes { get; set; }
+		bool GradientOnBackground { get; set; }
+		bool ShowGingivaLines { get; set; }
+		bool ShowLeftRightLegend { get; set; }
+		EToothSets ToothStyle { get; set; }
+		bool TeethPointSameDirection { get; set; }
+	}
+
+	public interface IVisualPreferencesProvider
+	{
+		IVisualPreferences VisualPreferences { get; set; }
+	}
+}

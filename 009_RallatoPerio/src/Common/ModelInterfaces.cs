@@ -1,0 +1,266 @@
+using System;
+using System.Collections;
+using Rallato.Common.POAssist;
+
+namespace Rallato.Perio.Common
+{
+	/// <summary>A patient's name parts as Perio shows them.</summary>
+	public interface IPatientName
+	{
+		string FirstName { get; }
+		string LastName { get; }
+		string MiddleInitial { get; }
+		string PreferredName { get; }
+		string Name_FML { get; }
+		void SetAll(string fml, string last, string middleInitial, string first, string preferred);
+	}
+
+	public interface IPatientDetails
+	{
+		IPatientName Name { get; }
+		string ChartNumber { get; set; }
+		string SSN { get; set; }
+		string DOB { get; set; }
+	}
+
+	/// <summary>The patient whose exams Perio shows.</summary>
+	public interface IPatient : IPatientDetails
+	{
+		PatientID PatientId { get; set; }
+		ProviderID DefaultDentalProviderID { get; set; }
+		bool HasPrivacyRequests { get; set; }
+		IExams Exams { get; set; }
+		IPerioExam CurrentExam { get; }
+		IPerioExam CreateNewExam(DateTime date, ProviderID provider);
+	}
+
+	public interface IPatientProvider
+	{
+		IPatient Patient { get; }
+	}
+
+	public interface ICurrentExamProvider
+	{
+		IPerioExam CurrentExam { get; }
+	}
+
+	/// <summary>The exams of a patient, one a date, and the one shown.</summary>
+	public interface IExams : IEnumerable
+	{
+		int Count { get; }
+		IPerioExam this[DateTime date] { get; }
+		IPerioExam CurrentExam { get; set; }
+		IPerioExam CurrentPlusPreviousExam { get; }
+		bool DoesCurrentExamContainDataFromPreviousExam { get; }
+		void Add(IPerioExam exam);
+		void ClearExams();
+		IPerioExam CreateEmptyExam();
+		bool HasExamOn(DateTime date);
+		void SelectExam(DateTime date, ProviderID provider);
+		void DeleteExam(DateTime date);
+		void ChangeExamDate(DateTime oldDate, DateTime newDate);
+		ArrayList ExistingExamDates();
+		ArrayList ExistingExamDates(bool excludeTodaysExamIfNew);
+	}
+
+	/// <summary>One periodontal exam: 32 teeth, notes, statuses.</summary>
+	public interface IPerioExam
+	{
+		IPerioTooth this[byte toothPosition] { get; }
+		IPerioTooth this[int toothPosition] { get; }
+		PatientID PatientId { get; set; }
+		DateTime DateOfExam { get; set; }
+		ProviderID DentalProviderId { get; set; }
+		int CaseType { get; set; }
+		string MiscellaneousNotes { get; set; }
+		NamedBitArray PatientStatus { get; }
+		NamedBitArray PerioStatus { get; }
+		bool Dirty { get; set; }
+		bool HasExamBeenSaved { get; set; }
+		IPerioMouthFilter MouthState { get; }
+		ISkip Skip { get; set; }
+		INotes GetNotesList();
+		INote GetNote(NoteType type);
+		int GetAllPerioStatus();
+		void SetAllPerioStatus(int bits);
+		void SetAllPatientStatus(int bits);
+	}
+
+	public interface IPerioTooth
+	{
+		byte ToothPosition { get; }
+		ToothNumberingType ToothType { get; set; }
+		BoneLossEnum BoneLoss { get; set; }
+		PlaqueEnum Plaque { get; set; }
+		byte Mobility { get; set; }
+		int Sextant { get; }
+		ISite GetSite(ToothSide side, Laterality laterality);
+		ISite GetSite(ToothSide side, DentalLaterality laterality);
+		ISite GetSite(SiteLocationDentistPOV location);
+	}
+
+	public interface ISite
+	{
+		int PocketDepth { get; set; }
+		bool PocketDepthBlank { get; set; }
+		int GingivalMargin { get; set; }
+		bool GingivalMarginBlank { get; set; }
+		int ClinicalAttachmentLevel { get; set; }
+		bool ClinicalAttachmentLevelBlank { get; set; }
+		int MucogingivalJunction { get; set; }
+		bool MucogingivalJunctionBlank { get; set; }
+		int FurcationGrade { get; set; }
+		bool FurcationGradeBlank { get; set; }
+		bool HasFurcationGrade { get; }
+		bool Bleeding { get; set; }
+		bool Suppuration { get; set; }
+	}
+
+	public interface INote
+	{
+		byte Value { get; set; }
+		string ValueDisplayString { get; }
+		void SetValueByString(string value);
+	}
+
+	public interface IMeasurement
+	{
+		int LegacyPathNumber { get; set; }
+		Measure Measuring { get; }
+		Laterality Position { get; }
+	}
+
+	public interface IToothSidePath
+	{
+		byte ToothPosition { get; }
+		ToothSide Side { get; }
+		IPath ThePath { get; }
+	}
+
+	public interface IScript
+	{
+		int Length { get; }
+		IToothSidePath this[int index] { get; }
+		ScriptLegacyString LegacyStringValue { get; set; }
+		bool LettersTrail { get; set; }
+		RecalculationType Recalculation { get; set; }
+		ArrayList ToothSidePathList { get; set; }
+		void AddPosition(IToothSidePath position);
+	}
+
+	public interface IScriptsList
+	{
+		ArrayList CurrentScripts();
+	}
+
+	public interface IScriptManager : IScriptsList
+	{
+		IScript GetScript(ScriptName name);
+		void SaveScript(IScript script);
+		void Purge(ScriptName name);
+	}
+
+	public interface IPathManager
+	{
+		ArrayList AllPathNames();
+		IPathInformation GetPath(PathName name);
+		void SetPath(IPath path);
+		void Purge(PathName name);
+	}
+
+	public interface IReportOption
+	{
+		string OptionName { get; set; }
+		bool GetChart(Charts chart);
+		bool GetLetter(Letters letter);
+		bool GetOtherOptions(OtherOptions option);
+	}
+
+	public interface IReportOptionList
+	{
+		void Add(IReportOption option);
+		void Update(IReportOption option);
+		string[] GetReportOptionNames();
+	}
+
+	public interface IPrintPerioExamData
+	{
+	}
+
+	public interface IPrintGraphicalChartData
+	{
+	}
+}
+
+namespace Rallato.Perio.Common
+{
+	public interface IReportGraphicalPerioData
+	{
+		int GetPocketDepth(int tooth, SiteLocationDentistPOV site);
+	}
+
+	/// <summary>The current exam as the graphical chart and its print show it.</summary>
+	public interface IGraphicalPerioData : IReportGraphicalPerioData
+	{
+		event SomethingChanged DataChanged;
+		event SomethingChanged TimeToClose;
+		IPerioExam Exam { get; }
+		IVisualDisplayOptions GCVisualDisplayOptions { get; }
+		IVisualPreferencesProvider VPProvider { get; }
+		UIToothNumberingSystem InternationalNumbers { get; }
+		string TitleBarText { get; }
+		int GetGingivalMargin(int tooth, SiteLocationDentistPOV site);
+		int GetClinicalAttachmentLevel(int tooth, SiteLocationDentistPOV site);
+		int GetMucogingivalJunction(int tooth, SiteLocationDentistPOV site);
+		bool GetBleeding(int tooth, SiteLocationDentistPOV site);
+		bool GetSuppuration(int tooth, SiteLocationDentistPOV site);
+		int GetFurcation(int tooth, SiteLocationDentistPOV site);
+		bool HasFurcation(int tooth, SiteLocationDentistPOV site);
+		int GetMobility(int tooth);
+	}
+
+	/// <summary>The exam information (notes, case type, statuses) of the current exam.</summary>
+	public interface IExamInfoData
+	{
+		event ExamChangedEventHandler CurrentExamChanged;
+		event SomethingChanged DataChanged;
+		int CaseTypeSel { get; }
+		string MiscellaneousNotes { get; set; }
+		INotes Notes { get; }
+		System.Collections.Generic.IEnumerable<string> CaseTypeStrings();
+		System.Collections.Generic.IEnumerable<string> PatientStatusStrings();
+		System.Collections.Generic.IEnumerable<string> PerioStatusStrings();
+		bool GetPatientStatus(string status);
+		bool GetPerioStatus(string status);
+		void SetPatientStatus(string status, bool value);
+		void SetPerioStatus(string status, bool value);
+		void SetCaseType(string caseType);
+		void SetExamDirty(bool dirty);
+		string CopyToClipboard();
+	}
+
+	/// <summary>Two to five exams of a patient side by side.</summary>
+	public interface IExamComparisonData
+	{
+		event SomethingChanged TimeToClose;
+		event SomethingChanged Update;
+		event ToothChangedHandler ToothChanged;
+		int CompareSelection { get; set; }
+		IVisualDisplayOptions DisplayOptions { get; }
+		IVisualDisplayOptions ECVisualDisplayOptions { get; }
+		ArrayList ExamDates { get; }
+		IPatient Patient { get; }
+		UIToothNumberingSystem InternationalNumbers { get; }
+		HSPS.Interfaces.Voice.IVoiceProvider VoiceProvider { get; set; }
+		bool ShowBleeding { get; set; }
+		bool ShowFurcation { get; set; }
+		bool ShowMGJ { get; set; }
+		bool ShowMobility { get; set; }
+		bool ShowSuppuration { get; set; }
+		IVisualPreferencesProvider GetVisualPreferencesProvider();
+		string TitleBarText(string title);
+		int GetComparison(DateTime first, DateTime second, Measure measure, byte tooth, MouthQuadrant quadrant, ToothSide side, Laterality laterality);
+		int GetSiteData(DateTime date, Measure measure, byte tooth, MouthQuadrant quadrant, ToothSide side, Laterality laterality);
+		bool SiteIsBlank(DateTime date, Measure measure, byte tooth, MouthQuadrant quadrant, ToothSide side, Laterality laterality);
+	}
+}

@@ -282,6 +282,7 @@ namespace Rallato.Perio.Common
 	public interface IVisualDisplayOptions
 	{
 		bool GetDisplayOption(DisplayOptions option);
+		void SetDisplayOption(DisplayOptions option, bool on);
 	}
 
 	public interface IVisualPreferences

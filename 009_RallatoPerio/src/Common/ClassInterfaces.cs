@@ -17,6 +17,12 @@ namespace Rallato.Perio.Common
 
 	public interface IAppSettings
 	{
+		string GetAppSettingsString(string section, string key, string defaultValue);
+		int GetAppSettingsInt(string section, string key, int defaultValue);
+		bool GetAppSettingsBool(string section, string key, bool defaultValue);
+		void WriteAppSettingsString(string section, string key, string value);
+		void WriteAppSettingsInt(string section, string key, int value);
+		void WriteAppSettingsBool(string section, string key, bool value);
 	}
 
 	public interface IChangeExamDateData

@@ -521,3 +521,18 @@ namespace Rallato.Perio.Common
 		paleBlue = 0
 	}
 }
+
+namespace Rallato.Perio.Common
+{
+	/// <summary>Which appearance setting changed.</summary>
+	public enum EChangedSettingsFlag
+	{
+		csfBackgroundStyle = 0, csfBorderColor, csfClinicalAttachmentLevelLineColor, csfClinicalAttachmentLevelWarning,
+		csfExamColors, csfExamComparison, csfExamHistory, csfGingivaColor, csfGingivalLinesLineColor,
+		csfGingivalMarginLineColor, csfInnerColor, csfLandRLegends, csfMucogingivalJunctionLineColor, csfNumberColor,
+		csfNumberSystem, csfPaintTypesColor, csfPrintDirectory, csfProbeDepthWarning, csfProbingDepthRectangleColor,
+		csfRedFlagLimitRectangleColor, csfRootDirection, csfSelectedPaintTypes, csfSelectedShowMeasurements,
+		csfSelectionColor, csfShowAllRedFlag, csfShowGingivaLines, csfUseClinicalAttachmentLevelWarning,
+		csfUseProbeDepthWarning, csfView3DTeeth
+	}
+}

@@ -57,6 +57,37 @@ namespace Rallato.Perio.Facades
 			m_LastTheme = "Blue Haven (Default)";
 		}
 
+        /// <summary>Application settings under a section, as the appearance settings read and write them.</summary>
+        public bool GetAppSettingsBool(string section, string key, bool defaultValue)
+        {
+            return Rallato.Shared.Nondb.RegFuncs.GetAppSettingsBool(section, key, defaultValue);
+        }
+
+        public int GetAppSettingsInt(string section, string key, int defaultValue)
+        {
+            return (int)Rallato.Shared.Nondb.RegFuncs.GetAppSettingsInt(section, key, (uint)defaultValue);
+        }
+
+        public string GetAppSettingsString(string section, string key, string defaultValue)
+        {
+            return Rallato.Shared.Nondb.RegFuncs.GetAppSettingsString(section, key, defaultValue);
+        }
+
+        public void WriteAppSettingsBool(string section, string key, bool value)
+        {
+            Rallato.Shared.Nondb.RegFuncs.WriteAppSettings(section, key, value);
+        }
+
+        public void WriteAppSettingsInt(string section, string key, int value)
+        {
+            Rallato.Shared.Nondb.RegFuncs.WriteAppSettings(section, key, value);
+        }
+
+        public void WriteAppSettingsString(string section, string key, string value)
+        {
+            Rallato.Shared.Nondb.RegFuncs.WriteAppSettings(section, key, value);
+        }
+
         public string GetLastReportOption()
         {
             return m_LastReportOption;

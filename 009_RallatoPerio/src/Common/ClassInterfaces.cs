@@ -27,9 +27,22 @@ namespace Rallato.Perio.Common
 
 	public interface IChangeExamDateData
 	{
+		ArrayList ExistingExamDates { get; set; }
+		DateTime OldDate { get; set; }
+		DateTime NewDate { get; set; }
+		void ChangeExamDate();
+		bool DateWasSelected { get; set; }
 	}
 
 	public interface IChooseExamData
+	{
+		ArrayList SelectedExamDates { get; set; }
+		DateTime Date { get; set; }
+		ArrayList ExamDates();
+		ArrayList ExamDates(bool ExcludeTodaysExamIfNew);
+	}
+
+	public interface IChooseExamViewNavigation
 	{
 	}
 
@@ -132,6 +145,13 @@ namespace Rallato.Perio.Common
 
 	public interface INewExamData
 	{
+		ProviderID DentalProviderId { get; set; }
+		bool DateWasSelected { get; set; }
+		DateTime SelectedDate { get; set; }
+		ArrayList ExistingExamDates { get; set; }
+		bool DoesDateExist(DateTime dateOfProposedNewExam);
+		bool IsSelectedExamCurrentExamAndNotSaved(DateTime selectedDate);
+		void SelectAndLoadProvider();
 	}
 
 	public interface INotes : System.Collections.IEnumerable
@@ -169,6 +189,12 @@ namespace Rallato.Perio.Common
 
 	public interface IPathSetupData
 	{
+		bool InUse(PathName name);
+		void Delete(PathName pathName);
+		ArrayList Paths { get; }
+		Common.IPathInformation GetPathFromName(string name);
+		void Add(IPathInformation path);
+		void Update(PathName oldName, IPathInformation newPath);
 	}
 
 	public interface IPerioRecord
@@ -214,6 +240,8 @@ namespace Rallato.Perio.Common
 		bool HideSSN { get; set; }
 		bool HideChartNumber { get; set; }
 		bool HideBirthday { get; set; }
+		bool DisplayPrintOptions { get; set; }
+		void Update();
 	}
 
 	public interface IPrintPerioExamDataDetails
@@ -252,6 +280,12 @@ namespace Rallato.Perio.Common
 		void CreateScriptFromLegacyText(ScriptName n, ScriptLegacyString t);
 		ArrayList GetPathsUsedInScript(ScriptName n);
 		ArrayList GetAllDefinedPaths();
+		RecalculationType GetCalculationOption(ScriptName name);
+		ArrayList ToothPaths { get; }
+		IPathSetupData PathSetupData { get; set; }
+		bool Update(ScriptName oldName, ScriptName scriptName, RecalculationType calcOption, ArrayList lines, bool LettersTrail );
+		ArrayList GetLines(ScriptName name);
+		bool GetLettersTrail(ScriptName name);
 	}
 
 	public interface ISkip : ISkipConditions

@@ -264,3 +264,32 @@ namespace Rallato.Perio.Common
 		bool SiteIsBlank(DateTime date, Measure measure, byte tooth, MouthQuadrant quadrant, ToothSide side, Laterality laterality);
 	}
 }
+
+namespace Rallato.Perio.Common
+{
+	public interface IActivate
+	{
+		event SomethingChanged Activated;
+		void Activate();
+	}
+
+	public interface IDeactivate
+	{
+		event SomethingChanged Deactivated;
+		void Deactivate();
+	}
+
+	/// <summary>What the exam-choosing view and its voice ask of their navigator.</summary>
+	public interface IChooseExamNavigator
+	{
+		void InjectView(Rallato.Perio.ChooseExam.ChooseExamView view);
+		bool OK();
+		void Cancel();
+		bool Move(int count);
+		void Page(int count);
+		void Top();
+		void Bottom();
+		void Select();
+		void BringToTop();
+	}
+}

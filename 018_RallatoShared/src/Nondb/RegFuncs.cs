@@ -56,6 +56,15 @@ namespace Rallato.Shared.Nondb
 			return Rallato.BizRules.InfFuncs.GetPrivateInfEntry(a_section, a_key, a_default);
 		}
 
+		/// <summary>
+		/// Writes an entry of the practice's INF file, the one GetInfString reads; the file named
+		/// (the database folder's DTXDATA.INF) is that file here.
+		/// </summary>
+		public static bool WriteIniString(string a_section, string a_key, string a_value, string a_file)
+		{
+			return Rallato.BizRules.InfFuncs.WritePrivateInfEntry(a_section, a_key, a_value);
+		}
+
 		/// <summary>The names of the settings groups under a group: the sections "a_section\name" of PELNERO.INI.</summary>
 		public static string[] GetSubKeyNames(string a_section)
 		{

@@ -1,6 +1,5 @@
 // Stand-in for HSPS.Interfaces.Voice (the speech SDK's voice interfaces): the contracts and command lists; no recogniser.
 using System;
-using System.Collections.Generic;
 
 namespace HSPS.Interfaces.Voice
 {
@@ -11,40 +10,104 @@ namespace HSPS.Interfaces.Voice
 		ERR_COMMAND_NOT_FOUND = 2
 	}
 
-	/// <summary>A word the recogniser listens for, with its id.</summary>
+	/// <summary>A phrase the recogniser listens for, with its id, the text shown and the forms recognised.</summary>
 	public class VocabItem
 	{
 		private readonly int m_id;
-		private readonly string m_word;
+		private readonly string m_parent;
+		private readonly string m_display;
+		private readonly string[] m_recognised;
 
-		public VocabItem(int id, string word)
+		public VocabItem(long id, string word) : this(id, null, word, new string[] { word })
 		{
-			m_id = id;
-			m_word = word;
+		}
+
+		public VocabItem(long id, string display, string recognised) : this(id, null, display, new string[] { recognised })
+		{
+		}
+
+		public VocabItem(long id, string parent, string display, string recognised) : this(id, parent, display, new string[] { recognised })
+		{
+		}
+
+		public VocabItem(long id, string display, string[] recognised) : this(id, null, display, recognised)
+		{
+		}
+
+		public VocabItem(long id, string parent, string display, string[] recognised)
+		{
+			m_id = (int)id;
+			m_parent = parent;
+			m_display = display;
+			m_recognised = recognised;
 		}
 
 		public int Id { get { return m_id; } }
-		public string Word { get { return m_word; } }
+		public string Word { get { return m_display; } }
+		public string ParentText { get { return m_parent; } }
+		public string DisplayText { get { return m_display; } }
+		public string[] ArrRecogText { get { return m_recognised; } }
 	}
 
-	/// <summary>A word and the name of the receiver's method that handles it.</summary>
+	/// <summary>A phrase and the name of the receiver's method that handles it.</summary>
 	public class Command
 	{
 		private readonly VocabItem m_item;
 		private readonly string m_handlerName;
+		private readonly string m_ttsText;
+		private readonly object m_userObject;
+		private bool m_show = true;
 
-		public Command(VocabItem item, string handlerName)
+		public Command(VocabItem item, string handlerName) : this(item, true, handlerName, null, null)
+		{
+		}
+
+		public Command(VocabItem item, string handlerName, string ttsText) : this(item, true, handlerName, ttsText, null)
+		{
+		}
+
+		public Command(VocabItem item, string handlerName, object userObject) : this(item, true, handlerName, null, userObject)
+		{
+		}
+
+		public Command(VocabItem item, bool show, string handlerName) : this(item, show, handlerName, null, null)
+		{
+		}
+
+		public Command(VocabItem item, bool show, string handlerName, string ttsText) : this(item, show, handlerName, ttsText, null)
+		{
+		}
+
+		public Command(VocabItem item, bool show, string handlerName, string ttsText, object userObject)
 		{
 			m_item = item;
+			m_show = show;
 			m_handlerName = handlerName;
+			m_ttsText = ttsText;
+			m_userObject = userObject;
 		}
 
 		public VocabItem Item { get { return m_item; } }
+		public VocabItem TItm { get { return m_item; } }
 		public string HandlerName { get { return m_handlerName; } }
+		public string CallBackFunc { get { return m_handlerName; } }
+		public string TtsText { get { return m_ttsText; } }
+		public object UserDefObj { get { return m_userObject; } }
+		public bool Show { get { return m_show; } set { m_show = value; } }
 	}
 
-	public class CommandList : List<Command>
+	/// <summary>The commands of a window; Add gives the index of the command added.</summary>
+	public class CommandList : System.Collections.CollectionBase
 	{
+		public int Add(Command command)
+		{
+			return List.Add(command);
+		}
+
+		public Command this[int index]
+		{
+			get { return (Command)List[index]; }
+		}
 	}
 
 	/// <summary>A window that voice commands are sent to.</summary>
@@ -57,14 +120,21 @@ namespace HSPS.Interfaces.Voice
 	public interface IVoice
 	{
 		void Speak(string text);
-		void SendCommand(string context, IReceiveFromVoice target, string name, int option, CommandList commands);
+		int SendCommand(string context, IReceiveFromVoice target, string name, long option, CommandList commands);
+		void StartDictationMode(System.Windows.Forms.RichTextBox box, EndDictationDelegate done);
+		void StartEditMode(System.Windows.Forms.RichTextBox box, EndDictationDelegate done);
 	}
+
+	/// <summary>Called when dictation into a text box ends.</summary>
+	public delegate void EndDictationDelegate();
 
 	/// <summary>What a program with voice control hands to its windows.</summary>
 	public interface IVoiceProvider
 	{
 		bool VoiceIsInitialized();
 		IVoice Voice { get; }
-		void ActivateWindow(IntPtr window);
+		bool ActivateWindow(IntPtr window);
+		void InitializeVoice(string application, System.Windows.Forms.Form window);
+		void CloseVoice();
 	}
 }

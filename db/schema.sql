@@ -408,6 +408,17 @@ CREATE TABLE `Perio_dat` (
   PRIMARY KEY (`PatientId`, `Date`)
 );
 
+CREATE TABLE `Paint2d_dat` (
+  `ToothImageId` SMALLINT NOT NULL DEFAULT 0,
+  `PaintType` SMALLINT NOT NULL DEFAULT 0,
+  `SurfFlags` SMALLINT NOT NULL DEFAULT 0,
+  `PaintId` INT NOT NULL DEFAULT 0,
+  `CmdCount` SMALLINT NOT NULL DEFAULT 0,
+  `DataSize` INT NOT NULL DEFAULT 0,
+  `Data` LONGBLOB NULL,
+  PRIMARY KEY (`ToothImageId`, `PaintType`, `SurfFlags`)
+);
+
 CREATE TABLE `Dentition_dat` (
   `DentitionId` INT NOT NULL AUTO_INCREMENT,
   `PatientId` INT NOT NULL DEFAULT 0,

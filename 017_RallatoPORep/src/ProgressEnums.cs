@@ -37,7 +37,12 @@ namespace Rallato.PORep
 		txProposed = TreatmentPlan3,
 		PlanTaskCompleted = TreatmentPlan3Alt,
 		txPlannedChanged = TreatmentPlan3Alt,
-		eProposed = TreatmentPlan3Alt
+		eProposed = TreatmentPlan3Alt,
+		ExistingByOthers = ExistingOther,
+		PreAuthorize = PreAuth,
+		Tentative = TreatmentPlannedDeferred + 1,
+		Predetermined,
+		Estimated
 	}
 
 	public enum EPreAuthStatus
@@ -392,7 +397,48 @@ namespace Rallato.PORep
 		LowerPontic,
 		ImpactedUpperTeeth,
 		ImpactedLowerTeeth,
-		MixedPonticKludgeNoncholantType
+		MixedPonticKludgeNoncholantType,
+		E_PAINT_PONTIC,
+		E_PAINT_VENEER,
+		E_PAINT_BRIDGE,
+		E_PAINT_MOBILITY,
+		E_PAINT_SEALANT,
+		E_PAINT_DENTURE,
+		E_PAINT_HATCHED,
+		E_PAINT_OUTLINED,
+		E_PAINT_CROWN,
+		E_PAINT_CIRCLE,
+		E_PAINT_TRANSLUCENT,
+		E_PAINT_IGNORE,
+		E_PAINT_SQUARE,
+		E_PAINT_CIRCLE_OUTLINE,
+		E_PAINT_ROOT,
+		E_PAINT_UNERUPTED,
+		E_PAINT_ARROW_RIGHT,
+		E_PAINT_ARROW_LEFT,
+		E_PAINT_IMPLANT_MULTIPLE,
+		E_PAINT_IMPLANT_SINGLE,
+		E_PAINT_FURCATION_BURL,
+		E_PAINT_FURCATION_LEVEL_1,
+		E_PAINT_FURCATION_CASP,
+		GoldInlay,
+		PFMInlay,
+		GoldVeneer,
+		PFMVeneer,
+		SuperConstruction,
+		Arch,
+		SmallArch,
+		Normal = None,
+		Gold = Crown_Gold,
+		Pontic = Pontic_AC,
+		GoldPontic = Pontic_Gold,
+		PFMPontic = Pontic_PFM,
+		RetainerCrown = RetainerCrown_Porcelain,
+		GoldRetainer = RetainerCrown_Gold,
+		PFMRetainer = RetainerCrown_PFM,
+		Implant = Implant_Body,
+		Post = PostAndCore,
+		Filling = Amalgam
 	}
 
 	public enum ECopyProcedureCodeNoteTo

@@ -46,6 +46,10 @@ namespace Rallato.Perio.Common
 	{
 	}
 
+	public interface IComparisonGraph
+	{
+	}
+
 	public interface IDataBase
 	{
 		void SelectAndLoadProvider( IDentalProvider dentalProvider );
@@ -124,6 +128,7 @@ namespace Rallato.Perio.Common
 
 	public interface IGraphPreferences
 	{
+		Color ToothNumbersColor { get; set; }
 	}
 
 	public interface IGraphicalChartPreferences : IGraphPreferences
@@ -163,6 +168,11 @@ namespace Rallato.Perio.Common
 	{
 	}
 
+	public interface IPaintShape
+	{
+		void Draw(Graphics g, Pen DrawPen, Brush DrawBrush);
+	}
+
 	public interface IPath
 	{
 		PathName PathName { get; set; }
@@ -195,6 +205,11 @@ namespace Rallato.Perio.Common
 		Common.IPathInformation GetPathFromName(string name);
 		void Add(IPathInformation path);
 		void Update(PathName oldName, IPathInformation newPath);
+	}
+
+	public interface IPerioChartForm
+	{
+		void ViewChanged();
 	}
 
 	public interface IPerioRecord
@@ -319,6 +334,10 @@ namespace Rallato.Perio.Common
 	{
 	}
 
+	public interface ITreatment
+	{
+	}
+
 	public interface IVisualDisplayOptions
 	{
 		bool GetDisplayOption(DisplayOptions option);
@@ -346,10 +365,14 @@ namespace Rallato.Perio.Common
 		bool ShowLeftRightLegend { get; set; }
 		EToothSets ToothStyle { get; set; }
 		bool TeethPointSameDirection { get; set; }
+		string GetToothNum( int internalToothNum, UIToothNumberingSystem numberingSystem );
+		int DataLineOffset { get; set; }
+		Color GetColor( ColorPreference whichColor );
 	}
 
 	public interface IVisualPreferencesProvider
 	{
 		IVisualPreferences VisualPreferences { get; set; }
+		event VisualPreferenceChangedEventHandler VisualPreferenceChanged;
 	}
 }

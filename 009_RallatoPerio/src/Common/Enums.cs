@@ -389,18 +389,19 @@ namespace Rallato.Perio.Common
 		PerioViewExamComparison, epvfPrint
 	}
 
+	/// <summary>The tooth image sets, from NoToothSet to Outline75 without gaps; the older names are the full-crown set.</summary>
 	public enum EToothSets
 	{
-		Universal = 0,
-		Sets_National,
-		adults,
-		NoToothSet,
+		NoToothSet = 0,
 		CrownImage,
 		CrownImage75,
 		Hatched,
 		Hatched75,
 		OutlineOnly,
-		Outline75
+		Outline75,
+		Universal = CrownImage,
+		Sets_National = CrownImage,
+		adults = CrownImage
 	}
 
 	public enum UIToothNumberingSystem

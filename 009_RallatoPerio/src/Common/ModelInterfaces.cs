@@ -293,3 +293,13 @@ namespace Rallato.Perio.Common
 		void BringToTop();
 	}
 }
+
+namespace Rallato.Common.Perio.Dialogs
+{
+	/// <summary>A set of tooth images that draws a tooth, turned and scaled by a matrix.</summary>
+	public interface IRallatoToothImageSet
+	{
+		void DrawTooth(int internalToothNumber, int toothImageId, System.Drawing.Graphics graphics,
+			System.Drawing.Drawing2D.Matrix matrix, bool teethGoSameDirection, bool paint, System.Drawing.Color paintColor);
+	}
+}

@@ -13,6 +13,9 @@ namespace Rallato.Perio.Engine2D
 	/// </summary>
 	public abstract class PerioTooth2D
 	{
+		/// <summary>A site value that marks a site the tooth does not have.</summary>
+		public const int TOOTH_POSITION_NOT_APPLICABLE = -99;
+
 		protected RectangleF m_PaintRect = new RectangleF(0,0,1,1);
 		protected short m_ToothWindowID;
 		protected Matrix m_Matrix;

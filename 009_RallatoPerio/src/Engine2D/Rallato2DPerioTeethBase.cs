@@ -10,7 +10,6 @@ using Rallato.PORep;
 using Rallato.PORep.Chart;
 using Rallato.POAssist;
 using Rallato.POAssist.Progress.Mouth;
-using Rallato.POAssist.Chart;
 using Rallato.Common.POAssist;
 using Rallato.Common.Perio;
 using Rallato.Common.Perio.Dialogs;

@@ -9,8 +9,6 @@ namespace Rallato.Perio.Engine2D {
 
     using Rallato.Perio.Common;
     using Rallato.PerioResources;
-    using Rallato.EpicImages;
-    using Rallato.ImageUtilities;
     
     /// <summary>
     /// The Rallato 2D Teeth Control for Perio.

@@ -9,7 +9,7 @@ namespace Rallato.Perio.Engine2D
 	/// </summary>
 	
 
-	internal class Tooth2D : Rallato.Perio.Common.PerioTooth2D
+	internal class Tooth2D : Rallato.Perio.Engine2D.PerioTooth2D
 	{
 		public Tooth2D(short ToothWindowID) : base (ToothWindowID)
 		{

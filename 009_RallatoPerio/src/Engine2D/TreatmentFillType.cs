@@ -10,6 +10,8 @@ namespace Rallato.Perio.Engine2D
         Dotted = 2,
         Outlined = 3,
         SolidTranslucent = 4,
-        None = 5
+        None = 5,
+        Erase = Outlined,
+        Hatching = Hatched
     }
 }

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 using Rallato.Perio.Common;
-using Rallato.Perio.Data;
 using Rallato.Perio.Engine2D;
 
 namespace Rallato.Perio.ExamComparison

@@ -5,7 +5,6 @@ using Rallato.Controls;
 using Rallato.Perio.Common;
 using Rallato.Perio.PrintOptions;
 using Rallato.Perio.PerioClasses;
-using Rallato.Perio.POAssist;
 using Rallato.Perio.VisualPreferencesNS;
 using Rallato.Perio.Facades;
 using Rallato.Perio.ChooseExam;
@@ -15,7 +14,6 @@ using System.Drawing.Printing;
 using Rallato.Common.Reports.Perio;
 using Rallato.ReportEngine;
 using Microsoft.Win32;
-using Rallato.Control.ToothControl;
 using Rallato.Customizer;
 using Infragistics.Win.UltraWinEditors;
 namespace Rallato.Perio.ExamComparison

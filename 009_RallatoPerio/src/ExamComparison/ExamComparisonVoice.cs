@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using RallatoTracer;
 using HSPS.Interfaces.Voice;
 using rallatoCom = Rallato.Perio.Common;
 

@@ -62,6 +62,14 @@ namespace Rallato.Perio.Preferences
 			get { throw new NotImplementedException(); }
 			set { throw new NotImplementedException(); }
 		}
+		/// <summary>How far the data-entry numbers are moved down in the data view, in pixels.</summary>
+		public int DataLineOffset
+		{
+			get { return m_DataLineOffset; }
+			set { m_DataLineOffset = value; }
+		}
+		private int m_DataLineOffset;
+
 
 		public bool ShowGingivaLines
 		{

@@ -140,6 +140,14 @@ namespace Rallato.Perio.Preferences
 
 			set {m_ProbingDepthRedFlagLimit = value;}
 		}
+		/// <summary>How far the data-entry numbers are moved down in the data view, in pixels.</summary>
+		public int DataLineOffset
+		{
+			get { return m_DataLineOffset; }
+			set { m_DataLineOffset = value; }
+		}
+		private int m_DataLineOffset;
+
 
 		[XMLSingleNodeAttribute( "showGingivalLines" )]
 		public bool ShowGingivaLines

@@ -8,7 +8,10 @@ using Rallato.Perio.Database;
 using Rallato.Perio.Facades;
 using Rallato.Perio.NewExam;
 using Rallato.Perio.Preferences;
+using Rallato.Perio.PerioClasses;
+using Rallato.Perio.PrintExam;
 using Rallato.Perio.PrintOptions;
+using Rallato.Perio.VisualPreferencesNS;
 using Rallato.Tests;
 using Xunit;
 
@@ -126,6 +129,63 @@ namespace Rallato.PerioTests
 			Assert.True(reread.HideBirthday);
 			Assert.False(reread.PrintCoverPage);
 			Assert.Equal("www.example-dental.test", reread.WebAddress);
+		}
+
+		[Fact]
+		public void ThePrintExamDialogPrintsTheChartsChecked()
+		{
+			DateTime earlier;
+			PerioPatient patient = PatientWithTwoExams(9304, out earlier);
+			PatientHolder holder = new PatientHolder { Patient = patient };
+			PreferencesFacade preferences = new PreferencesFacade();
+			PrintFacade printer = new PrintFacade();
+			printer.Patient = patient;
+			printer.Preferences = preferences;
+			printer.NumberingSystem = UIToothNumberingSystem.US;
+			printer.VisualDisplayOption = preferences.GCDisplayOption;
+			printer.PrintOptionData = new PrintOptionsData(preferences);
+			printer.GraphicalPerioData = new GraphicalPerioData(preferences.VisualPreferencesProvider, holder, preferences.GCDisplayOption, UIToothNumberingSystem.US);
+			DentalProvider provider = new DentalProvider();
+			new DatabaseFacade().LoadDentalProvider("DR01", provider);
+			printer.DentalProvider = provider;
+			string output = System.IO.Path.Combine(TestDatabase.Home, "PrintOutput");
+			int printed = System.IO.Directory.Exists(output) ? System.IO.Directory.GetFiles(output).Length : 0;
+			WhenOpen<PrintExamView>(view =>
+			{
+				view.ChartsCLB.SetItemChecked(0, true);
+				view.PrintBtn.PerformClick();
+				view.Close();
+			});
+			new PrintExamDialog(null, new PrintExamData(patient), new ExamInfoData(holder), printer, null, new PerioToothImages(EToothSets.CrownImage)).ShowDialog();
+			string[] files = System.IO.Directory.GetFiles(output);
+			Assert.Equal(printed + 1, files.Length);
+			Array.Sort(files, (a, b) => System.IO.File.GetLastWriteTime(a).CompareTo(System.IO.File.GetLastWriteTime(b)));
+			Assert.Contains("PerioExamReports", System.IO.File.ReadAllText(files[files.Length - 1]));
+		}
+
+		[Fact]
+		public void TheVisualPreferencesDialogHandsItsColoursToThePreferences()
+		{
+			VisualPreferencesProvider provider = new VisualPreferencesProvider();
+			int changes = 0;
+			SomethingChanged counted = delegate { changes++; };
+			AllPreferences.OnVisualPreferenceChanged += counted;
+			try
+			{
+				VisualPreferencesDialog dialog = new VisualPreferencesDialog(provider, new EntrySettingsData(new SkipTeethWithSelectedConditionsPreferences()));
+				WhenOpen<VisualPreferencesView>(view =>
+				{
+					view.DE_RedFlagClr.Color = System.Drawing.Color.Magenta;
+					view.AcceptButton.PerformClick();
+				});
+				dialog.ShowDialog();
+			}
+			finally
+			{
+				AllPreferences.OnVisualPreferenceChanged -= counted;
+			}
+			Assert.Equal(System.Drawing.Color.Magenta.ToArgb(), provider.VisualPreferences.DataEntryPrefs.DE_RedFlagColor.ToArgb());
+			Assert.True(changes > 0);
 		}
 	}
 }

@@ -97,6 +97,13 @@ namespace Rallato.Perio.Common
 
 	public interface IEntrySettingsData
 	{
+		bool Crown { get; set; }
+		bool ImplantAndCrown { get; set; }
+		bool Implant { get; set; }
+		bool ImpactedMesial { get; set; }
+		bool ImpactedDistal { get; set; }
+		bool Pontic { get; set; }
+		bool Unerupted { get; set; }
 	}
 
 	public interface IExamComparisonPreferences : IGraphPreferences
@@ -229,6 +236,7 @@ namespace Rallato.Perio.Common
 	{
 		IPrintPerioOptionsPreferences PrintOptions { get; set; }
 		IVisualPreferencesProvider VisualPreferencesProvider { get; set; }
+		IVisualDisplayOptions GCDisplayOption { get; set; }
 	}
 
 	public interface IPrintExamData
@@ -344,7 +352,7 @@ namespace Rallato.Perio.Common
 		void SetDisplayOption(DisplayOptions option, bool on);
 	}
 
-	public interface IVisualPreferences
+	public interface IVisualPreferences : ITheme
 	{
 		bool HasProbingDepthRedFlagLimit { get; set; }
 		int ProbingDepthRedFlagLimit { get; set; }
@@ -357,8 +365,6 @@ namespace Rallato.Perio.Common
 		IExamComparisonPreferences ExamComparisonPrefs { get; set; }
 		bool GetShowPaintType( PaintType whichPaintType );
 		void SetShowPaintType( PaintType whichPaintType, bool showIt );
-		string ThemeName { get; set; }
-		EThemeType ThemeType { get; set; }
 		int PaintTypes { get; set; }
 		bool GradientOnBackground { get; set; }
 		bool ShowGingivaLines { get; set; }
@@ -368,6 +374,7 @@ namespace Rallato.Perio.Common
 		string GetToothNum( int internalToothNum, UIToothNumberingSystem numberingSystem );
 		int DataLineOffset { get; set; }
 		Color GetColor( ColorPreference whichColor );
+		void SetColor( ColorPreference whichColor, Color color );
 	}
 
 	public interface IVisualPreferencesProvider

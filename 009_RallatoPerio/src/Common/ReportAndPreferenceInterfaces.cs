@@ -1,3 +1,6 @@
+using System.Drawing;
+using Rallato.Perio.Common;
+
 namespace Rallato.Common.Reports.Perio
 {
 	public interface IAllPerioExamReports
@@ -6,10 +9,14 @@ namespace Rallato.Common.Reports.Perio
 
 	public interface IPerioExams
 	{
+		void InjectPrintFacade(IPrintFacade printData);
+		void AddReport(string title, System.Drawing.Bitmap bmp, bool isGraphicReport, EPerioViewFlavor viewFlavor);
 	}
 
 	public interface IPerioLetters
 	{
+		bool PrintAutomatically { get; set; }
+		void AddReport(string ReportName);
 	}
 
 	public interface IPrintExamComparisonData

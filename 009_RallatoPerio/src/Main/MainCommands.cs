@@ -14,7 +14,6 @@ using Rallato.Perio.ChangeExamDate;
 using Rallato.Perio.EntrySettings;
 using Rallato.Perio.VisualPreferencesNS;
 using Rallato.Perio.PrintExam;
-using Rallato.Perio.Commands;
 using Rallato.Shared.Forms;
 using Rallato.Shared.Legacy;
 

@@ -12,7 +12,6 @@ using Rallato.Splash;
 using Rallato.Perio.Preferences;
 using Rallato.Perio.Trails;
 using Rallato.Perio.Facades;
-using Rallato.Perio.Exceptions;
 using Rallato.Perio.DataNavigator;
 
 namespace Rallato.Perio.Main {

@@ -16,7 +16,7 @@ namespace Rallato.Perio.PrintExam
         // navigator
         private PrintExamNavigator _navigator;
 
-        public PrintExamDialog(IReportOptionList list, IPrintExamData data, IExamInfoData examInfoData, IPrintFacade printData, HSPS.Interfaces.Voice.IVoiceProvider voiceProvider, PerioToothImages images)
+        public PrintExamDialog(IReportOptionList list, IPrintExamData data, IExamInfoData examInfoData, IPrintFacade printData, BRIVINO.Interfaces.Voice.IVoiceProvider voiceProvider, PerioToothImages images)
         {
             // view        
             this.view = new PrintExamView();

@@ -1,5 +1,4 @@
 using System;
-using Infragistics.Win.UltraWinDock;
 using System.IO;
 
 namespace Rallato.Perio.PrintExam

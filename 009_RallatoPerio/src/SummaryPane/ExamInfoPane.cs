@@ -12,15 +12,9 @@ using Rallato.Customizer.ThemeManager;
 using Rallato.Shared.Forms;
 using Rallato.Common;
 using Rallato.Common.Interfaces.Settings;
-using Rallato.Perio.Chart;
 using Rallato.Perio.Common;
-using Rallato.Perio.Dsl;
 using Rallato.Perio.Preferences;
-using Rallato.Perio.Rules;
-using Rallato.Perio.Ledger;
-using Rallato.Perio.Attachments;
 using BRIVINO.Interfaces;
-using Rallato.Perio.Common.Lib;
 using Rallato.Perio.Facades;
 
 namespace Rallato.Perio.SummaryPane

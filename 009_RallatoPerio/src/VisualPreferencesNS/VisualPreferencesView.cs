@@ -11,7 +11,6 @@ namespace Rallato.Perio.VisualPreferencesNS
 	using Rallato.Perio.Common;
 	using Rallato.Perio.Preferences;
 	
-	using Rallato.Controls.Common;
 	#endregion
 
 	#region VisualPreferencesView Class

@@ -61,6 +61,19 @@ namespace Rallato.Customizer
 			return m_items.TryGetValue(key, out value) ? value : null;
 		}
 
+		/// <summary>Keeps whether a check box is checked.</summary>
+		public void AddControl(string key, CheckBox box)
+		{
+			m_items[key] = box.Checked;
+		}
+
+		public void ApplyControl(string key, CheckBox box)
+		{
+			object value = GetItem(key);
+			if (value is bool)
+				box.Checked = (bool)value;
+		}
+
 		/// <summary>Keeps a form's place and size (its normal ones when it is maximized or minimized).</summary>
 		public void AddFormPosAndSize(string key, Form form)
 		{

@@ -668,28 +668,13 @@ namespace Infragistics.Win.UltraWinEditors
 	/// <summary>
 	/// A combo box of the installed font names.
 	/// </summary>
-	public class UltraFontNameEditor : ComboBox, ISupportInitialize
+	public class UltraFontNameEditor : UltraComboBase, ISupportInitialize
 	{
-		private DropDownStyle m_dropDownStyle;
-
 		public UltraFontNameEditor()
 		{
 			foreach (FontFamily family in FontFamily.Families)
 			{
 				Items.Add(family.Name);
-			}
-		}
-
-		public new DropDownStyle DropDownStyle
-		{
-			get
-			{
-				return m_dropDownStyle;
-			}
-			set
-			{
-				m_dropDownStyle = value;
-				base.DropDownStyle = value == Infragistics.Win.DropDownStyle.DropDownList ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown;
 			}
 		}
 
@@ -703,11 +688,34 @@ namespace Infragistics.Win.UltraWinEditors
 	}
 
 	/// <summary>
-	/// A ComboBox that raises ValueChanged when its selection changes.
+	/// A ComboBox whose drop-down style is set in Infragistics's terms.
 	/// </summary>
-	public class UltraComboEditor : ComboBox, ISupportInitialize
+	public class UltraComboBase : ComboBox
+	{
+		private DropDownStyle m_dropDownStyle;
+
+		public new DropDownStyle DropDownStyle
+		{
+			get
+			{
+				return m_dropDownStyle;
+			}
+			set
+			{
+				m_dropDownStyle = value;
+				base.DropDownStyle = value == Infragistics.Win.DropDownStyle.DropDownList ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown;
+			}
+		}
+	}
+
+	/// <summary>
+	/// A ComboBox that raises ValueChanged and SelectionChanged when its selection changes.
+	/// </summary>
+	public class UltraComboEditor : UltraComboBase, ISupportInitialize
 	{
 		public event EventHandler ValueChanged;
+
+		public event EventHandler SelectionChanged;
 
 		protected override void OnSelectedIndexChanged(EventArgs e)
 		{
@@ -715,6 +723,10 @@ namespace Infragistics.Win.UltraWinEditors
 			if (ValueChanged != null)
 			{
 				ValueChanged(this, EventArgs.Empty);
+			}
+			if (SelectionChanged != null)
+			{
+				SelectionChanged(this, EventArgs.Empty);
 			}
 		}
 
@@ -743,6 +755,21 @@ namespace Infragistics.Win.UltraWinEditors
 		public event EventHandler ColorOleChanged;
 
 		public event EventHandler ColorHtmlChanged;
+
+		public event EventHandler ColorChanged;
+
+		/// <summary>The colour chosen.</summary>
+		public Color Color
+		{
+			get
+			{
+				return m_color;
+			}
+			set
+			{
+				SetColor(value);
+			}
+		}
 
 		public UltraColorPicker()
 		{
@@ -880,6 +907,10 @@ namespace Infragistics.Win.UltraWinEditors
 			m_color = color;
 			Invalidate();
 			OnTextChanged(EventArgs.Empty);
+			if (ColorChanged != null)
+			{
+				ColorChanged(this, EventArgs.Empty);
+			}
 			if (ColorWin32Changed != null)
 			{
 				ColorWin32Changed(this, EventArgs.Empty);

@@ -303,3 +303,70 @@ namespace Rallato.Common.Perio.Dialogs
 			System.Drawing.Drawing2D.Matrix matrix, bool teethGoSameDirection, bool paint, System.Drawing.Color paintColor);
 	}
 }
+
+namespace Rallato.Perio.Common
+{
+	/// <summary>
+	/// The main window's controller: it moves the data-entry cursor along the script, puts what is
+	/// typed or spoken into the current exam, and relays the exam-information pane's voice states.
+	/// </summary>
+	public interface IMainNavigator
+	{
+		CursorPosition CurrentPosition { get; set; }
+		byte CurrentToothPosition { set; }
+		void NavigateUp();
+		void NavigateDown();
+		void NavigateLeft();
+		void NavigateRight();
+		void NavigateLeftTooth();
+		void NavigateRightTooth();
+		bool NavigateNextTooth();
+		bool NavigatePreviousTooth();
+		void NavigateNextInScript(bool skipFilled);
+		void NavigatePreviousInScript();
+		void GoToScriptBegin();
+		void Resume();
+		void ChooseScript(ScriptName name);
+		void InjectSkip(ISkip skip);
+		int GetIndexOfCursorPosition();
+		void GetCursorFromCursorArray(int index);
+		string CursorSide();
+		void ToggleSide();
+		void ToggleArch();
+		void ToggleBleeding();
+		void ToggleSuppuration();
+		void SetBleedingAndSuppuration();
+		void UpdateBleedingSpots(string spots);
+		void UpdateSuppurationSpots(string spots);
+		void InputNumberToCurrentMeasurement(int number);
+		void ClearCurrentCell();
+		void ClearCurrentToothSide();
+		void EnterBoneLossMode();
+		void EnterPlaqueMode();
+		void EnterMobilityMode();
+		void EnterFurcationMode();
+		void SetBoneLossForCurrentTooth(BoneLossEnum boneLoss);
+		void SetPlaqueForCurrentTooth(PlaqueEnum plaque);
+		void SetFurcationForCurrentSite(int grade);
+		void SetMobilityForCurrentTooth(int mobility);
+		bool IsCursorAtFurcationLocation();
+		bool IsCursorAtGingivalMarginLocation();
+		bool IsInHistoryMode();
+		bool IsExamInformationMode();
+		bool IsSummaryMode();
+		bool IsPerioPanelVisible();
+		void ShowPerioPanel();
+		void HidePerioPanel();
+		bool IncludeMissingMeasurements();
+		System.Windows.Forms.Control GetCurControl();
+		System.Windows.Forms.RichTextBox GetExamInfoNotesRTB();
+		void examInfoControlStateChange(ActiveCtrlKey key, bool active, string[] vocabulary);
+		void examInfoCtrlEnter(ActiveCtrlKey key);
+		void examInfoCtrlCloseUp();
+		bool examInfoCtrlSelect();
+		void examInfoCtrlTop();
+		void examInfoCtrlBottom();
+		bool examInfoCtrlMove(int count);
+		void examInfoCtrlFindItem(ActiveCtrlKey key, string parent, string recognised);
+	}
+}

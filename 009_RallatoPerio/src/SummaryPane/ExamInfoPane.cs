@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing.Design;
 using BRIVINO;
-using Rallato.Controls.ClinicalNotes;
 using Rallato.Controls;
 using Rallato.Customizer;
 using Rallato.Customizer.ThemeManager;

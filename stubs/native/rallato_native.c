@@ -312,6 +312,13 @@ void *SetClipboardViewer(void *hwnd) { return 0; }
 int ChangeClipboardChain(void *remove, void *next) { return 1; }
 int SendMessage(void *hwnd, int msg, void *wparam, void *lparam) { return 0; }
 
+/* user32.dll, for Perio: the X window manager brings the window forward, no other program's window
+   is in front, and there is no WinHelp viewer (the help file is not shown). */
+int SetForegroundWindow(void *hwnd) { return hwnd != 0; }
+void *GetForegroundWindow(void) { return 0; }
+int GetWindowText(void *hwnd, char *text, int max) { if (text && max > 0) text[0] = 0; return 0; }
+int WinHelp(void *hwnd, const char *file, unsigned int cmd, unsigned long data) { return 0; }
+
 /* The legacy programs' patient dialogs (alerts, medical alerts, quick label, continuing care, the
    referral dialog, office messages) belong to the host: none is shown, and nothing is changed. */
 void RALLATO_PopupPatientAlert(void *hwnd, int patientId, int area) { }

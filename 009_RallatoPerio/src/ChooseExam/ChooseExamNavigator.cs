@@ -7,13 +7,10 @@ namespace Rallato.Perio.ChooseExam
 	/// Relays the exam-choosing commands (from the voice or the keys) to the view, and tells the voice
 	/// when the view is activated or deactivated.
 	/// </summary>
-	public class ChooseExamNavigator : IChooseExamNavigator, IActivate, IDeactivate
+	public class ChooseExamNavigator : ActivatableNavigator, IChooseExamNavigator
 	{
 		private ChooseExamView _view;
 		private ChooseExamVoice _voice;
-
-		public event SomethingChanged Activated;
-		public event SomethingChanged Deactivated;
 
 		public void InjectView(ChooseExamView view)
 		{
@@ -23,18 +20,6 @@ namespace Rallato.Perio.ChooseExam
 		public void InjectVoice(ChooseExamVoice voice)
 		{
 			_voice = voice;
-		}
-
-		public void Activate()
-		{
-			if (Activated != null)
-				Activated();
-		}
-
-		public void Deactivate()
-		{
-			if (Deactivated != null)
-				Deactivated();
 		}
 
 		public bool OK()

@@ -3,6 +3,8 @@ using System.Collections;
 using System.Drawing;
 using Rallato.Common.Interfaces.Settings;
 using Rallato.Common.POAssist;
+using System.Windows.Forms;
+using Rallato.Perio.Facades;
 
 namespace Rallato.Perio.Common
 {
@@ -48,6 +50,8 @@ namespace Rallato.Perio.Common
 
 	public interface IComparisonGraph
 	{
+		IExamComparisonView ExamComparisonView { get; set; }
+		Rallato.Perio.Common.IExamComparisonData GraphData { get; set; }
 	}
 
 	public interface IDataBase
@@ -59,6 +63,11 @@ namespace Rallato.Perio.Common
 		bool DeleteExam( IPerioExam exam );
 		void ChangeExamDate( IPerioExam exam, IPerioExam newExam, DateTime newDate, ProviderID dentalProvider );
 		void CopyExam( IPerioExam inExam, IPerioExam outExam );
+		bool SelectAndLoadPatient( IPatient patient );
+		object ChartPatient { get; }
+		bool SelectPatient ( PatientID PatientId, IPatient patient );
+		bool WriteExamToDatabase( IPerioExam exam );
+		bool SelectInitialPatient( PatientID patientID, IPatient patient );
 	}
 
 	public interface IDataEntryPaneData
@@ -77,6 +86,8 @@ namespace Rallato.Perio.Common
 		Color DE_RedFlagColor { get; set; }
 		Color DE_SelectedDataColor { get; set; }
 		Color DE_SelectedFocusColor { get; set; }
+		Color DE_DataFromOldExamColor { get; }
+		Color DE_RedFlagForOldExamColor { get; }
 	}
 
 	public interface IDeleteExamData : IChooseExamData
@@ -125,6 +136,13 @@ namespace Rallato.Perio.Common
 		Color BackgroundStartColor { get; set; }
 	}
 
+	public interface IExamComparisonView
+	{
+		Rallato.Perio.Common.IVisualPreferencesProvider VisualPreferenceData { get; set; }
+		Rallato.Perio.Common.IExamComparisonData ExamComparisonData { get; set; }
+		DateTime GetDate(int index);
+	}
+
 	public interface IExamInfoCommonData
 	{
 	}
@@ -153,6 +171,39 @@ namespace Rallato.Perio.Common
 		Color GC_DataBackgroundColor { get; set; }
 		Color BackgroundEndColor { get; set; }
 		Color BackgroundStartColor { get; set; }
+	}
+
+	public interface IGraphicalPerioView
+	{
+	}
+
+	public interface IGridCell
+	{
+		void ResizeMe();
+		Rallato.Perio.Common.Measure Measurement { get; }
+		Laterality Lateralness { get; }
+		RectangleF BoundsF { get; }
+	}
+
+	public interface IMainCommands
+	{
+		void SelectPatient();
+		void GraphicChart();
+		void ExamComparison();
+		void SelectProvider();
+		void NewExam();
+		void OpenExam();
+		void OpenExam(DateTime date);
+		void DeleteExam();
+		bool SaveExam();
+		void PrintExam();
+		void ChangeExamDate();
+		DialogResult PrinterSetup();
+		DialogResult PrinterSetup(PrintOptionsData data );
+	}
+
+	public interface IMainVoice
+	{
 	}
 
 	public interface INewExamData
@@ -219,6 +270,21 @@ namespace Rallato.Perio.Common
 		void ViewChanged();
 	}
 
+	public interface IPerioGridColors
+	{
+		Color SelectedDataColor { get; }
+		Color RedFlagForOldExamColor { get; }
+		Color RedFlagColor { get; }
+		Color DataFromOldExamColor { get; }
+		Color DataColor { get; }
+		Color DataLabelColor { get; }
+		Color ToothNumbersColor { get; }
+	}
+
+	public interface IPerioGridKeyHandler
+	{
+	}
+
 	public interface IPerioRecord
 	{
 		byte[] ExamData { get; set; }
@@ -232,11 +298,19 @@ namespace Rallato.Perio.Common
 		String MiscNotes { get; set; }
 	}
 
+	public interface IPerioSuperCell
+	{
+		int StartRow { get; }
+		int StartColumn { get; }
+	}
+
 	public interface IPreferences
 	{
 		IPrintPerioOptionsPreferences PrintOptions { get; set; }
 		IVisualPreferencesProvider VisualPreferencesProvider { get; set; }
 		IVisualDisplayOptions GCDisplayOption { get; set; }
+		UIToothNumberingSystem ToothNumberingSystem { get; set; }
+		IVisualDisplayOptions ECDisplayOption { get; set; }
 	}
 
 	public interface IPrintExamData
@@ -252,6 +326,7 @@ namespace Rallato.Perio.Common
 		IPreferences Preferences { get; set; }
 		IVisualDisplayOptions VisualDisplayOption { get; set; }
 		Rallato.Perio.Common.UIToothNumberingSystem NumberingSystem { get; set; }
+		void PrintPerioExam(IPrintPerioExamData data);
 	}
 
 	public interface IPrintOptionsData
@@ -381,5 +456,9 @@ namespace Rallato.Perio.Common
 	{
 		IVisualPreferences VisualPreferences { get; set; }
 		event VisualPreferenceChangedEventHandler VisualPreferenceChanged;
+	}
+
+	public interface IVoiceGraphicalChartNavigation
+	{
 	}
 }

@@ -248,10 +248,10 @@ namespace Rallato.Perio.Common
 		int CompareSelection { get; set; }
 		IVisualDisplayOptions DisplayOptions { get; }
 		IVisualDisplayOptions ECVisualDisplayOptions { get; }
-		ArrayList ExamDates { get; }
+		ArrayList ExamDates { get; set; }
 		IPatient Patient { get; }
 		UIToothNumberingSystem InternationalNumbers { get; }
-		HSPS.Interfaces.Voice.IVoiceProvider VoiceProvider { get; set; }
+		BRIVINO.Interfaces.Voice.IVoiceProvider VoiceProvider { get; set; }
 		bool ShowBleeding { get; set; }
 		bool ShowFurcation { get; set; }
 		bool ShowMGJ { get; set; }
@@ -329,7 +329,7 @@ namespace Rallato.Perio.Common
 		void ChooseScript(ScriptName name);
 		void InjectSkip(ISkip skip);
 		int GetIndexOfCursorPosition();
-		void GetCursorFromCursorArray(int index);
+		CursorPosition GetCursorFromCursorArray(int index);
 		string CursorSide();
 		void ToggleSide();
 		void ToggleArch();
@@ -368,5 +368,125 @@ namespace Rallato.Perio.Common
 		void examInfoCtrlBottom();
 		bool examInfoCtrlMove(int count);
 		void examInfoCtrlFindItem(ActiveCtrlKey key, string parent, string recognised);
+	}
+}
+
+namespace Rallato.Perio.Common
+{
+	/// <summary>What the graphical chart's voice asks of its navigator.</summary>
+	public interface IGraphicalChartNavigator
+	{
+		event SomethingChanged Activated;
+		event SomethingChanged Deactivated;
+		void InjectView(Rallato.Perio.GraphicalPerio.GraphicalChartView view);
+		IntPtr getViewHandle();
+		bool IsOptionsVisable();
+		void ZoomToQuadrant(MouthQuadrant quadrant);
+		bool ChkBoxShowData();
+		bool ChkBoxBleeding();
+		bool ChkBoxSuppuration();
+		bool ChkBoxGingivalMargin();
+		bool ChkBoxClinicalAttachmentLevel();
+		bool ChkBoxMucogingivalJunction();
+		bool ChkBoxMobility();
+		bool ChkBoxFurcation();
+		bool ChkBoxProbingDepth();
+		bool BtnShowLegend();
+		void BtnPrint();
+		void BtnClose();
+	}
+
+	/// <summary>The patient named in a window's title bar.</summary>
+	public interface ITitleBarData
+	{
+		event GUIClientChangedEventHandler clientChanged;
+		string GetFirstName();
+		string GetLastName();
+		string GetMiddleName();
+		string GetPreferredName();
+		string GetRequests();
+	}
+}
+
+namespace Rallato.Perio.Common
+{
+	/// <summary>The main window as its commands see it.</summary>
+	public interface IMainView
+	{
+		void InvalidateAll();
+		void LaunchMoreInfo();
+		void LaunchPelneroFlagExit(string exitEvent, string program, string arguments);
+		void ResetMedicalAlertIcons(Rallato.POAssist.Patient patient);
+		void ResetPatientAlertIcons(Rallato.POAssist.Patient patient);
+		void ResetReferralIcons(Rallato.POAssist.Patient patient);
+	}
+
+	/// <summary>The patient of the main window, its exam information and summary.</summary>
+	public interface IMainBusiness : IPatientProvider
+	{
+		IExamInfoData ExamInfoData { get; }
+		Rallato.Perio.Business.SummaryPaneData SummaryPaneData { get; }
+		bool SelectPatient();
+	}
+
+	/// <summary>The objects of the program that its parts reach one another through.</summary>
+	public interface ITopLevel
+	{
+		IMainCommands Commands { get; set; }
+		IMainView View { get; set; }
+		IMainBusiness Business { get; set; }
+		IMainNavigator Navigator { get; }
+		IDataBase DataBase { get; set; }
+		IMainVoice Voice { get; set; }
+		IPrintFacade Printer { get; set; }
+		ITrailManager TrailInfo { get; set; }
+		IPreferences Preferences { get; set; }
+	}
+
+	/// <summary>The data-entry grid as its cells see it.</summary>
+	public interface IPerioGrid
+	{
+		IPerioGridColors Colors { get; }
+		System.Drawing.Color FocusBrushColor { get; }
+		System.Drawing.Color ForegroundColor { get; }
+		System.Drawing.Font Font { get; }
+		float ColumnWidth(int column);
+		float RowHeight(int row);
+		float ColumnHeightSum(int column);
+		float RowHeightSum(int row);
+		void Invalidate(System.Drawing.Rectangle rectangle);
+	}
+
+	/// <summary>The grid as its merged cells (tooth numbers) see it.</summary>
+	public interface ISuperCellParent
+	{
+		System.Drawing.Color BackColor { get; }
+		System.Drawing.Color ForeColor { get; }
+		System.Drawing.Font Font { get; }
+		System.Drawing.Font NumberFont { get; }
+		IGridCell this[int row, int column] { get; }
+		void Invalidate(System.Drawing.Rectangle rectangle);
+	}
+}
+
+namespace Rallato.Perio.Common
+{
+	/// <summary>A dialog's navigator that tells its voice when the dialog is activated or deactivated.</summary>
+	public abstract class ActivatableNavigator : IActivate, IDeactivate
+	{
+		public event SomethingChanged Activated;
+		public event SomethingChanged Deactivated;
+
+		public void Activate()
+		{
+			if (Activated != null)
+				Activated();
+		}
+
+		public void Deactivate()
+		{
+			if (Deactivated != null)
+				Deactivated();
+		}
 	}
 }

@@ -21,6 +21,11 @@ namespace Rallato.Common.Reports.Perio
 
 	public interface IPrintExamComparisonData
 	{
+		void InjectPrintFacade(IPrintFacade printData);
+		System.Drawing.Bitmap ExamGraphic { get; set; }
+		void AddReport(string title, System.Drawing.Bitmap bmp, bool isGraphicReport, EPerioViewFlavor viewFlavor);
+		PerioReportType ExamComparisonReportType { get; set; }
+		string[] ExamDates { get; set; }
 	}
 }
 

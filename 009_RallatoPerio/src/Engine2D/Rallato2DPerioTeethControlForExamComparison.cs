@@ -1499,6 +1499,11 @@ namespace Rallato.Perio.Engine2D
 		/// </summary>
 		/// <param name="bmp"></param>
 		/// <returns></returns>
+		/// <summary>The comparison chart selects no teeth, so nothing follows a selection change.</summary>
+		internal override void OnSelectionChanged()
+		{
+		}
+
 		public bool PaintToBitmap(Bitmap bmp)
 		{
 			// Virtual mode and the virtual size are saved and restored, so the on-screen control

@@ -1,6 +1,6 @@
 using System;
 using System.Collections;
-using HSPS.Interfaces.Voice;
+using BRIVINO.Interfaces.Voice;
 using Rallato.Perio.Common;
 
 namespace Rallato.Perio.Facades
@@ -20,15 +20,13 @@ namespace Rallato.Perio.Facades
 		public event SomethingChanged Update;
 		public event ToothChangedHandler ToothChanged;
 
-		/// <summary>The dates come as DateTime (from the exam selection) and are kept as short date strings.</summary>
 		public ExamComparisonData(IPatientProvider patientProvider, IVisualDisplayOptions displayOptions, ArrayList dates,
 			UIToothNumberingSystem numbering)
 		{
 			_patientProvider = patientProvider;
 			_displayOptions = displayOptions;
 			_numbering = numbering;
-			foreach (object date in dates)
-				_examDates.Add(date is DateTime ? ((DateTime)date).ToShortDateString() : date.ToString());
+			ExamDates = dates;
 		}
 
 		public void InjectVisualPreferencesProvider(IVisualPreferencesProvider preferences)
@@ -48,7 +46,17 @@ namespace Rallato.Perio.Facades
 		public int CompareSelection { get { return _compareSelection; } set { _compareSelection = value; } }
 		public IVisualDisplayOptions DisplayOptions { get { return _displayOptions; } }
 		public IVisualDisplayOptions ECVisualDisplayOptions { get { return _displayOptions; } }
-		public ArrayList ExamDates { get { return _examDates; } }
+		/// <summary>The dates compared; they come as DateTime (from the exam selection) and are kept as short date strings.</summary>
+		public ArrayList ExamDates
+		{
+			get { return _examDates; }
+			set
+			{
+				_examDates = new ArrayList();
+				foreach (object date in value)
+					_examDates.Add(date is DateTime ? ((DateTime)date).ToShortDateString() : date.ToString());
+			}
+		}
 		public IPatient Patient { get { return _patientProvider.Patient; } }
 		public UIToothNumberingSystem InternationalNumbers { get { return _numbering; } }
 		public IVoiceProvider VoiceProvider { get { return _voiceProvider; } set { _voiceProvider = value; } }

@@ -82,6 +82,6 @@ namespace Rallato.PerioResources
 		public static Image Green_Up_Light() { return Blank(16, 16); }
 		public static Image Red_Dwn() { return Blank(16, 16); }
 		public static Image Red_Dwn_Light() { return Blank(16, 16); }
-		public static Icon Appearance5() { return Icon.FromHandle(Blank(16, 16).GetHicon()); }
+		public static Image Appearance5() { return Blank(16, 16); }
 	}
 }

@@ -15,7 +15,9 @@ namespace Rallato.Shared.Legacy
 			ChangeDefaultPrinter = Rallato.BizRules.Password.ESecurityPermissions.DocCenterPrint,
 			IMAGE_EDIT = Rallato.BizRules.Password.ESecurityPermissions.ImageOpen,
 			keDocumentsExportData = Rallato.BizRules.Password.ESecurityPermissions.DocCenterExport,
-			DocCenter_EditMode = Rallato.BizRules.Password.ESecurityPermissions.DocCenterEditInfo
+			DocCenter_EditMode = Rallato.BizRules.Password.ESecurityPermissions.DocCenterEditInfo,
+			Perio = Rallato.BizRules.Password.ESecurityPermissions.PerioModule,
+			MoreInfo = Rallato.BizRules.Password.ESecurityPermissions.EditPatientInformation
 		}
 
 		public static bool CheckRights(EPermission permission)

@@ -93,6 +93,12 @@ namespace Rallato.Shared.Nondb
 			return Rallato.BizRules.RegFuncs.WritePrivateProfileEntry(a_section + "\\" + a_subKey, null, (string)null);
 		}
 
+		/// <summary>The program folder (PELNERO.INI General/ExePath), ending in a separator.</summary>
+		public static string GetPelneroExePath()
+		{
+			return WithSeparator(Rallato.BizRules.RegFuncs.GetPrivateProfileEntry("General", "ExePath", AppDomain.CurrentDomain.BaseDirectory));
+		}
+
 		/// <summary>The database folder (PELNERO.INI General/DBPath), ending in a separator.</summary>
 		public static string GetDatabasePath()
 		{

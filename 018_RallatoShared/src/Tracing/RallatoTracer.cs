@@ -8,6 +8,27 @@ namespace Pelnero.Tracing
 	{
 		private static readonly Dictionary<string, Stopwatch> m_timers = new Dictionary<string, Stopwatch>();
 
+		private static TextWriterTraceListener m_log;
+
+		/// <summary>Writes the trace to the log file as well, from now on.</summary>
+		public static void InitializeTracing(string a_logFile)
+		{
+			Close();
+			m_log = new TextWriterTraceListener(a_logFile);
+			Trace.Listeners.Add(m_log);
+			Trace.AutoFlush = true;
+		}
+
+		/// <summary>Stops writing to the log file.</summary>
+		public static void Close()
+		{
+			if (m_log == null)
+				return;
+			Trace.Listeners.Remove(m_log);
+			m_log.Close();
+			m_log = null;
+		}
+
 		public static void StartTimer(string a_name)
 		{
 			lock (m_timers)

@@ -717,6 +717,40 @@ namespace Infragistics.Win.UltraWinEditors
 
 		public event EventHandler SelectionChanged;
 
+		public event EventHandler AfterDropDown;
+
+		public event EventHandler AfterCloseUp;
+
+		/// <summary>Opens the list.</summary>
+		public new void DropDown()
+		{
+			DroppedDown = true;
+		}
+
+		/// <summary>Closes the list.</summary>
+		public void CloseUp()
+		{
+			DroppedDown = false;
+		}
+
+		protected override void OnDropDown(EventArgs e)
+		{
+			base.OnDropDown(e);
+			if (AfterDropDown != null)
+			{
+				AfterDropDown(this, EventArgs.Empty);
+			}
+		}
+
+		protected override void OnDropDownClosed(EventArgs e)
+		{
+			base.OnDropDownClosed(e);
+			if (AfterCloseUp != null)
+			{
+				AfterCloseUp(this, EventArgs.Empty);
+			}
+		}
+
 		protected override void OnSelectedIndexChanged(EventArgs e)
 		{
 			base.OnSelectedIndexChanged(e);

@@ -15,6 +15,7 @@ namespace BRIVINO.Interfaces.Voice
 		public VocabItem(long id, string display, string recognised) : base(id, display, recognised) { }
 		public VocabItem(long id, string parent, string display, string recognised) : base(id, parent, display, recognised) { }
 		public VocabItem(long id, string display, string[] recognised) : base(id, display, recognised) { }
+		public VocabItem(long id, string parent, string display, string[] recognised) : base(id, parent, display, recognised) { }
 	}
 
 	public class Command : HSPS.Interfaces.Voice.Command
@@ -28,6 +29,9 @@ namespace BRIVINO.Interfaces.Voice
 
 		public new VocabItem TItm { get { return (VocabItem)base.TItm; } }
 	}
+
+	/// <summary>Called when dictation into a text box ends.</summary>
+	public delegate void EndDictationDelegate();
 
 	public class CommandList : HSPS.Interfaces.Voice.CommandList
 	{

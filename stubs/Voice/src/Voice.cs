@@ -121,12 +121,9 @@ namespace HSPS.Interfaces.Voice
 	{
 		void Speak(string text);
 		int SendCommand(string context, IReceiveFromVoice target, string name, long option, CommandList commands);
-		void StartDictationMode(System.Windows.Forms.RichTextBox box, EndDictationDelegate done);
-		void StartEditMode(System.Windows.Forms.RichTextBox box, EndDictationDelegate done);
+		void StartDictationMode(System.Windows.Forms.RichTextBox box, Delegate done);
+		void StartEditMode(System.Windows.Forms.RichTextBox box, Delegate done);
 	}
-
-	/// <summary>Called when dictation into a text box ends.</summary>
-	public delegate void EndDictationDelegate();
 
 	/// <summary>What a program with voice control hands to its windows.</summary>
 	public interface IVoiceProvider
@@ -136,5 +133,29 @@ namespace HSPS.Interfaces.Voice
 		bool ActivateWindow(IntPtr window);
 		void InitializeVoice(string application, System.Windows.Forms.Form window);
 		void CloseVoice();
+	}
+}
+
+namespace HSPS.Interfaces.Voice
+{
+	/// <summary>The voice of a provider with no recogniser attached: it takes the commands and recognises nothing.</summary>
+	public class SilentVoice : IVoice
+	{
+		public void Speak(string text)
+		{
+		}
+
+		public int SendCommand(string context, IReceiveFromVoice target, string name, long option, CommandList commands)
+		{
+			return 0;
+		}
+
+		public void StartDictationMode(System.Windows.Forms.RichTextBox box, Delegate done)
+		{
+		}
+
+		public void StartEditMode(System.Windows.Forms.RichTextBox box, Delegate done)
+		{
+		}
 	}
 }

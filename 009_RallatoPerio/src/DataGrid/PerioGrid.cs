@@ -52,6 +52,7 @@ namespace Rallato.Perio.DataGrid
 				int first = ColumnDescriptor.ComputeColumnNumber(Laterality.Mesial, tooth);
 				int last = ColumnDescriptor.ComputeColumnNumber(Laterality.Distal, tooth);
 				SuperCell number = new SuperCell(this, row, Math.Min(first, last), row, Math.Max(first, last));
+				number.Layout = GridCellLayout.CenteredStringCircled;
 				number.Text = tooth.ToString();
 				_toothNumbers[tooth - 1] = number;
 			}

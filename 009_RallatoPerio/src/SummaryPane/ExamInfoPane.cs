@@ -1105,7 +1105,7 @@ namespace Rallato.Perio.SummaryPane
         SelectAll.Enabled = false;
       }
 
-      if (Clipboard.GetDataObject().GetDataPresent(DataFormats.Text)) {
+      if (Clipboard.ContainsText()) {
         Paste.Enabled = true;
       } else {
         Paste.Enabled = false;
@@ -1250,7 +1250,7 @@ namespace Rallato.Perio.SummaryPane
         SelectAll.Enabled = false;
       }
 
-      if (Clipboard.GetDataObject().GetDataPresent(DataFormats.Text)) {
+      if (Clipboard.ContainsText()) {
         Paste.Enabled = true;
       } else {
         Paste.Enabled = false;

@@ -21,7 +21,7 @@ namespace Rallato.PerioTests
 	public class DialogTests
 	{
 		/// <summary>Acts on the first open form of the type once the modal loop is running.</summary>
-		private static void WhenOpen<T>(Action<T> act) where T : Form
+		internal static void WhenOpen<T>(Action<T> act) where T : Form
 		{
 			Timer timer = new Timer { Interval = 50 };
 			timer.Tick += delegate

@@ -196,6 +196,9 @@ namespace Rallato.Perio.DataGrid
 				for (int column = 0; column < ColumnDescriptor.NumColumns; column++)
 				{
 					GridCell cell = (GridCell)_cells[row, column];
+					if (cell.Focused)
+						using (SolidBrush focus = new SolidBrush(FocusBrushColor))
+							e.Graphics.FillRectangle(focus, cell.Bounds);
 					if (!cell.HasSuperCell())
 						cell.PaintText(e.Graphics);
 					cell.PaintBorders(e.Graphics);

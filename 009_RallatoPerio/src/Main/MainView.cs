@@ -33,7 +33,7 @@ namespace Rallato.Perio.Main
 		private readonly TextBox _summary = new TextBox();
 		private readonly ComboBox _scripts = new ComboBox();
 		private readonly MenuStrip _menu = new MenuStrip();
-		private MainDialog _topLevel;
+		private ITopLevel _topLevel;
 		private PreferencesFacade _preferences;
 		private SummaryPaneData _summaryData;
 		private bool _hardClose;
@@ -79,7 +79,7 @@ namespace Rallato.Perio.Main
 			get { return _topLevel; }
 		}
 
-		public void InjectTopLevel(MainDialog topLevel)
+		public void InjectTopLevel(ITopLevel topLevel)
 		{
 			_topLevel = topLevel;
 		}
@@ -96,8 +96,9 @@ namespace Rallato.Perio.Main
 			perioGrid1.VisualPreferences = _preferences.VisualPreferencesProvider.VisualPreferences;
 			examInfoPane1.InjectNavigator(_navigator);
 			BuildMenus();
-			_topLevel.Commands.examStatusChangeEvent += delegate { InvalidateAll(); };
-			_topLevel.Commands.buttonStatusChangeEvent += delegate { InvalidateAll(); };
+			MainCommands commands = (MainCommands)_topLevel.Commands;
+			commands.examStatusChangeEvent += delegate { InvalidateAll(); };
+			commands.buttonStatusChangeEvent += delegate { InvalidateAll(); };
 		}
 
 		public void InjectSummaryPaneDataSource(SummaryPaneData data)
@@ -141,7 +142,7 @@ namespace Rallato.Perio.Main
 
 		private void BuildMenus()
 		{
-			MainCommands commands = _topLevel.Commands;
+			MainCommands commands = (MainCommands)_topLevel.Commands;
 			ToolStripMenuItem file = new ToolStripMenuItem("&File");
 			file.DropDownItems.AddRange(new ToolStripItem[] {
 				Item("Select &Patient...", delegate { commands.SelectPatient(); }),
@@ -174,7 +175,7 @@ namespace Rallato.Perio.Main
 
 		protected override void OnFormClosing(FormClosingEventArgs e)
 		{
-			if (!_hardClose && _topLevel != null && !_topLevel.Commands.Exit())
+			if (!_hardClose && _topLevel != null && !((MainCommands)_topLevel.Commands).Exit())
 				e.Cancel = true;
 			base.OnFormClosing(e);
 		}

@@ -130,9 +130,7 @@ namespace Rallato.Perio.Business
 		public ISite GetSite(SiteLocationDentistPOV location)
 		{
 			int index = (int)location;
-			int fromLeft = index % 3;
-			bool distalFirst = _toothPosition <= 8 || _toothPosition >= 25;
-			return GetSite(index < 3 ? ToothSide.Facial : ToothSide.Lingual, (Laterality)(distalFirst ? 2 - fromLeft : fromLeft));
+			return GetSite(index < 3 ? ToothSide.Facial : ToothSide.Lingual, (Laterality)(index % 3));
 		}
 	}
 

@@ -73,7 +73,9 @@ namespace Rallato.Perio.Common
 
 	/// <summary>
 	/// A column of the data-entry grid: the labels, then three sites for each of the 16 tooth places
-	/// of an arch, from the dentist's left to right (teeth 1-16 above, 32-17 below).
+	/// of an arch, from the dentist's left to right (teeth 1-16 above, 32-17 below). A tooth's
+	/// lateralities are as the dentist sees them: mesial on the left, distal on the right (the
+	/// legacy record swaps them for the teeth of the patient's left, as its furcation keys show).
 	/// </summary>
 	public class ColumnDescriptor : GridLineDescriptor
 	{
@@ -90,9 +92,7 @@ namespace Rallato.Perio.Common
 		public static int ComputeColumnNumber(Laterality laterality, byte toothPosition)
 		{
 			int place = toothPosition <= 16 ? toothPosition - 1 : 32 - toothPosition;
-			bool distalFirst = toothPosition <= 8 || toothPosition >= 25;
-			int site = distalFirst ? 2 - (int)laterality : (int)laterality;
-			return 1 + place * 3 + site;
+			return 1 + place * 3 + (int)laterality;
 		}
 
 		public static ColumnDescriptor[] Columns

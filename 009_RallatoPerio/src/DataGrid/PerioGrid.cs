@@ -97,9 +97,7 @@ namespace Rallato.Perio.DataGrid
 
 		private static Laterality LateralityOfColumn(byte tooth, int column)
 		{
-			int site = (column - 1) % 3;
-			bool distalFirst = tooth <= 8 || tooth >= 25;
-			return (Laterality)(distalFirst ? 2 - site : site);
+			return (Laterality)((column - 1) % 3);
 		}
 
 		public PerioGridKeyHandler KeyHandler

@@ -146,5 +146,37 @@ namespace Rallato.PerioTests
 			Assert.Equal(2, comparison.ExamComparisonData.ExamDates.Count);
 			comparison.Close();
 		}
+
+		[Fact]
+		public void TheSummaryPaneCountsTheSitesEntered()
+		{
+			NewPatient(9504);
+			MainObjects main = new MainObjects(9504);
+			foreach (Keys key in new Keys[] { Keys.D6, Keys.D2 })
+				main.MainView.perioGrid1.KeyHandler.KeyPressed(key);
+			string summary = main.MainBusiness.SummaryPaneData.Summary;
+			Assert.Contains("Sites probed: 2", summary);
+			Assert.Contains("Pockets of 5 mm or more: 1", summary);
+		}
+
+		[Fact]
+		public void TheEntrySettingsStoreWhichTeethToSkip()
+		{
+			SkipTeethWithSelectedConditionsPreferences preferences = new SkipTeethWithSelectedConditionsPreferences();
+			preferences.SaveSkipConditions(new SkipConditions { SkipPontic = false });
+			EntrySettingsData data = new EntrySettingsData(preferences);
+			Rallato.Perio.EntrySettings.EntrySettingsDialog dialog = new Rallato.Perio.EntrySettings.EntrySettingsDialog(data);
+			DialogTests.WhenOpen<Form>(form =>
+			{
+				foreach (Control control in form.Controls)
+					if (control is CheckBox && control.Text == "Pontic")
+						((CheckBox)control).Checked = true;
+				((Button)form.AcceptButton).PerformClick();
+			});
+			Assert.Equal(DialogResult.OK, dialog.ShowDialog());
+			SkipConditions loaded = new SkipConditions();
+			preferences.LoadSkipConditions(loaded);
+			Assert.True(loaded.SkipPontic);
+		}
 	}
 }

@@ -178,5 +178,22 @@ namespace Rallato.PerioTests
 			preferences.LoadSkipConditions(loaded);
 			Assert.True(loaded.SkipPontic);
 		}
+
+		[Fact]
+		public void SpokenNumbersAreEnteredWhenVoiceIsOn()
+		{
+			NewPatient(9505);
+			MainObjects main = new MainObjects(9505);
+			MainVoice voice = new MainVoice(main.MainView);
+			voice.InjectTopLevel(main);
+			voice.InjectMainCommands(main.MainCommands);
+			voice.InjectMainNavigator(main.MainView.MainNavigator);
+			main.MainView.MainNavigator.InjectVoice(voice);
+			CursorPosition first = main.Navigator.CurrentPosition;
+			voice.Voice_SpeakNumber(null, "Perio", "7 2");
+			IPerioExam exam = main.MainBusiness.Patient.CurrentExam;
+			Assert.Equal(7, exam[1].GetSite(ToothSide.Facial, first.Laterality).PocketDepth);
+			Assert.Equal(2, exam[1].GetSite(ToothSide.Facial, Laterality.Center).PocketDepth);
+		}
 	}
 }

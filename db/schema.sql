@@ -396,11 +396,27 @@ CREATE TABLE `ClinicalNote_dat` (
 );
 
 CREATE TABLE `Perio_dat` (
-  `ExamId` INT NOT NULL AUTO_INCREMENT,
   `PatientId` INT NOT NULL DEFAULT 0,
-  `Date` DATETIME NULL,
+  `Date` DATETIME NOT NULL,
   `ProviderId` VARCHAR(4) NULL,
-  PRIMARY KEY (`ExamId`)
+  `ExamData` LONGBLOB NULL,
+  `Notes` LONGBLOB NULL,
+  `MiscNote` TEXT NULL,
+  `CaseType` SMALLINT NOT NULL DEFAULT 0,
+  `PatientStatus` SMALLINT NOT NULL DEFAULT 0,
+  `PerioStatus` SMALLINT NOT NULL DEFAULT 0,
+  PRIMARY KEY (`PatientId`, `Date`)
+);
+
+CREATE TABLE `Paint2d_dat` (
+  `ToothImageId` SMALLINT NOT NULL DEFAULT 0,
+  `PaintType` SMALLINT NOT NULL DEFAULT 0,
+  `SurfFlags` SMALLINT NOT NULL DEFAULT 0,
+  `PaintId` INT NOT NULL DEFAULT 0,
+  `CmdCount` SMALLINT NOT NULL DEFAULT 0,
+  `DataSize` INT NOT NULL DEFAULT 0,
+  `Data` LONGBLOB NULL,
+  PRIMARY KEY (`ToothImageId`, `PaintType`, `SurfFlags`)
 );
 
 CREATE TABLE `Dentition_dat` (

@@ -5,22 +5,15 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing.Design;
 using BRIVINO;
-using Rallato.Controls.ClinicalNotes;
 using Rallato.Controls;
 using Rallato.Customizer;
 using Rallato.Customizer.ThemeManager;
 using Rallato.Shared.Forms;
 using Rallato.Common;
 using Rallato.Common.Interfaces.Settings;
-using Rallato.Perio.Chart;
 using Rallato.Perio.Common;
-using Rallato.Perio.Dsl;
 using Rallato.Perio.Preferences;
-using Rallato.Perio.Rules;
-using Rallato.Perio.Ledger;
-using Rallato.Perio.Attachments;
 using BRIVINO.Interfaces;
-using Rallato.Perio.Common.Lib;
 using Rallato.Perio.Facades;
 
 namespace Rallato.Perio.SummaryPane
@@ -1112,7 +1105,7 @@ namespace Rallato.Perio.SummaryPane
         SelectAll.Enabled = false;
       }
 
-      if (Clipboard.GetDataObject().GetDataPresent(DataFormats.Text)) {
+      if (Clipboard.ContainsText()) {
         Paste.Enabled = true;
       } else {
         Paste.Enabled = false;
@@ -1257,7 +1250,7 @@ namespace Rallato.Perio.SummaryPane
         SelectAll.Enabled = false;
       }
 
-      if (Clipboard.GetDataObject().GetDataPresent(DataFormats.Text)) {
+      if (Clipboard.ContainsText()) {
         Paste.Enabled = true;
       } else {
         Paste.Enabled = false;

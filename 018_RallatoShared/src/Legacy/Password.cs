@@ -16,7 +16,9 @@ namespace Rallato.Shared.Legacy
 			IMAGE_EDIT = Rallato.BizRules.Password.ESecurityPermissions.ImageOpen,
 			keDocumentsExportData = Rallato.BizRules.Password.ESecurityPermissions.DocCenterExport,
 			DocCenter_EditMode = Rallato.BizRules.Password.ESecurityPermissions.DocCenterEditInfo,
-			QReportQ = Rallato.BizRules.Password.ESecurityPermissions.PatQuestionnairePrint
+			QReportQ = Rallato.BizRules.Password.ESecurityPermissions.PatQuestionnairePrint,
+			Perio = Rallato.BizRules.Password.ESecurityPermissions.PerioModule,
+			MoreInfo = Rallato.BizRules.Password.ESecurityPermissions.EditPatientInformation
 		}
 
 		public static bool CheckRights(EPermission permission)

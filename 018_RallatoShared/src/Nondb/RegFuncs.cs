@@ -56,9 +56,53 @@ namespace Rallato.Shared.Nondb
 			return Rallato.BizRules.InfFuncs.GetPrivateInfEntry(a_section, a_key, a_default);
 		}
 
+		/// <summary>Writes an entry of the practice's INF file, the one GetInfString reads.</summary>
 		public static bool WriteInfString(string a_section, string a_key, string a_value)
 		{
+			return WriteIniString(a_section, a_key, a_value, null);
+		}
+
+		/// <summary>
+		/// Writes an entry of the practice's INF file, the one GetInfString reads; the file named
+		/// (the database folder's DTXDATA.INF) is that file here.
+		/// </summary>
+		public static bool WriteIniString(string a_section, string a_key, string a_value, string a_file)
+		{
 			return Rallato.BizRules.InfFuncs.WritePrivateInfEntry(a_section, a_key, a_value);
+		}
+
+		/// <summary>The names of the settings groups under a group: the sections "a_section\name" of PELNERO.INI.</summary>
+		public static string[] GetSubKeyNames(string a_section)
+		{
+			System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
+			string home = Environment.GetEnvironmentVariable("PELNERO_HOME");
+			string file = Path.Combine(string.IsNullOrEmpty(home) ? AppDomain.CurrentDomain.BaseDirectory : home, "PELNERO.INI");
+			if (!File.Exists(file))
+				return names.ToArray();
+			string prefix = "[" + a_section + "\\";
+			foreach (string line in File.ReadAllLines(file))
+			{
+				string text = line.Trim();
+				if (text.StartsWith(prefix, StringComparison.OrdinalIgnoreCase) && text.EndsWith("]"))
+				{
+					string name = text.Substring(prefix.Length, text.Length - prefix.Length - 1);
+					if (name.IndexOf('\\') < 0)
+						names.Add(name);
+				}
+			}
+			return names.ToArray();
+		}
+
+		/// <summary>Removes the settings group "a_section\a_subKey".</summary>
+		public static bool DeleteSubKeyTree(string a_section, string a_subKey)
+		{
+			return Rallato.BizRules.RegFuncs.WritePrivateProfileEntry(a_section + "\\" + a_subKey, null, (string)null);
+		}
+
+		/// <summary>The program folder (PELNERO.INI General/ExePath), ending in a separator.</summary>
+		public static string GetPelneroExePath()
+		{
+			return WithSeparator(Rallato.BizRules.RegFuncs.GetPrivateProfileEntry("General", "ExePath", AppDomain.CurrentDomain.BaseDirectory));
 		}
 
 		/// <summary>The database folder (PELNERO.INI General/DBPath), ending in a separator.</summary>

@@ -47,10 +47,10 @@ namespace Rallato.PerioTests
 		[Fact]
 		public void TheChartDrawsTheExamsPocketDepths()
 		{
-			TestDatabase.Execute("INSERT INTO Pat_dat (PatId, FirstName, LastName, PrimProviderId) VALUES (9401, 'Char', 'Ted', 'DR01')");
+			TestDatabase.Execute("INSERT INTO Pat_dat (PatId, FirstName, LastName, PrimProviderId) VALUES (6401, 'Char', 'Ted', 'DR01')");
 			DatabaseFacade database = new DatabaseFacade();
 			PerioPatient patient = new PerioPatient(database);
-			Assert.True(database.SelectInitialPatient(new PatientID(9401), patient));
+			Assert.True(database.SelectInitialPatient(new PatientID(6401), patient));
 			PatientHolder holder = new PatientHolder { Patient = patient };
 			GraphicalPerioData data = new GraphicalPerioData(new VisualPreferencesProvider(), holder, new VisualDisplayOptions(true), UIToothNumberingSystem.US);
 

@@ -59,7 +59,7 @@ namespace Rallato.PerioTests
 		public void TheOpenExamDialogPicksTheExamTheNavigatorMovesTo()
 		{
 			DateTime earlier;
-			PerioPatient patient = PatientWithTwoExams(9301, out earlier);
+			PerioPatient patient = PatientWithTwoExams(6301, out earlier);
 			OpenExamData data = new OpenExamData(patient);
 			OpenExamDialog dialog = new OpenExamDialog(data, null);
 			WhenOpen<ChooseExamView>(view =>
@@ -76,7 +76,7 @@ namespace Rallato.PerioTests
 		public void TheChangeExamDateDialogMovesTheExamIntoHistory()
 		{
 			DateTime earlier;
-			PerioPatient patient = PatientWithTwoExams(9302, out earlier);
+			PerioPatient patient = PatientWithTwoExams(6302, out earlier);
 			DateTime lastWeek = DateTime.Today.AddDays(-7);
 			ChangeExamDateDialog dialog = new ChangeExamDateDialog(patient.Exams, null);
 			dialog.TestMode = true;
@@ -88,15 +88,15 @@ namespace Rallato.PerioTests
 			dialog.ManuallySetNewExamDate(lastWeek);
 			dialog.ManuallyClickTheOKButton();
 			Assert.True(dialog.Data.DateWasSelected);
-			Assert.True(PerioRecordWrapper.ExamForDateExists(new PatientID(9302), lastWeek));
-			Assert.False(PerioRecordWrapper.ExamForDateExists(new PatientID(9302), DateTime.Today));
+			Assert.True(PerioRecordWrapper.ExamForDateExists(new PatientID(6302), lastWeek));
+			Assert.False(PerioRecordWrapper.ExamForDateExists(new PatientID(6302), DateTime.Today));
 		}
 
 		[Fact]
 		public void TheNewExamDialogTakesTheDatePickedOnItsCalendar()
 		{
 			DateTime earlier;
-			PerioPatient patient = PatientWithTwoExams(9303, out earlier);
+			PerioPatient patient = PatientWithTwoExams(6303, out earlier);
 			NewExamData data = new NewExamData(new DatabaseFacade(), patient);
 			data.DentalProviderId = patient.DefaultDentalProviderID;
 			data.ExistingExamDates = patient.Exams.ExistingExamDates();
@@ -135,7 +135,7 @@ namespace Rallato.PerioTests
 		public void ThePrintExamDialogPrintsTheChartsChecked()
 		{
 			DateTime earlier;
-			PerioPatient patient = PatientWithTwoExams(9304, out earlier);
+			PerioPatient patient = PatientWithTwoExams(6304, out earlier);
 			PatientHolder holder = new PatientHolder { Patient = patient };
 			PreferencesFacade preferences = new PreferencesFacade();
 			PrintFacade printer = new PrintFacade();

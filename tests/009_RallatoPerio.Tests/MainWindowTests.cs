@@ -70,7 +70,7 @@ namespace Rallato.PerioTests
 			Exception refused = Assert.ThrowsAny<Exception>(() => new MainDialog());
 			Assert.Contains("Run Perio only from Chart", refused.Message);
 
-			NewPatient(9501);
+			NewPatient(6501);
 			ProcessStartInfo start = new ProcessStartInfo("mono", "Perio.exe /id9501")
 			{
 				WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory,
@@ -89,8 +89,8 @@ namespace Rallato.PerioTests
 		[Fact]
 		public void AnExamTypedIntoTheGridIsSaved()
 		{
-			NewPatient(9502);
-			MainObjects main = new MainObjects(9502);
+			NewPatient(6502);
+			MainObjects main = new MainObjects(6502);
 			CursorPosition first = main.Navigator.CurrentPosition;
 			Assert.Equal((byte)1, first.ToothPosition);
 			foreach (Keys key in new Keys[] { Keys.D4, Keys.D3, Keys.D5 })
@@ -103,7 +103,7 @@ namespace Rallato.PerioTests
 			Assert.NotEqual(first, main.Navigator.CurrentPosition);
 
 			Assert.True(main.MainCommands.SaveExam());
-			PerioRecord saved = new PerioRecord(9502, DateTime.Today);
+			PerioRecord saved = new PerioRecord(6502, DateTime.Today);
 			Assert.Equal(5, saved.ExamData[18 + (int)first.Laterality]);
 			Assert.False(exam.Dirty);
 		}
@@ -111,8 +111,8 @@ namespace Rallato.PerioTests
 		[Fact]
 		public void TheGraphicalChartAndTheExamComparisonOpenOnTheExams()
 		{
-			NewPatient(9503);
-			MainObjects main = new MainObjects(9503);
+			NewPatient(6503);
+			MainObjects main = new MainObjects(6503);
 			IPatient patient = main.MainBusiness.Patient;
 			DateTime earlier = DateTime.Today.AddMonths(-6);
 			main.DataBase.WriteExamToDatabase(patient.CurrentExam);
@@ -150,8 +150,8 @@ namespace Rallato.PerioTests
 		[Fact]
 		public void TheSummaryPaneCountsTheSitesEntered()
 		{
-			NewPatient(9504);
-			MainObjects main = new MainObjects(9504);
+			NewPatient(6504);
+			MainObjects main = new MainObjects(6504);
 			foreach (Keys key in new Keys[] { Keys.D6, Keys.D2 })
 				main.MainView.perioGrid1.KeyHandler.KeyPressed(key);
 			string summary = main.MainBusiness.SummaryPaneData.Summary;
@@ -182,8 +182,8 @@ namespace Rallato.PerioTests
 		[Fact]
 		public void SpokenNumbersAreEnteredWhenVoiceIsOn()
 		{
-			NewPatient(9505);
-			MainObjects main = new MainObjects(9505);
+			NewPatient(6505);
+			MainObjects main = new MainObjects(6505);
 			MainVoice voice = new MainVoice(main.MainView);
 			voice.InjectTopLevel(main);
 			voice.InjectMainCommands(main.MainCommands);

@@ -63,7 +63,7 @@ namespace Rallato.PerioTests
 		[Fact]
 		public void AnExamIsSavedReadBackMovedToAnotherDateAndDeleted()
 		{
-			PerioPatient patient = NewPatient(9201, "Probe");
+			PerioPatient patient = NewPatient(6201, "Probe");
 			DatabaseFacade database = new DatabaseFacade();
 			IPerioExam exam = patient.CurrentExam;
 			Assert.Equal(DateTime.Today, exam.DateOfExam);
@@ -83,12 +83,12 @@ namespace Rallato.PerioTests
 			database.WriteExamToDatabase(exam);
 
 			// The legacy block: tooth 3's first side starts at 2 * 54 + 18, depths stored plus one.
-			PerioRecord record = new PerioRecord(9201, DateTime.Today);
+			PerioRecord record = new PerioRecord(6201, DateTime.Today);
 			Assert.Equal(1728, record.ExamData.Length);
 			Assert.Equal(6, record.ExamData[2 * 54 + 18]);
 			Assert.Equal(1, record.ExamData[2 * 54 + 18 + 3]);
 
-			IPerioExam loaded = OpenPatient(9201).CurrentExam;
+			IPerioExam loaded = OpenPatient(6201).CurrentExam;
 			Assert.True(loaded.HasExamBeenSaved);
 			Assert.False(loaded.Dirty);
 			Assert.Equal(5, loaded[3].GetSite(ToothSide.Facial, Laterality.Mesial).PocketDepth);
@@ -100,18 +100,18 @@ namespace Rallato.PerioTests
 			Assert.Equal("Red", loaded.GetNote(NoteType.Color).ValueDisplayString);
 			Assert.Equal("Floss daily", loaded.MiscellaneousNotes);
 
-			PerioPatient again = OpenPatient(9201);
+			PerioPatient again = OpenPatient(6201);
 			DateTime lastWeek = DateTime.Today.AddDays(-7);
 			ChangeExamDateData change = new ChangeExamDateData(again.Exams);
 			change.NewDate = lastWeek;
 			change.ChangeExamDate();
-			Assert.False(PerioRecordWrapper.ExamForDateExists(new PatientID(9201), DateTime.Today));
-			Assert.True(PerioRecordWrapper.ExamForDateExists(new PatientID(9201), lastWeek));
-			Assert.Equal(5, OpenPatient(9201).Exams[lastWeek][3].GetSite(ToothSide.Facial, Laterality.Mesial).PocketDepth);
+			Assert.False(PerioRecordWrapper.ExamForDateExists(new PatientID(6201), DateTime.Today));
+			Assert.True(PerioRecordWrapper.ExamForDateExists(new PatientID(6201), lastWeek));
+			Assert.Equal(5, OpenPatient(6201).Exams[lastWeek][3].GetSite(ToothSide.Facial, Laterality.Mesial).PocketDepth);
 
 			again.Exams.DeleteExam(lastWeek);
-			Assert.False(PerioRecordWrapper.ExamForDateExists(new PatientID(9201), lastWeek));
-			Assert.Equal(1, OpenPatient(9201).Exams.Count);
+			Assert.False(PerioRecordWrapper.ExamForDateExists(new PatientID(6201), lastWeek));
+			Assert.Equal(1, OpenPatient(6201).Exams.Count);
 		}
 
 		[Fact]
@@ -200,7 +200,7 @@ namespace Rallato.PerioTests
 		[Fact]
 		public void TheDialogFacadesReadTheExamsOfThePatient()
 		{
-			PerioPatient patient = NewPatient(9202, "Facade");
+			PerioPatient patient = NewPatient(6202, "Facade");
 			DatabaseFacade database = new DatabaseFacade();
 			DateTime earlier = DateTime.Today.AddMonths(-3);
 			patient.CreateNewExam(earlier, patient.DefaultDentalProviderID);

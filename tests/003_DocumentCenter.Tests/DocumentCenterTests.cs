@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -331,24 +330,14 @@ namespace Rallato.DocumentCenterTests
 		public void TheOtherProgramsStartWithThePatient()
 		{
 			NewPatient(9317, "Launch");
-			string folder = Path.Combine(Path.GetTempPath(), "pelnero-exe-" + Guid.NewGuid()) + "/";
-			Directory.CreateDirectory(folder);
-			foreach (string exe in new[] { "Chart.exe", "Questionnaire.exe", "PatPict.exe" })
-			{
-				File.WriteAllText(folder + exe, "#!/bin/sh\necho \"$(basename \"$0\") $*\" >> \"$(dirname \"$0\")/started.txt\"\n");
-				Process.Start("chmod", "+x " + folder + exe).WaitForExit();
-			}
-			RegFuncs.WriteAppSettings("General", "ExePath", folder);
+			ProgramFolder programs = new ProgramFolder("Chart.exe", "Questionnaire.exe", "PatPict.exe");
 			DocCtrForm form = Open("/ID9317");
 			Click(form, "View Single Unit");
 
 			Click(form, "Chart");
 			Click(form, "Questionaires");
 			Click(form, "PatientPicture");
-			Stopwatch wait = Stopwatch.StartNew();
-			while ((!File.Exists(folder + "started.txt") || File.ReadAllLines(folder + "started.txt").Length < 3) && wait.Elapsed < TimeSpan.FromSeconds(20))
-				Application.DoEvents();
-			Assert.Equal(new[] { "Chart.exe /ID9317", "PatPict.exe /ID9317", "Questionnaire.exe /ID9317" }, File.ReadAllLines(folder + "started.txt").OrderBy(l => l));
+			Assert.Equal(new[] { "Chart.exe /ID9317", "PatPict.exe /ID9317", "Questionnaire.exe /ID9317" }, programs.Started(3));
 		}
 
 		[Fact]

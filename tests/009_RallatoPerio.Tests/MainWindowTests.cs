@@ -90,17 +90,10 @@ namespace Rallato.PerioTests
 		public void ThePatientPictureProgramStartsForThePatient()
 		{
 			NewPatient(6506);
-			string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "pelnero-exe-" + Guid.NewGuid()) + "/";
-			Directory.CreateDirectory(folder);
-			File.WriteAllText(folder + "PatPict.exe", "#!/bin/sh\necho \"$*\" > \"$(dirname \"$0\")/started.txt\"\n");
-			Process.Start("chmod", "+x " + folder + "PatPict.exe").WaitForExit();
-			Rallato.Shared.Nondb.RegFuncs.WriteAppSettings("General", "ExePath", folder);
+			ProgramFolder programs = new ProgramFolder("PatPict.exe");
 
 			new MainObjects(6506).MainCommands.PatPicture(IntPtr.Zero);
-			Stopwatch wait = Stopwatch.StartNew();
-			while (!File.Exists(folder + "started.txt") && wait.Elapsed < TimeSpan.FromSeconds(20))
-				System.Threading.Thread.Sleep(100);
-			Assert.Equal("/ID6506", File.ReadAllText(folder + "started.txt").Trim());
+			Assert.Equal(new[] { "PatPict.exe /ID6506" }, programs.Started(1));
 		}
 
 		[Fact]

@@ -140,13 +140,10 @@ namespace Rallato.Customizer
 
 		private static string FileName(string a_user)
 		{
-			string home = Environment.GetEnvironmentVariable("PELNERO_HOME");
-			if (string.IsNullOrEmpty(home))
-				home = AppDomain.CurrentDomain.BaseDirectory;
 			string user = string.IsNullOrEmpty(a_user) ? "default" : a_user.Trim();
 			foreach (char bad in Path.GetInvalidFileNameChars())
 				user = user.Replace(bad, '_');
-			return Path.Combine(home, "Customize_" + user + ".dat");
+			return Path.Combine(Rallato.Shared.Nondb.RegFuncs.GetSettingsFolder(), "Customize_" + user + ".dat");
 		}
 
 		private static IEnumerable<ICustomizable> Customizables(object a_root)

@@ -18,10 +18,7 @@ namespace Rallato.Customizer.ThemeManager
 
 		public ThemeManager(string a_title, string a_fileName, EThemeManagerFlavor a_flavor)
 		{
-			string home = Environment.GetEnvironmentVariable("PELNERO_HOME");
-			if (string.IsNullOrEmpty(home))
-				home = AppDomain.CurrentDomain.BaseDirectory;
-			m_folder = Path.Combine(Path.Combine(home, "Themes"), a_fileName);
+			m_folder = Path.Combine(Path.Combine(Rallato.Shared.Nondb.RegFuncs.GetSettingsFolder(), "Themes"), a_fileName);
 			m_flavor = a_flavor;
 		}
 

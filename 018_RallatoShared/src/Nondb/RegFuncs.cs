@@ -75,8 +75,7 @@ namespace Rallato.Shared.Nondb
 		public static string[] GetSubKeyNames(string a_section)
 		{
 			System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
-			string home = Environment.GetEnvironmentVariable("PELNERO_HOME");
-			string file = Path.Combine(string.IsNullOrEmpty(home) ? AppDomain.CurrentDomain.BaseDirectory : home, "PELNERO.INI");
+			string file = Path.Combine(GetSettingsFolder(), "PELNERO.INI");
 			if (!File.Exists(file))
 				return names.ToArray();
 			string prefix = "[" + a_section + "\\";
@@ -91,6 +90,13 @@ namespace Rallato.Shared.Nondb
 				}
 			}
 			return names.ToArray();
+		}
+
+		/// <summary>The folder of PELNERO.INI and the user's settings files: PELNERO_HOME, else the program's folder.</summary>
+		public static string GetSettingsFolder()
+		{
+			string home = Environment.GetEnvironmentVariable("PELNERO_HOME");
+			return string.IsNullOrEmpty(home) ? AppDomain.CurrentDomain.BaseDirectory : home;
 		}
 
 		/// <summary>Removes the settings group "a_section\a_subKey".</summary>

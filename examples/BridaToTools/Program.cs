@@ -1,9 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Net.Sockets;
-using System.Threading;
 using Rallato.BizRules;
+using Pelnero.Stubs.WebServices;
 using Rallato.BridaTo.BridaToTools;
 
 namespace Rallato.Examples
@@ -55,30 +54,11 @@ namespace Rallato.Examples
 
 		private static Process StartWebServices()
 		{
-			int port = int.Parse(Environment.GetEnvironmentVariable("PELNERO_WS_PORT") ?? "3408");
 			string state = Path.Combine(Environment.GetEnvironmentVariable("PELNERO_HOME") ?? ".", "WebServices.json");
-			string server = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "stubs", "WebServices", "server.py");
-			string url = "http://127.0.0.1:" + port + "/services/";
 			string user, password;
 			if (!File.Exists(state) && UserFuncs.GetUserInfo(out user, out password))
 				File.WriteAllText(state, "{\"accounts\": {\"" + user + "\": \"" + password + "\"}}");
-			RegFuncs.WritePrivateProfileEntry("Ident", "IdentWebServiceURL", url + "services2");
-			RegFuncs.WritePrivateProfileEntry("Ident", "LabcaseWebServiceURL", url + "IdentPelnero");
-			Process process = Process.Start(new ProcessStartInfo("python3", "\"" + server + "\" " + port + " \"" + state + "\" " + Process.GetCurrentProcess().Id)
-				{ UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
-			for (int i = 0; i < 50; i++)
-			{
-				try
-				{
-					new TcpClient("127.0.0.1", port).Close();
-					break;
-				}
-				catch (SocketException)
-				{
-					Thread.Sleep(100);
-				}
-			}
-			return process;
+			return LocalServer.Start(state);
 		}
 	}
 }

@@ -17,6 +17,7 @@ using Rallato.PORep;
 using Rallato.Tests;
 using Xunit;
 using static Rallato.Tests.WebServices;
+using static Rallato.Tests.Dialogs;
 
 namespace Rallato.BridaToToolsTests
 {
@@ -53,9 +54,9 @@ namespace Rallato.BridaToToolsTests
 				Click(f, "Accept");
 				Click(f, "Cancel");
 			});
-			Timer information = Answer<ImportInformation>(f => { informationShown = true; f.Close(); });
+			Answer<ImportInformation>(f => { informationShown = true; f.Close(); });
 			Assert.True(new BridaToToolsClass().ShowPatientImports());
-			information.Stop();
+			Dialogs.Forget();
 			TestDatabase.Execute("DELETE FROM BridaToPatUpd");
 
 			Assert.False(informationShown);

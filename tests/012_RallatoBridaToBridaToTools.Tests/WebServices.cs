@@ -2,11 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net.Sockets;
-using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
-using Rallato.BizRules;
 
 namespace Rallato.Tests
 {
@@ -29,26 +25,8 @@ namespace Rallato.Tests
 			File.WriteAllText(StateFile, a_state.Replace('\'', '"'));
 			if (m_server != null)
 				return;
-			string port = Environment.GetEnvironmentVariable("PELNERO_WS_PORT") ?? "3408";
-			string url = "http://127.0.0.1:" + port + "/services/";
-			RegFuncs.WritePrivateProfileEntry("Ident", "IdentWebServiceURL", url + "services2");
-			RegFuncs.WritePrivateProfileEntry("Ident", "LabcaseWebServiceURL", url + "IdentPelnero");
-			string server = Path.Combine(Path.GetDirectoryName(typeof(WebServices).Assembly.Location), "..", "stubs", "WebServices", "server.py");
-			m_server = Process.Start(new ProcessStartInfo("python3", "\"" + server + "\" " + port + " \"" + StateFile + "\" " + Process.GetCurrentProcess().Id)
-				{ UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+			m_server = Pelnero.Stubs.WebServices.LocalServer.Start(StateFile);
 			AppDomain.CurrentDomain.ProcessExit += delegate { m_server.Kill(); };
-			for (int i = 0; i < 50; i++)
-			{
-				try
-				{
-					new TcpClient("127.0.0.1", int.Parse(port)).Close();
-					return;
-				}
-				catch (SocketException)
-				{
-					Thread.Sleep(100);
-				}
-			}
 		}
 
 		public static string State
@@ -56,35 +34,10 @@ namespace Rallato.Tests
 			get { return File.ReadAllText(StateFile).Replace(" ", "").Replace("\n", ""); }
 		}
 
-		/// <summary>
-		/// Acts on the next form that opens and is a T (and ready); the form is closed when the act
-		/// fails. Stop the timer returned when the form may not come.
-		/// </summary>
-		public static System.Windows.Forms.Timer Answer<T>(Action<T> act, Func<T, bool> ready = null) where T : Form
+		/// <summary>Acts on the next form that opens and is a T (shown, and ready); see Dialogs.Answer.</summary>
+		public static void Answer<T>(Action<T> act, Func<T, bool> ready = null) where T : Form
 		{
-			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
-			timer.Tick += delegate
-			{
-				T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (ready == null || ready(f)));
-				if (form == null)
-					return;
-				timer.Stop();
-				try
-				{
-					act(form);
-				}
-				catch (Exception)
-				{
-					form.Close();
-				}
-			};
-			timer.Start();
-			return timer;
-		}
-
-		public static T Field<T>(object a_owner, string a_name)
-		{
-			return (T)a_owner.GetType().GetField(a_name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(a_owner);
+			Dialogs.Answer(f => f is T && f.Visible && (ready == null || ready((T)f)), f => act((T)f));
 		}
 
 		public static void Click(Control a_form, string a_button)

@@ -20,23 +20,10 @@ namespace Rallato.PerioTests
 	/// <summary>The exam dialogs, driven through their navigators and buttons as the voice and the user drive them.</summary>
 	public class DialogTests
 	{
-		/// <summary>Acts on the first open form of the type once the modal loop is running.</summary>
+		/// <summary>Acts on the first shown form of the type once the modal loop is running.</summary>
 		internal static void WhenOpen<T>(Action<T> act) where T : Form
 		{
-			Timer timer = new Timer { Interval = 50 };
-			timer.Tick += delegate
-			{
-				foreach (Form form in Application.OpenForms)
-				{
-					if (form is T && form.Visible)
-					{
-						timer.Stop();
-						act((T)form);
-						return;
-					}
-				}
-			};
-			timer.Start();
+			Dialogs.Answer(f => f is T && f.Visible, f => act((T)f));
 		}
 
 		/// <summary>A patient with saved exams today and three months ago.</summary>

@@ -48,20 +48,6 @@ namespace Rallato.QuestionnaireTests
 			return doc.OuterXml;
 		}
 
-		private static void AnswerForm(Func<Form, bool> match, Action<Form> act)
-		{
-			Timer timer = new Timer { Interval = 100 };
-			timer.Tick += delegate
-			{
-				Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(match);
-				if (form == null)
-					return;
-				timer.Stop();
-				act(form);
-			};
-			timer.Start();
-		}
-
 		[Fact]
 		public void AFormListsItsQuestionsInOrderWritesItsXmlAndIsVersionedSavedAndDeleted()
 		{
@@ -107,7 +93,7 @@ namespace Rallato.QuestionnaireTests
 			EntityCollection forms = QFormRecord.LoadByFormId(null, 14200);
 			((QFormRecord)forms[0]).CategoryID = added.ID;
 			string caption = null;
-			AnswerForm(f => f.Text == "Questionnaire Setup", f => { caption = f.Text; f.Close(); });
+			Dialogs.Answer(f => f.Text == "Questionnaire Setup", f => { caption = f.Text; f.Close(); });
 			Assert.False(categories.DeleteCategory(added, forms));
 			Assert.Equal("Questionnaire Setup", caption);
 			Assert.True(categories.DeleteCategory(added, new EntityCollection()));
@@ -252,7 +238,7 @@ namespace Rallato.QuestionnaireTests
 		{
 			WriteForm(14900);
 			SelectQForm select = new SelectQForm("History 14900", 1);
-			AnswerForm(f => f is SelectQForm, f => f.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick());
+			Dialogs.Answer(f => f is SelectQForm, f => f.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick());
 			Assert.Equal(DialogResult.OK, select.ShowDialog());
 			Assert.Equal(14900, select.QFormRecord.FormUniqueID);
 		}

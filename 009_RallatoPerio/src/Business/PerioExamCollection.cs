@@ -66,7 +66,16 @@ namespace Rallato.Perio.Business
 			get { return _currentExam != null && !_currentExam.HasExamBeenSaved && PreviousExam != null; }
 		}
 
-		/// <summary>A copy of the current exam, its blank measures filled from the previous exam.</summary>
+		/// <summary>The previous exam while the current exam shows its data (see CurrentPlusPreviousExam), else null.</summary>
+		public IPerioExam PreviousExamShown
+		{
+			get { return DoesCurrentExamContainDataFromPreviousExam ? PreviousExam : null; }
+		}
+
+		/// <summary>
+		/// A copy of the current exam, its blank measures filled from the previous exam. The copy takes
+		/// the current exam's place, so that once written it is the exam listed and shown.
+		/// </summary>
 		public IPerioExam CurrentPlusPreviousExam
 		{
 			get
@@ -76,6 +85,9 @@ namespace Rallato.Perio.Business
 				EnsureToothStates(_currentExam);
 				_database.CopyExam(_currentExam, merged);
 				merged.InjectDatabase(_currentExam.MouthState);
+				_exams.Remove(_currentExam);
+				Add(merged);
+				_currentExam = merged;
 				if (previous == null)
 					return merged;
 				for (byte tooth = 1; tooth <= 32; tooth++)
@@ -144,6 +156,7 @@ namespace Rallato.Perio.Business
 			_currentExam = exam;
 		}
 
+		/// <summary>Removes the exam from the list and the database; the current exam stays current until another is selected.</summary>
 		public void DeleteExam(DateTime date)
 		{
 			IPerioExam exam = this[date];
@@ -151,9 +164,8 @@ namespace Rallato.Perio.Business
 				throw new NoExamOnDate(date);
 			if (exam.HasExamBeenSaved)
 				_database.DeleteExam(exam);
+			exam.HasExamBeenSaved = false;
 			_exams.Remove(exam);
-			if (exam == _currentExam)
-				_currentExam = null;
 		}
 
 		/// <summary>Writes the exam under its new date and removes the old one.</summary>
@@ -191,8 +203,11 @@ namespace Rallato.Perio.Business
 			return dates;
 		}
 
+		/// <summary>The exams; a current exam taken off the list and then saved is listed again.</summary>
 		public IEnumerator GetEnumerator()
 		{
+			if (_currentExam != null && _currentExam.HasExamBeenSaved && !_exams.Contains(_currentExam))
+				Add(_currentExam);
 			return _exams.GetEnumerator();
 		}
 	}

@@ -51,6 +51,7 @@ namespace Rallato.Perio.Common
 		IPerioExam this[DateTime date] { get; }
 		IPerioExam CurrentExam { get; set; }
 		IPerioExam CurrentPlusPreviousExam { get; }
+		IPerioExam PreviousExamShown { get; }
 		bool DoesCurrentExamContainDataFromPreviousExam { get; }
 		void Add(IPerioExam exam);
 		void ClearExams();

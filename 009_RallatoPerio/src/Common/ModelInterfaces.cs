@@ -326,6 +326,7 @@ namespace Rallato.Perio.Common
 		void NavigateNextInScript(bool skipFilled);
 		void NavigatePreviousInScript();
 		void GoToScriptBegin();
+		bool MoveToSite(byte tooth, ToothSide side, Laterality laterality);
 		void Resume();
 		void ChooseScript(ScriptName name);
 		void InjectSkip(ISkip skip);

@@ -8,8 +8,8 @@ using Rallato.Perio.Common;
 namespace Rallato.Perio.DataGrid
 {
 		/// <summary>
-		/// Holds the furcation, bone-loss, plaque and mobility pick-lists. All items of one list
-		/// share a single Click handler, so a handler must tell items apart by sender.
+		/// Holds the furcation, bone-loss, plaque and mobility pick-lists of the data-entry grid. All
+		/// items of one list share a single Click handler, so a handler must tell items apart by sender.
 		/// </summary>
 		public class ContextMenus : System.Windows.Forms.Form
 		{
@@ -40,6 +40,7 @@ namespace Rallato.Perio.DataGrid
 			/// Required designer variable.
 			/// </summary>
 			private System.ComponentModel.Container components = null;
+			private IMainNavigator _navigator;
 
 			public ContextMenus()
 			{
@@ -47,6 +48,24 @@ namespace Rallato.Perio.DataGrid
 				// Required for Windows Form Designer support
 				//
 				InitializeComponent();
+			}
+
+			public void InjectNavigator(IMainNavigator navigator)
+			{
+				_navigator = navigator;
+			}
+
+			/// <summary>The pick list of the finding, or null.</summary>
+			public ContextMenu PickList(Measure measure)
+			{
+				switch (measure)
+				{
+					case Measure.Furcation: return ContextMenuFurcation;
+					case Measure.BoneLoss: return ContextMenuBoneLoss;
+					case Measure.Plaque: return ContextMenuPlaque;
+					case Measure.Mobility: return contextMenuMobility;
+					default: return null;
+				}
 			}
 
 			/// <summary>
@@ -265,18 +284,22 @@ namespace Rallato.Perio.DataGrid
 
 			private void BoneLossMenuItem_Click(object sender, System.EventArgs e)
 			{
+				_navigator.SetBoneLossForCurrentTooth((BoneLossEnum)((MenuItem)sender).Index);
 			}
 
 		private void PlaqueMenuItem_Click(object sender, System.EventArgs e)
 		{
+			_navigator.SetPlaqueForCurrentTooth((PlaqueEnum)((MenuItem)sender).Index);
 		}
 
 		private void MobiltyMenuItem_Click(object sender, System.EventArgs e)
 		{
+			_navigator.SetMobilityForCurrentTooth(((MenuItem)sender).Index);
 		}
 
 		private void FurcationMenuItem_Click(object sender, System.EventArgs e)
 		{
+			_navigator.SetFurcationForCurrentSite(((MenuItem)sender).Index);
 		}
 
 		private void button1_Click(object sender, System.EventArgs e)

@@ -8,19 +8,26 @@ namespace Rallato.Perio.DataGrid
 	/// <summary>
 	/// The data-entry grid: 40 rows by 49 columns of cells (see RowDescriptor and ColumnDescriptor),
 	/// showing the current exam's measures; the cursor cell is focused, and the keys go to the key
-	/// handler, which drives the main navigator.
+	/// handler, which drives the main navigator. A right click on a furcation, plaque, bone-loss or
+	/// mobility cell moves the cursor there and offers that finding's pick list (ContextMenus).
 	/// </summary>
 	public class PerioGrid : UserControl, IPerioGrid, ISuperCellParent
 	{
 		private const int RowsPerArch = 20;
-		private static readonly Measure[] FirstSideRows = new Measure[] { Measure.Gingival, Measure.Facial, Measure.Distal, Measure.Mesial };
-		private static readonly string[] MeasureLabels = new string[] { "GM", "PD", "MGJ", "CAL" };
+		private static readonly Measure[] ArchRows = new Measure[] {
+			Measure.Bleeding, Measure.Gingival, Measure.Facial, Measure.Distal, Measure.Mesial, Measure.Furcation, Measure.Mobility,
+			Measure.DataLabel, Measure.Plaque, Measure.BoneLoss, Measure.DataLabel, Measure.Furcation, Measure.Mesial, Measure.Distal,
+			Measure.Facial, Measure.Gingival, Measure.Bleeding, Measure.DataLabel, Measure.DataLabel, Measure.DataLabel };
+		private static readonly string[] ArchRowLabels = new string[] {
+			"B/S", "GM", "PD", "MGJ", "CAL", "Furc", "Mob", "", "Plaque", "Bone loss", "", "Furc", "CAL", "MGJ", "PD", "GM", "B/S", "", "", "" };
 		private readonly CellCollection _cells = new CellCollection();
 		private readonly SuperCell[] _toothNumbers = new SuperCell[32];
 		private readonly RowGeometry _rows = new RowGeometry(RowDescriptor.Rows);
 		private readonly ColumnGeometry _columns = new ColumnGeometry(ColumnDescriptor.Columns);
 		private readonly PerioGridColors _colors = new PerioGridColors();
 		private readonly PerioGridKeyHandler _keyHandler = new PerioGridKeyHandler();
+		private readonly ContextMenus _pickLists = new ContextMenus();
+		private IMainNavigator _navigator;
 		private IVisualPreferences _visualPreferences;
 		private Font _numberFont;
 		private IGridCell _focused;
@@ -40,9 +47,10 @@ namespace Rallato.Perio.DataGrid
 				{
 					byte tooth = column == 0 ? (byte)0 : ToothOfColumn(row, column);
 					Laterality laterality = column == 0 ? Laterality.Center : LateralityOfColumn(tooth, column);
-					GridCell cell = new GridCell(row, column, this, tooth, laterality, side, measure);
+					Measure shown = column == 0 ? Measure.DataLabel : measure <= Measure.Suppuration ? Measure.ProbeReading : measure;
+					GridCell cell = new GridCell(row, column, this, tooth, laterality, side, shown);
 					if (column == 0)
-						cell.Text = LabelOfRow(row);
+						cell.Text = ArchRowLabels[row % RowsPerArch];
 					_cells[row, column] = cell;
 				}
 			}
@@ -58,7 +66,7 @@ namespace Rallato.Perio.DataGrid
 			}
 		}
 
-		/// <summary>The measure and side a row holds; rows that hold no site measure give DataLabel.</summary>
+		/// <summary>The measure and side a row holds; rows that hold no finding give DataLabel.</summary>
 		public static Measure MeasureOfRow(int row, out ToothSide side)
 		{
 			bool upper = row < RowsPerArch;
@@ -66,27 +74,7 @@ namespace Rallato.Perio.DataGrid
 			ToothSide first = upper ? ToothSide.Labial : ToothSide.Lingual;
 			ToothSide second = upper ? ToothSide.Lingual : ToothSide.Labial;
 			side = index < 8 ? first : second;
-			if (index >= 1 && index <= 4)
-				return FirstSideRows[index - 1];
-			if (index >= 12 && index <= 15)
-				return FirstSideRows[15 - index];
-			if (index == 0 || index == 16)
-				return Measure.Bleeding;
-			if (index == 6)
-				return Measure.Mobility;
-			return Measure.DataLabel;
-		}
-
-		private static string LabelOfRow(int row)
-		{
-			ToothSide side;
-			Measure measure = MeasureOfRow(row, out side);
-			int index = Array.IndexOf(FirstSideRows, measure);
-			if (index >= 0)
-				return MeasureLabels[index];
-			if (measure == Measure.Bleeding)
-				return "B/S";
-			return measure == Measure.Mobility ? "Mob" : "";
+			return ArchRows[index];
 		}
 
 		private static byte ToothOfColumn(int row, int column)
@@ -103,6 +91,13 @@ namespace Rallato.Perio.DataGrid
 		public PerioGridKeyHandler KeyHandler
 		{
 			get { return _keyHandler; }
+		}
+
+		public void InjectNavigator(IMainNavigator navigator)
+		{
+			_navigator = navigator;
+			_keyHandler.InjectNavigator(navigator);
+			_pickLists.InjectNavigator(navigator);
 		}
 
 		public IVisualPreferences VisualPreferences
@@ -127,25 +122,34 @@ namespace Rallato.Perio.DataGrid
 		public float ColumnHeightSum(int column) { return column < 0 ? 0 : _columns.SumSize(column); }
 		public float RowHeightSum(int row) { return row < 0 ? 0 : _rows.SumSize(row); }
 
-		/// <summary>Shows the exam's values in the cells; a blank measure shows nothing.</summary>
-		public void ShowExam(IPerioExam exam)
+		/// <summary>
+		/// Shows the exam's values in the cells; a blank measure shows nothing, or the previous exam's
+		/// value, in its own colour, when one is given.
+		/// </summary>
+		public void ShowExam(IPerioExam exam, IPerioExam previous = null)
 		{
 			for (int row = 0; row < RowDescriptor.NumRows; row++)
 			{
+				ToothSide side;
+				Measure measure = MeasureOfRow(row, out side);
 				for (int column = 1; column < ColumnDescriptor.NumColumns; column++)
 				{
 					GridCell cell = (GridCell)_cells[row, column];
-					cell.Text = exam == null ? "" : CellText(exam, cell);
+					cell.Text = exam == null ? "" : CellText(exam, cell, measure);
+					cell.FromOldExam = cell.Text == "" && previous != null && measure <= Measure.MucogingivalJunction;
+					if (cell.FromOldExam)
+						cell.Text = CellText(previous, cell, measure);
 				}
 			}
 			Invalidate();
 		}
 
-		private static string CellText(IPerioExam exam, GridCell cell)
+		private static string CellText(IPerioExam exam, GridCell cell, Measure measure)
 		{
 			IPerioTooth tooth = exam[cell.ToothPosition];
 			ISite site = tooth.GetSite(cell.Side, cell.Lateralness);
-			switch (cell.Measurement)
+			bool center = cell.Lateralness == Laterality.Center;
+			switch (measure)
 			{
 				case Measure.Facial:
 					return site.PocketDepthBlank ? "" : site.PocketDepth.ToString();
@@ -158,7 +162,13 @@ namespace Rallato.Perio.DataGrid
 				case Measure.Bleeding:
 					return (site.Bleeding ? "B" : "") + (site.Suppuration ? "S" : "");
 				case Measure.Mobility:
-					return cell.Lateralness == Laterality.Center && tooth.Mobility > 0 ? tooth.Mobility.ToString() : "";
+					return center && tooth.Mobility > 0 ? tooth.Mobility.ToString() : "";
+				case Measure.Furcation:
+					return site.HasFurcationGrade ? "F" + site.FurcationGrade : "";
+				case Measure.Plaque:
+					return center && tooth.Plaque != PlaqueEnum.none ? ((int)tooth.Plaque).ToString() : "";
+				case Measure.BoneLoss:
+					return center && tooth.BoneLoss != BoneLossEnum.normal ? ((int)tooth.BoneLoss).ToString() : "";
 				default:
 					return "";
 			}
@@ -204,6 +214,27 @@ namespace Rallato.Perio.DataGrid
 			}
 			foreach (SuperCell number in _toothNumbers)
 				number.Paint(e.Graphics);
+		}
+
+		/// <summary>A click gives the grid the keys; a right click offers the pick list of the finding clicked.</summary>
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			Focus();
+			base.OnMouseDown(e);
+			if (e.Button != MouseButtons.Right)
+				return;
+			ContextMenu = null;
+			for (int row = 0; row < RowDescriptor.NumRows; row++)
+			{
+				for (int column = 1; column < ColumnDescriptor.NumColumns; column++)
+				{
+					GridCell cell = (GridCell)_cells[row, column];
+					ContextMenu list = _pickLists.PickList(cell.Measurement);
+					if (list != null && cell.Bounds.Contains(e.Location) && _navigator.MoveToSite(cell.ToothPosition, cell.Side, cell.Lateralness) &&
+						(cell.Measurement != Measure.Furcation || _navigator.IsCursorAtFurcationLocation()))
+						ContextMenu = list;
+				}
+			}
 		}
 
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using Rallato.Perio.Business;
 using Rallato.Perio.Common;
 using Rallato.Perio.DataGrid;
 using Rallato.Perio.Main;
@@ -23,7 +24,13 @@ namespace Rallato.Perio.DataNavigator
 			Furcation
 		}
 
-		private static readonly byte[] FurcationTeeth = new byte[] { 1, 2, 3, 5, 12, 14, 15, 16, 17, 18, 19, 30, 31, 32 };
+		/// <summary>
+		/// The root site type (ToothRootInformation) of each site, facial then lingual, mesial to distal,
+		/// as the record keeps the furcations (ExamToRecord.EncodeFurcationGrades).
+		/// </summary>
+		private static readonly SiteType[,] RootSiteTypes = new SiteType[,] {
+			{ SiteType.splint, SiteType.Facial, SiteType.Distal },
+			{ SiteType.Attachment, SiteType.Stipple, SiteType.Mesial } };
 		private readonly Trail _trail = new Trail();
 		private MainView _view;
 		private MainVoice _voice;
@@ -57,7 +64,7 @@ namespace Rallato.Perio.DataNavigator
 
 		private void Show()
 		{
-			Grid.ShowExam(Exam);
+			Grid.ShowExam(Exam, _view.TopLevel.Business.Patient.Exams.PreviousExamShown);
 			Grid.ShowCursor(_position);
 		}
 
@@ -112,6 +119,19 @@ namespace Rallato.Perio.DataNavigator
 			MoveTo(_trail.Next(_position));
 			while (skipFilled && _position != start && !CellIsBlank())
 				MoveTo(_trail.Next(_position));
+		}
+
+		/// <summary>Moves the cursor to the site, keeping its measure; false when the script does not pass there.</summary>
+		public bool MoveToSite(byte tooth, ToothSide side, Laterality laterality)
+		{
+			CursorPosition site = _position;
+			site.ToothPosition = tooth;
+			site.Side = side;
+			site.Laterality = laterality;
+			int index = _trail.IndexOf(site);
+			if (index >= 0)
+				MoveTo(_trail[index]);
+			return index >= 0;
 		}
 
 		public void GoToScriptBegin()
@@ -175,7 +195,8 @@ namespace Rallato.Perio.DataNavigator
 		/// <summary>
 		/// A number typed or spoken: in the measure mode it is the measure at the cursor, which then
 		/// moves on along the script; in a tooth mode (bone loss, plaque, mobility, furcation) it is
-		/// that finding, and the measure mode returns.
+		/// that finding, and the measure mode returns. A finding the exam does not keep (bone loss and
+		/// plaque above 3, mobility and furcation above 4, a furcation off a furcation site) is refused.
 		/// </summary>
 		public void InputNumberToCurrentMeasurement(int number)
 		{
@@ -260,33 +281,44 @@ namespace Rallato.Perio.DataNavigator
 
 		public void SetBoneLossForCurrentTooth(BoneLossEnum boneLoss)
 		{
+			if (boneLoss < BoneLossEnum.normal || boneLoss > BoneLossEnum.terracing)
+				return;
 			Exam[_position.ToothPosition].BoneLoss = boneLoss;
 			Show();
 		}
 
 		public void SetPlaqueForCurrentTooth(PlaqueEnum plaque)
 		{
+			if (plaque < PlaqueEnum.none || plaque > PlaqueEnum.plaqueHeavy)
+				return;
 			Exam[_position.ToothPosition].Plaque = plaque;
 			Show();
 		}
 
 		public void SetFurcationForCurrentSite(int grade)
 		{
-			if (grade < 0 || grade > 4)
-				throw new Business.FurcationOutOfRange(grade);
+			if (grade < 0 || grade > 4 || !IsCursorAtFurcationLocation())
+				return;
 			CurrentSite.FurcationGrade = grade;
 			Show();
 		}
 
 		public void SetMobilityForCurrentTooth(int mobility)
 		{
+			if (mobility < 0 || mobility > 4)
+				return;
 			Exam[_position.ToothPosition].Mobility = (byte)mobility;
 			Show();
 		}
 
 		public bool IsCursorAtFurcationLocation()
 		{
-			return Array.IndexOf(FurcationTeeth, _position.ToothPosition) >= 0;
+			SiteType site = RootSiteTypes[_position.Side == ToothSide.Lingual ? 1 : 0, (int)_position.Laterality];
+			ToothRootInformation roots = new ToothRootInformation(_position.ToothPosition);
+			for (int index = 0; index < 4; index++)
+				if (roots[index] == site)
+					return true;
+			return false;
 		}
 
 		public bool IsCursorAtGingivalMarginLocation()

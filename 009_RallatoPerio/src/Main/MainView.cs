@@ -92,7 +92,7 @@ namespace Rallato.Perio.Main
 		/// <summary>Wires the panes and menus once every object of the program exists.</summary>
 		public void DoInjections()
 		{
-			perioGrid1.KeyHandler.InjectNavigator(_navigator);
+			perioGrid1.InjectNavigator(_navigator);
 			perioGrid1.VisualPreferences = _preferences.VisualPreferencesProvider.VisualPreferences;
 			examInfoPane1.InjectNavigator(_navigator);
 			BuildMenus();
@@ -232,7 +232,7 @@ namespace Rallato.Perio.Main
 		{
 			IPatient patient = _topLevel.Business.Patient;
 			Text = "Pelnero Perio Chart - " + patient.Name.Name_FML + " - " + patient.CurrentExam.DateOfExam.ToShortDateString();
-			perioGrid1.ShowExam(patient.CurrentExam);
+			perioGrid1.ShowExam(patient.CurrentExam, patient.Exams.PreviousExamShown);
 			ShowSummary();
 			Invalidate(true);
 		}

@@ -150,6 +150,7 @@ namespace Rallato.Perio.Main
 				Item("&Open Exam...", delegate { commands.OpenExam(); }),
 				Item("&Delete Exam...", delegate { commands.DeleteExam(); }),
 				Item("&Save Exam", delegate { commands.SaveExam(); }),
+				Item("&Refresh", delegate { commands.Refresh(); }),
 				Item("Change Exam &Date...", delegate { commands.ChangeExamDate(); }),
 				Item("Select Pro&vider...", delegate { commands.SelectProvider(); }),
 				Item("&Print Exam...", delegate { commands.PrintExam(); }),
@@ -164,10 +165,14 @@ namespace Rallato.Perio.Main
 			tools.DropDownItems.AddRange(new ToolStripItem[] {
 				Item("&Entry Settings...", delegate { commands.EntrySettings(new ScriptName(_scripts.Text)); LoadScripts(); }),
 				Item("Patient &Picture", delegate { commands.PatPicture(Handle); }),
-				Item("&Medical Alerts", delegate { commands.MedAlerts(Handle); }) });
+				Item("&Medical Alerts", delegate { commands.MedAlerts(Handle); }),
+				Item("Patient &Alerts", delegate { commands.PatAlerts(Handle); }),
+				Item("Patient &Referral", delegate { commands.PatientReferral(Handle); }),
+				Item("More &Info", delegate { commands.MoreInfo(Handle); }) });
 			ToolStripMenuItem help = new ToolStripMenuItem("&Help");
 			help.DropDownItems.AddRange(new ToolStripItem[] {
 				Item("&Contents", delegate { commands.HelpContents(Handle, this); }),
+				Item("&Using Help", delegate { commands.UsingHelp(Handle, this); }),
 				Item("&Dental Terms", delegate { commands.DentalTermsHelp(Handle, this); }),
 				Item("&About Pelnero", delegate { commands.AboutPelnero(Handle, this); }) });
 			_menu.Items.AddRange(new ToolStripItem[] { file, view, tools, help });

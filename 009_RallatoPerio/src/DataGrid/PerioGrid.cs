@@ -73,7 +73,7 @@ namespace Rallato.Perio.DataGrid
 			int index = row % RowsPerArch;
 			ToothSide first = upper ? ToothSide.Labial : ToothSide.Lingual;
 			ToothSide second = upper ? ToothSide.Lingual : ToothSide.Labial;
-			side = index < 8 ? first : second;
+			side = index < 10 ? first : second;
 			return ArchRows[index];
 		}
 

@@ -51,6 +51,7 @@ namespace Rallato.Perio.Common
 		IPerioExam this[DateTime date] { get; }
 		IPerioExam CurrentExam { get; set; }
 		IPerioExam CurrentPlusPreviousExam { get; }
+		IPerioExam PreviousExamShown { get; }
 		bool DoesCurrentExamContainDataFromPreviousExam { get; }
 		void Add(IPerioExam exam);
 		void ClearExams();
@@ -325,6 +326,7 @@ namespace Rallato.Perio.Common
 		void NavigateNextInScript(bool skipFilled);
 		void NavigatePreviousInScript();
 		void GoToScriptBegin();
+		bool MoveToSite(byte tooth, ToothSide side, Laterality laterality);
 		void Resume();
 		void ChooseScript(ScriptName name);
 		void InjectSkip(ISkip skip);

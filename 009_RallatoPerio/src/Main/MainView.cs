@@ -92,7 +92,7 @@ namespace Rallato.Perio.Main
 		/// <summary>Wires the panes and menus once every object of the program exists.</summary>
 		public void DoInjections()
 		{
-			perioGrid1.KeyHandler.InjectNavigator(_navigator);
+			perioGrid1.InjectNavigator(_navigator);
 			perioGrid1.VisualPreferences = _preferences.VisualPreferencesProvider.VisualPreferences;
 			examInfoPane1.InjectNavigator(_navigator);
 			BuildMenus();
@@ -150,6 +150,7 @@ namespace Rallato.Perio.Main
 				Item("&Open Exam...", delegate { commands.OpenExam(); }),
 				Item("&Delete Exam...", delegate { commands.DeleteExam(); }),
 				Item("&Save Exam", delegate { commands.SaveExam(); }),
+				Item("&Refresh", delegate { commands.Refresh(); }),
 				Item("Change Exam &Date...", delegate { commands.ChangeExamDate(); }),
 				Item("Select Pro&vider...", delegate { commands.SelectProvider(); }),
 				Item("&Print Exam...", delegate { commands.PrintExam(); }),
@@ -164,10 +165,14 @@ namespace Rallato.Perio.Main
 			tools.DropDownItems.AddRange(new ToolStripItem[] {
 				Item("&Entry Settings...", delegate { commands.EntrySettings(new ScriptName(_scripts.Text)); LoadScripts(); }),
 				Item("Patient &Picture", delegate { commands.PatPicture(Handle); }),
-				Item("&Medical Alerts", delegate { commands.MedAlerts(Handle); }) });
+				Item("&Medical Alerts", delegate { commands.MedAlerts(Handle); }),
+				Item("Patient &Alerts", delegate { commands.PatAlerts(Handle); }),
+				Item("Patient &Referral", delegate { commands.PatientReferral(Handle); }),
+				Item("More &Info", delegate { commands.MoreInfo(Handle); }) });
 			ToolStripMenuItem help = new ToolStripMenuItem("&Help");
 			help.DropDownItems.AddRange(new ToolStripItem[] {
 				Item("&Contents", delegate { commands.HelpContents(Handle, this); }),
+				Item("&Using Help", delegate { commands.UsingHelp(Handle, this); }),
 				Item("&Dental Terms", delegate { commands.DentalTermsHelp(Handle, this); }),
 				Item("&About Pelnero", delegate { commands.AboutPelnero(Handle, this); }) });
 			_menu.Items.AddRange(new ToolStripItem[] { file, view, tools, help });
@@ -232,7 +237,7 @@ namespace Rallato.Perio.Main
 		{
 			IPatient patient = _topLevel.Business.Patient;
 			Text = "Pelnero Perio Chart - " + patient.Name.Name_FML + " - " + patient.CurrentExam.DateOfExam.ToShortDateString();
-			perioGrid1.ShowExam(patient.CurrentExam);
+			perioGrid1.ShowExam(patient.CurrentExam, patient.Exams.PreviousExamShown);
 			ShowSummary();
 			Invalidate(true);
 		}

@@ -7,8 +7,9 @@ namespace Rallato.BridaTo.BridaToTools
 {
 	/// <summary>
 	/// Reviews the updates patients made to their records on the web. Review takes the selected
-	/// update through the patient information, insurance information and note dialogs, writing
-	/// what each accepts into the patient's records; Remove drops the update unapplied.
+	/// update through the patient information, insurance information (when its insurance differs)
+	/// and note dialogs, writing what each accepts into the patient's records; Remove drops the
+	/// update unapplied.
 	/// </summary>
 	public class ImportInformation : ImportReviewForm
 	{
@@ -60,14 +61,18 @@ namespace Rallato.BridaTo.BridaToTools
 			info.GetDialogChanges(update);
 			SP_BridaTo.Update_PatientFromUpdate(update, patId, addresses.Rows.Count > 0 ? addressId : 0);
 
-			InsuranceInfoDialog insurance = new InsuranceInfoDialog(update, Insurance(patient, "PrimInsuredId"),
-				Insurance(patient, "SecInsuredId"), Insurance(patient, "PrimMedInsuredId"), Insurance(patient, "SecMedInsuredId"), true);
-			if (insurance.ShowDialog(this) != DialogResult.OK)
-				return;
-			bool createAlert;
-			insurance.GetDialogChanges(out createAlert);
-			if (createAlert)
-				AddInsuranceAlert(patId);
+			DataRow[] insured = { Insurance(patient, "PrimInsuredId"), Insurance(patient, "SecInsuredId"),
+				Insurance(patient, "PrimMedInsuredId"), Insurance(patient, "SecMedInsuredId") };
+			if (InsuranceChanged(update, insured))
+			{
+				InsuranceInfoDialog insurance = new InsuranceInfoDialog(update, insured[0], insured[1], insured[2], insured[3], true);
+				if (insurance.ShowDialog(this) != DialogResult.OK)
+					return;
+				bool createAlert;
+				insurance.GetDialogChanges(out createAlert);
+				if (createAlert)
+					AddInsuranceAlert(patId);
+			}
 
 			if (update[BridaToPatUpdCol.UpdateNote].ToString() != "")
 			{
@@ -77,7 +82,10 @@ namespace Rallato.BridaTo.BridaToTools
 				if (note.NoteFlavor != ENoteRecFlavor.Undefined)
 				{
 					int noteId = note.NoteFlavor == ENoteRecFlavor.ENRFacc ? Convert.ToInt32(patient["GuarantorId"]) : patId;
-					SP_Note.Insert_SingleNote(note.NoteFlavor, noteId, note.NoteText, 0);
+					// A patient's note of a type is one row: a web note for one who has it already is added to its text.
+					if (!SP_Note.Insert_SingleNote(note.NoteFlavor, noteId, note.NoteText, 0))
+						SP_Note.Update_SingleNoteText(note.NoteFlavor, noteId,
+							SP_Note.Select_SingleNoteText(note.NoteFlavor, noteId, 0) + "\r\n" + note.NoteText, 0);
 				}
 			}
 			SP_BridaTo.Delete_PatientUpdate(Convert.ToInt32(update[BridaToPatUpdCol.Id]), 0);
@@ -90,6 +98,21 @@ namespace Rallato.BridaTo.BridaToTools
 			int insuredId = Convert.ToInt32(a_patient[a_insuredColumn]);
 			DataTable rows = insuredId != 0 ? SP_Insurance.Sel_InsuranceById(insuredId, 0) : null;
 			return rows != null && rows.Rows.Count > 0 ? rows.Rows[0] : null;
+		}
+
+		/// <summary>Whether the update names a carrier or subscriber other than the patient's insured records'.</summary>
+		private static bool InsuranceChanged(DataRow a_update, DataRow[] a_insured)
+		{
+			string[] plans = { BridaToPatUpdCol.PInsPlan, BridaToPatUpdCol.SInsPlan, BridaToPatUpdCol.PMedInsPlan, BridaToPatUpdCol.SMedInsPlan };
+			string[] subscribers = { BridaToPatUpdCol.PInsSub, BridaToPatUpdCol.SInsSub, BridaToPatUpdCol.PMedInsSub, BridaToPatUpdCol.SMedInsSub };
+			for (int i = 0; i < a_insured.Length; i++)
+			{
+				string plan = a_update[plans[i]].ToString(), subscriber = a_update[subscribers[i]].ToString();
+				if (plan != "" && plan != (a_insured[i] != null ? a_insured[i][InsCol.InsCoName].ToString() : "")
+					|| subscriber != "" && subscriber != BridaToHelper.GetSubscriberName(a_insured[i], 0))
+					return true;
+			}
+			return false;
 		}
 
 		/// <summary>Alerts the practice that the patient changed insurance on the web.</summary>

@@ -36,9 +36,9 @@ namespace Rallato.DBThunk
 		private static readonly string SET_GUARANTOR = string.Format("UPDATE {0} SET GuarantorId = ?, FamilyId = ? WHERE {1} = ?",
 			DxTableName.Patient, PatCol.PatId);
 		private static readonly string INSERT_WEB_PATIENT = string.Format(
-			"INSERT INTO {0} ({1}, {2}, {3}, {4}, {5}) VALUES (?, ?, ?, ?, ?)",
+			"INSERT INTO {0} ({1}, {2}, {3}, {4}, {5}, {6}) VALUES (?, ?, ?, ?, ?, ?)",
 			DxTableName.BridaToPatients, BridaToPatientsCol.PatId, BridaToPatientsCol.PatUserID, BridaToPatientsCol.PatPW,
-			BridaToPatientsCol.PatEmail, BridaToPatientsCol.PatConsentDate);
+			BridaToPatientsCol.PatEmail, BridaToPatientsCol.PatConsentDate, BridaToPatientsCol.IdentId);
 
 		private SP_BridaTo()
 		{
@@ -106,7 +106,7 @@ namespace Rallato.DBThunk
 
 		/// <summary>
 		/// Makes a new patient, its own guarantor, from an accepted account request, and gives it
-		/// the requested web account. Returns the new patient's id.
+		/// the requested web account, which keeps the request's web id. Returns the new patient's id.
 		/// </summary>
 		public static int Insert_PatientFromRequest(DataRow a_request)
 		{
@@ -117,7 +117,8 @@ namespace Rallato.DBThunk
 				BridaToReqCol.PrefName, BridaToReqCol.SSN, BridaToReqCol.EMail, addressId);
 			int patId = GetIdentity();
 			Run(SET_GUARANTOR, null, patId, patId, patId);
-			Run(INSERT_WEB_PATIENT, a_request, patId, BridaToReqCol.Username, BridaToReqCol.Password, BridaToReqCol.EMail, DateTime.Now);
+			Run(INSERT_WEB_PATIENT, a_request, patId, BridaToReqCol.Username, BridaToReqCol.Password, BridaToReqCol.EMail, DateTime.Now,
+				BridaToReqCol.IdentId);
 			return patId;
 		}
 

@@ -1,13 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace Rallato.BridaTo.BridaToTools.SetupWizard
 {
 	/// <summary>
-	/// The pane of a wizard step that has no setup of its own (patient, questionnaire and referral
-	/// uploads) and of the WebSync step, which takes the web sign-in, kept when the pane is
-	/// deactivated like the other panes' values.
+	/// The pane of a wizard step that has no setup of its own (patient and questionnaire uploads),
+	/// of the WebSync step, which takes the web sign-in, and of the referral uploads step, which
+	/// takes the referral notes; they are kept when the pane is deactivated like the other panes' values.
 	/// </summary>
 	public class StepPane : Rallato.Controls.RallatoForm
 	{
@@ -17,6 +18,7 @@ namespace Rallato.BridaTo.BridaToTools.SetupWizard
 		private bool m_cancelled;
 		private TextBox tbUserId;
 		private TextBox tbPassword;
+		private TextBox tbRefNotes;
 
 		public StepPane(SetupWizardMain myParent, ref WizardSettings settings, Child a_step, string a_title)
 		{
@@ -34,6 +36,8 @@ namespace Rallato.BridaTo.BridaToTools.SetupWizard
 			title.Location = new Point(12, 58);
 			title.Text = a_step == Child.WebSync
 				? "Enter the user ID and password of your eCentral account."
+				: a_step == Child.RefUp
+				? "Notes for the web server to display on the referral upload page, one note a line."
 				: a_title + " run with each WebSync once the account is set up.";
 			Controls.Add(title);
 			if (a_step == Child.WebSync)
@@ -41,6 +45,16 @@ namespace Rallato.BridaTo.BridaToTools.SetupWizard
 				tbUserId = AddField("User ID:", m_wSettings.WebSyncSettings.userID, 90);
 				tbPassword = AddField("Password:", m_wSettings.WebSyncSettings.password, 120);
 				tbPassword.UseSystemPasswordChar = true;
+			}
+			if (a_step == Child.RefUp)
+			{
+				tbRefNotes = new TextBox();
+				tbRefNotes.Multiline = true;
+				tbRefNotes.ScrollBars = ScrollBars.Vertical;
+				tbRefNotes.Location = new Point(12, 90);
+				tbRefNotes.Size = new Size(590, 340);
+				tbRefNotes.Lines = m_wSettings.RefUploadNotes.ToArray();
+				Controls.Add(tbRefNotes);
 			}
 			AddButton("Back", 314, delegate { m_parent.BackHandler(m_step); });
 			AddButton("Next", 414, delegate { m_parent.NextHandler(m_step); });
@@ -81,6 +95,8 @@ namespace Rallato.BridaTo.BridaToTools.SetupWizard
 				m_wSettings.WebSyncSettings.userID = tbUserId.Text;
 				m_wSettings.WebSyncSettings.password = tbPassword.Text;
 			}
+			if (!m_cancelled && tbRefNotes != null)
+				m_wSettings.RefUploadNotes = new List<string>(Array.FindAll(tbRefNotes.Lines, l => l.Trim() != ""));
 		}
 	}
 }

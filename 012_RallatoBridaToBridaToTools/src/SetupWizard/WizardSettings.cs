@@ -76,7 +76,7 @@ namespace Rallato.BridaTo.BridaToTools.SetupWizard
 
 	/// <summary>
 	/// The WebSync settings the setup wizard edits. The web sign-in and patient financing are the
-	/// web resource row (WebRsc_dat); the rest is CorrespondenceTypes.xml in the data folder
+	/// web resource row (WebRsc_dat), the referral notes NotesRefUpload_dat; the rest is CorrespondenceTypes.xml in the data folder
 	/// ([General] DBPath), which the patient sync reads.
 	/// </summary>
 	public class WizardSettings
@@ -93,6 +93,8 @@ namespace Rallato.BridaTo.BridaToTools.SetupWizard
 		public InsTrackingSettings InsTrackSettings = new InsTrackingSettings();
 		[XmlIgnore] public WebSyncAccount WebSyncSettings = new WebSyncAccount();
 		[XmlIgnore] public PatientFinanceSettings PatFinanceSettings = new PatientFinanceSettings();
+		/// <summary>The referral notes (NotesRefUpload_dat rows of Type 0, by NoteID).</summary>
+		[XmlIgnore] public List<string> RefUploadNotes = new List<string>();
 
 		public static string FilePath
 		{
@@ -124,6 +126,18 @@ namespace Rallato.BridaTo.BridaToTools.SetupWizard
 				PatFinanceSettings.cardCredit = rsc.CCCreditType;
 				PatFinanceSettings.checkCredit = rsc.CheckCreditType;
 			}
+			foreach (ReferralUploadNoteRecord note in RefUploadNoteRows())
+				RefUploadNotes.Add(note.Text);
+		}
+
+		private static IEnumerable<ReferralUploadNoteRecord> RefUploadNoteRows()
+		{
+			List<ReferralUploadNoteRecord> notes = new List<ReferralUploadNoteRecord>();
+			foreach (ReferralUploadNoteRecord note in ReferralUploadNoteRecord.LoadAll())
+				if (note.Type == 0)
+					notes.Add(note);
+			notes.Sort((a, b) => a.NoteId.CompareTo(b.NoteId));
+			return notes;
 		}
 
 		public void SaveSettings()
@@ -144,6 +158,15 @@ namespace Rallato.BridaTo.BridaToTools.SetupWizard
 				rsc.Update();
 			else
 				rsc.Save();
+			foreach (ReferralUploadNoteRecord note in RefUploadNoteRows())
+				note.Delete();
+			for (int i = 0; i < RefUploadNotes.Count; i++)
+			{
+				ReferralUploadNoteRecord note = new ReferralUploadNoteRecord();
+				note.NoteId = i + 1;
+				note.Text = RefUploadNotes[i];
+				note.Save();
+			}
 		}
 	}
 }

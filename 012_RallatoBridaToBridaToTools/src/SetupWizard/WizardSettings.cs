@@ -76,8 +76,8 @@ namespace Rallato.BridaTo.BridaToTools.SetupWizard
 
 	/// <summary>
 	/// The WebSync settings the setup wizard edits. The web sign-in and patient financing are the
-	/// web resource row (WebRsc_dat), the referral notes NotesRefUpload_dat; the rest is CorrespondenceTypes.xml in the data folder
-	/// ([General] DBPath), which the patient sync reads.
+	/// web resource row (WebRsc_dat), the referral notes NotesRefUpload_dat; the rest is
+	/// CorrespondenceTypes.xml in the data folder ([General] DBPath), which the patient sync reads.
 	/// </summary>
 	public class WizardSettings
 	{

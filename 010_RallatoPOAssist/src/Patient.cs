@@ -244,10 +244,12 @@ namespace Rallato.POAssist
                     // The picture is drawn into a new bitmap of the same size and resolution, so
                     // the saved JPEG does not depend on the source image's format or stream. The
                     // casts to Bitmap throw if the image is not a Bitmap, and the catch below
-                    // handles that.
+                    // handles that. A resolution of 0 (Mono's for an image that names none) keeps the
+                    // new bitmap's own.
                     Image img = new System.Drawing.Bitmap(patientPicture.Width, patientPicture.Height);
-                    ((Bitmap)img).SetResolution(((Bitmap)patientPicture).HorizontalResolution,
-                                                 ((Bitmap)patientPicture).VerticalResolution);
+                    if (patientPicture.HorizontalResolution > 0 && patientPicture.VerticalResolution > 0)
+                        ((Bitmap)img).SetResolution(((Bitmap)patientPicture).HorizontalResolution,
+                                                     ((Bitmap)patientPicture).VerticalResolution);
                     Graphics graphic = Graphics.FromImage(img);
                     graphic.DrawImage(patientPicture, 0, 0);
                     img.Save(sFileOnly, System.Drawing.Imaging.ImageFormat.Jpeg);

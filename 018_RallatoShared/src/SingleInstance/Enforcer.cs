@@ -125,7 +125,7 @@ namespace Pelnero.SingleInstance
 	{
 		/// <summary>
 		/// Creates the form (with the arguments when it takes them) and runs it, unless another
-		/// instance runs already.
+		/// instance runs already or the form closed as it was created (a first start with Close).
 		/// </summary>
 		public void Run(Type formType, string[] args)
 		{
@@ -134,7 +134,8 @@ namespace Pelnero.SingleInstance
 			Form form = formType.GetConstructor(new Type[] { typeof(string[]) }) != null
 				? (Form)Activator.CreateInstance(formType, new object[] { args })
 				: (Form)Activator.CreateInstance(formType);
-			System.Windows.Forms.Application.Run(form);
+			if (!form.IsDisposed)
+				System.Windows.Forms.Application.Run(form);
 		}
 	}
 }

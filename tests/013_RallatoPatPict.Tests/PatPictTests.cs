@@ -86,6 +86,33 @@ namespace Rallato.PatPictTests
 		}
 
 		[Fact]
+		public void AJpegThatNamesNoResolutionIsSet()
+		{
+			NewPatient(8400, "Dotless");
+			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".jpg");
+			using (Bitmap image = new Bitmap(20, 30))
+				image.Save(file, ImageFormat.Jpeg);
+			PatPictForm form = new PatPictForm(new[] { "/ID8400" });
+
+			form.SetPictureFromFile(file);
+			Assert.NotNull(form.Picture);
+		}
+
+		[Fact]
+		public void AFirstStartWithCloseEndsQuietly()
+		{
+			// A temp folder of its own keeps the start away from another running PatPict's lock and pipe.
+			string temp = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+			Directory.CreateDirectory(temp);
+			ProcessStartInfo start = new ProcessStartInfo("mono", "PatPict.exe /ID8401 Close") { UseShellExecute = false };
+			start.EnvironmentVariables["TMPDIR"] = temp;
+			Process first = Process.Start(start);
+
+			Assert.True(first.WaitForExit(20000));
+			Assert.Equal(0, first.ExitCode);
+		}
+
+		[Fact]
 		public void ALaterStartHandsItsArgumentsToTheRunningOne()
 		{
 			NewPatient(9921, "First");

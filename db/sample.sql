@@ -12,3 +12,10 @@ INSERT INTO QQuestion_dat (QuestionUniqueID, QuestionType, QuestionText)
 INSERT INTO QFormQuestionLink_dat (FormUniqueID, QuestionUniqueID, QuestionOrder) VALUES (1, 1, 0), (1, 2, 1);
 -- The practice's eCentral sign-in of the WebSync (012).
 INSERT INTO WebRsc_dat (Id, UserId, Password) VALUES ('1', 'practice', 'practice');
+-- Provider DR1's punches for the TimeClockExample week (2026-05-01 to 2026-05-07), and a time-clock note
+-- (type 51; the note id is the provider code as a number: 'D' + 'R' * 256 + '1' * 65536; 'u' = added by the user).
+INSERT INTO TcAttach (Attach2Id, PunchDate, Punch1Time, Punch1Type, Punch2Time, Punch2Type, Punch3Time, Punch3Type, Punch4Time, Punch4Type)
+  VALUES ('DR1', '2026-05-04', '08:00', 1, '12:00', 1, '12:30', 1, '17:00', 1),
+         ('DR1', '2026-05-05', '09:15', 1, '17:30', 1, '00:00', 0, '00:00', 0),
+         ('DR1', '2026-05-06', '07:45', 1, '11:45', 1, '13:00', 1, '16:15', 1);
+INSERT INTO Note (NoteId, Type, Date, Text) VALUES (3232324, 51, '2026-05-05', 'ulate start, dentist appointment');

@@ -7,6 +7,9 @@ NAME="${1:-CustomControlsExample}"; shift
 export MONO_IOMAP=all
 export PELNERO_HOME="${PELNERO_HOME:-/tmp/pelnero-home}"
 mkdir -p "$PELNERO_HOME"
+# Mono's machine registry, with the Office stand-in under the keys where the report part looks for Office.
+export MONO_REGISTRY_PATH="$PELNERO_HOME/registry"
+bash stubs/Office/register.sh
 if [ ! -f "bin/$NAME.exe" ] || [ ! -f bin/libRallatoNative.so ]; then
     dotnet build Rallato.sln -nologo -v q && bash stubs/native/build.sh || exit 1
 fi

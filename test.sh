@@ -5,9 +5,12 @@ cd "$(dirname "$0")"
 export MONO_IOMAP=all
 dotnet build Rallato.sln -nologo -v q && bash stubs/native/build.sh || { echo "0 passed, 1 failed"; exit 1; }
 
-# Settings and the database: PELNERO.INI in a fresh settings folder, a private MariaDB with the schema.
+# Settings and the database: PELNERO.INI and Mono's registry (the Office stand-in) in a fresh settings folder,
+# a private MariaDB with the schema.
 export PELNERO_HOME=/tmp/pelnero-test-home
 rm -rf "$PELNERO_HOME"; mkdir -p "$PELNERO_HOME"
+export MONO_REGISTRY_PATH="$PELNERO_HOME/registry"
+bash stubs/Office/register.sh
 bash db/start.sh || { echo "0 passed, 1 failed"; exit 1; }
 
 RUNNER="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"

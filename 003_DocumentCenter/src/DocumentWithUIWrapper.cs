@@ -143,7 +143,7 @@ namespace DocumentCenter
             else if (MessageBox.Show("Save Changes to this document?", "Pelnero Dental Systems", 
                                      MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
-                if (!_document.SavePageFile())
+                if (_document.DbUpdate().Result != Rallato.POAssist.EDBResult.Success)
                 {
                     MessageBox.Show("Error saving page data", "Pelnero Dental Systems", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;

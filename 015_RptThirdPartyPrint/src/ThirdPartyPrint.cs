@@ -500,8 +500,8 @@ namespace RptThirdPartyPrint
 			myPDF.StartInfo.FileName = "AcroRd32.exe"; 
 			myPDFPrint.StartInfo.FileName = "AcroRd32.exe";
 
-			myPDF.StartInfo.WorkingDirectory = tmpPath + @"\"; 
-			myPDFPrint.StartInfo.WorkingDirectory = tmpPath + @"\";
+			myPDF.StartInfo.WorkingDirectory = tmpPath; 
+			myPDFPrint.StartInfo.WorkingDirectory = tmpPath;
 
 			myPDF.StartInfo.Arguments="/n /h " + "\"" + tmpFileName +"\""; 
 			myPDFPrint.StartInfo.Arguments = "/t " + "\"" + tmpFileName + "\"";

@@ -1,10 +1,11 @@
 /* Stand-in for the product's native DLLs (Rallato32.dll, RallatoDb32.dll, RallatoBmDb.dll,
- * RallatoUtils.dll, insemp.dll, bridato.dll, a few user32.dll calls). Profile and INF settings are real files (PELNERO.INI and PELNERO.INF
+ * RallatoUtils.dll, insemp.dll, bridato.dll, a few user32.dll and winspool.drv calls). Profile and INF settings are real files (PELNERO.INI and PELNERO.INF
  * in $PELNERO_HOME, else this library's folder) read and written by the Windows profile-string rules.
  * Sign-in, the pickers and the biometric reader belong to the host and a device: they answer as
  * described at each function. */
 #define _GNU_SOURCE
 #include <ctype.h>
+#include <dirent.h>
 #include <stdarg.h>
 #include <dlfcn.h>
 #include <limits.h>
@@ -319,6 +320,47 @@ int SetForegroundWindow(void *hwnd) { return hwnd != 0; }
 void *GetForegroundWindow(void) { return 0; }
 int GetWindowText(void *hwnd, char *text, int max) { if (text && max > 0) text[0] = 0; return 0; }
 int WinHelp(void *hwnd, const char *file, unsigned int cmd, unsigned long data) { return 0; }
+
+/* winspool.drv, for the report part's wait on a print job: there is one printer, whose queue lists
+   each file of the print-output folder (PrintOutput beside PELNERO.INI) as a printed job named by the
+   file, all of them whatever the count asked for. */
+typedef struct {
+    unsigned int JobId;
+    char *pPrinterName, *pMachineName, *pUserName, *pDocument, *pDatatype, *pStatus;
+    unsigned int Status, Priority, Position, TotalPages, PagesPrinted;
+    unsigned short Submitted[8];
+} JOB_INFO_1;
+
+int OpenPrinter(const char *name, void **printer, void *defaults) { *printer = (void *)1; return 1; }
+int ClosePrinter(void *printer) { return 1; }
+
+int EnumJobs(void *printer, unsigned int first, unsigned int count, unsigned int level, unsigned char *jobs,
+             unsigned int size, unsigned int *needed, unsigned int *returned)
+{
+    char folder[PATH_MAX];
+    unsigned int end = size;
+    struct dirent *entry;
+    DIR *dir;
+    *needed = *returned = 0;
+    settings_path("PrintOutput", folder, sizeof folder);
+    if (!(dir = opendir(folder))) return 1;
+    while ((entry = readdir(dir))) {
+        size_t length = strlen(entry->d_name) + 1;
+        if (entry->d_name[0] == '.') continue;
+        *needed += sizeof(JOB_INFO_1) + length;
+        if (jobs && *needed <= size) {
+            JOB_INFO_1 *job = (JOB_INFO_1 *)jobs + *returned;
+            end -= length;
+            memcpy(jobs + end, entry->d_name, length);
+            memset(job, 0, sizeof *job);
+            job->JobId = ++*returned;
+            job->pDocument = (char *)jobs + end;
+            job->Status = 0x80; /* JOB_STATUS_PRINTED */
+        }
+    }
+    closedir(dir);
+    return jobs && *needed <= size;
+}
 
 /* The legacy programs' patient dialogs (alerts, medical alerts, quick label, continuing care, the
    referral dialog, office messages) belong to the host: none is shown, and nothing is changed. */

@@ -874,8 +874,9 @@ namespace Rallato.Document.CommonUtils.Controls
                     {
                         dialog = new PrintDialog();
                         PrintDocument printDoc = new PrintDocument();
-                        // An empty printer name in the settings keeps the system default printer.
-                        if (DCSettingsManager.Printer.DefaultPrinterName.Length > 0)
+                        // An empty printer name in the settings, or its "<Default Printer>" placeholder,
+                        // keeps the system default printer.
+                        if (DCSettingsManager.Printer.DefaultPrinterName.Length > 0 && DCSettingsManager.Printer.DefaultPrinterName != DCPrinterSettings.DEFAULT_PRINTER_STRING)
                         {
                             printDoc.PrinterSettings.PrinterName = DCSettingsManager.Printer.DefaultPrinterName;
                         }

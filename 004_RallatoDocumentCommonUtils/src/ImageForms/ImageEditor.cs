@@ -329,6 +329,9 @@ namespace Rallato.Document.CommonUtils.ImageForms
                 imgRet = new System.Drawing.Bitmap(nWidth, nHeight);
 
                 //Get bitmap reference into body of image
+                // Under Mono a bitmap made in memory has 0 dpi, which SetResolution refuses; the
+                // copy then keeps its own 0 dpi, which draws pixel for pixel as well.
+                if ((imageToCopy as Bitmap).HorizontalResolution > 0)
                 ((Bitmap)imgRet).SetResolution(
                 (imageToCopy as Bitmap).HorizontalResolution,
                 (imageToCopy as Bitmap).VerticalResolution);

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 
 using Rallato.Common.Documents;
 using Rallato.Common.ReportViewControl;
+using Rallato.Document.CommonUtils.ImageForms;
 using Rallato.Document.CommonUtils.Import;
 using Rallato.Document.CommonUtils.Settings;
 using Rallato.POAssist.Documents;
@@ -21,9 +22,10 @@ namespace Rallato.Document.Viewer
     /// the document and picks the zoom; the pages bar on the left shows a thumbnail of each page.
     ///
     /// Edit mode applies to an IEditableDocument whose data can be edited: its page file is locked
-    /// while the mode is on, image pages may be rotated, and leaving the mode (or leaving the
-    /// document) saves a changed document with SavePageFile and then unlocks it. The mode stays on
-    /// across document changes, and locks each editable document shown while it is on.
+    /// while the mode is on, an image page is shown in an ImageEditor, whose commands (rotation,
+    /// colours, the adjustments dialog, crop, undo) the toolbar offers, and leaving the page, the
+    /// mode or the document saves a changed document with SavePageFile and then unlocks it. The mode
+    /// stays on across document changes, and locks each editable document shown while it is on.
     /// </summary>
     public class DocumentViewControl : UserControl
     {
@@ -42,12 +44,12 @@ namespace Rallato.Document.Viewer
         private ToolStripButton m_nextButton;
         private ToolStripComboBox m_zoomCombo;
         private ToolStripSeparator m_editSeparator;
-        private ToolStripButton m_rotateLeftButton;
-        private ToolStripButton m_rotateRightButton;
+        private ToolStripItem[] m_editButtons;
         private FlowLayoutPanel m_pagesBar;
         private Panel m_imagePanel;
         private PictureBox m_pictureBox;
         private RichTextBox m_textBox;
+        private ImageEditor m_imageEditor;
 
         private IDocument m_document;
         private DocumentManager m_manager;
@@ -55,6 +57,8 @@ namespace Rallato.Document.Viewer
         /// <summary>One-based; 0 while no page is shown.</summary>
         private int m_currentPage;
         private Image m_pageImage;
+        /// <summary>The page shown in the image editor, or null while the editor is hidden.</summary>
+        private IDocumentPage m_editorPage;
         private bool m_showPagesBar = true;
         private EZoomOptions m_zoomState = EZoomOptions.ZoomFullPage;
         private int m_zoomPercent = 100;
@@ -117,7 +121,7 @@ namespace Rallato.Document.Viewer
         /// </summary>
         [Category("Behavior")]
         [DefaultValue(false)]
-        [Description("Lets the pages of an editable document be rotated and saved.")]
+        [Description("Lets the image pages of an editable document be edited and saved.")]
         public bool EditModeEnabled
         {
             get { return m_editModeEnabled; }
@@ -237,6 +241,7 @@ namespace Rallato.Document.Viewer
 
         private void ShowPage(int pageNumber)
         {
+            CommitEdit();
             pageNumber = Math.Max(m_pages.Count > 0 ? 1 : 0, Math.Min(pageNumber, m_pages.Count));
             m_currentPage = pageNumber;
 
@@ -263,6 +268,7 @@ namespace Rallato.Document.Viewer
                     m_pagesBar.ScrollControlIntoView(thumb);
             }
             LayoutPageImage();
+            ShowEditor();
             UpdateToolState();
         }
 
@@ -456,6 +462,7 @@ namespace Rallato.Document.Viewer
 
             m_pageFileLocked = doc.LockPageFile();
             m_pagesModified = false;
+            ShowEditor();
             return m_pageFileLocked;
         }
 
@@ -468,6 +475,7 @@ namespace Rallato.Document.Viewer
             if (!m_pageFileLocked)
                 return;
 
+            CommitEdit();
             IEditableDocument doc = EditableDocument;
             bool modified = m_pagesModified;
             // Cleared first, so a call made while SavePageFile's prompts are up does nothing.
@@ -485,28 +493,44 @@ namespace Rallato.Document.Viewer
                 LoadPages();
                 ShowPage(page);
             }
+            ShowEditor();
         }
 
-        private void RotateCurrentPage(RotateFlipType rotation)
+        /// <summary>
+        /// While the page file is locked, an image page is shown in the image editor, loaded at full
+        /// resolution from its file, so no resolution is lost; otherwise the editor is hidden.
+        /// </summary>
+        private void ShowEditor()
         {
             IDocumentPage page = CurrentDocumentPage;
             string fileName = page == null ? null : page.PageData as string;
-            if (!m_pageFileLocked || fileName == null || !File.Exists(fileName))
+            m_editorPage = m_pageFileLocked && m_pageImage != null && fileName != null && File.Exists(fileName) ? page : null;
+            if (m_editorPage != null)
+            {
+                using (Image image = DocumentImporter.SafeLoadImage(fileName))
+                    m_imageEditor.SetOriginalImage(image, true);
+            }
+            m_imageEditor.Visible = m_editorPage != null;
+            m_imagePanel.Visible = m_editorPage == null && (page == null || m_pageImage != null);
+        }
+
+        /// <summary>
+        /// Writes the editor's changed image to a new file, in the Document Center's compression,
+        /// that its page then names; the document takes the pages on its next SavePageFile.
+        /// </summary>
+        private void CommitEdit()
+        {
+            IDocumentPage page = m_editorPage;
+            m_editorPage = null;
+            if (page == null || !m_imageEditor.ImageModified)
                 return;
 
             try
             {
-                // The full image is rotated, not the display copy, so no resolution is lost. It is
-                // written to a new file, in the Document Center's compression, that the page then
-                // names; the document takes the pages on its next SavePageFile.
                 string newFileName = Path.Combine(Path.GetTempPath(), "DCView" + Guid.NewGuid().ToString("N") +
                     (DCSettingsManager.ImageCompression == EImageCompression.Lossless ? ".png" : ".jpg"));
-                using (Image image = DocumentImporter.SafeLoadImage(fileName))
-                {
-                    image.RotateFlip(rotation);
-                    if (!DocumentImporter.SaveImageWithDocumentCenterCompressionSettings(newFileName, image))
-                        throw new IOException("The rotated page could not be written to " + newFileName);
-                }
+                if (!DocumentImporter.SaveImageWithDocumentCenterCompressionSettings(newFileName, m_imageEditor.Image))
+                    throw new IOException("The changed page could not be written to " + newFileName);
 
                 page.PageData = newFileName;
                 IDocumentImagePage imagePage = page as IDocumentImagePage;
@@ -517,17 +541,16 @@ namespace Rallato.Document.Viewer
             }
             catch (Exception ex)
             {
-                MessageBox.Show("The page could not be rotated: " + ex.Message, "Pelnero Dental Systems",
+                MessageBox.Show("The page could not be changed: " + ex.Message, "Pelnero Dental Systems",
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
 
             foreach (PageThumbnail thumb in m_pagesBar.Controls)
             {
-                if (thumb.PageNumber == m_currentPage)
+                if (thumb.PageNumber == m_pages.IndexOf(page) + 1)
                     thumb.Thumbnail = MakeThumbnail(page);
             }
-            ShowPage(m_currentPage);
         }
 
         #endregion
@@ -540,12 +563,12 @@ namespace Rallato.Document.Viewer
             m_nextButton.Enabled = m_currentPage < m_pages.Count;
             m_pageLabel.Text = m_pages.Count == 0 ? "No pages" : string.Format("Page {0} of {1}", m_currentPage, m_pages.Count);
 
-            bool canRotate = m_pageFileLocked && m_pageImage != null;
             m_editSeparator.Visible = m_pageFileLocked;
-            m_rotateLeftButton.Visible = m_pageFileLocked;
-            m_rotateRightButton.Visible = m_pageFileLocked;
-            m_rotateLeftButton.Enabled = canRotate;
-            m_rotateRightButton.Enabled = canRotate;
+            foreach (ToolStripItem button in m_editButtons)
+            {
+                button.Visible = m_pageFileLocked;
+                button.Enabled = m_editorPage != null;
+            }
         }
 
         private void UpdateZoomCombo()
@@ -660,20 +683,28 @@ namespace Rallato.Document.Viewer
             m_zoomCombo.SelectedIndexChanged += new EventHandler(ZoomCombo_SelectedIndexChanged);
             m_zoomCombo.KeyDown += new KeyEventHandler(ZoomCombo_KeyDown);
             m_editSeparator = new ToolStripSeparator();
-            m_rotateLeftButton = new ToolStripButton("Rotate Left");
-            m_rotateLeftButton.Name = "rotateLeftButton";
-            m_rotateLeftButton.Click += delegate { RotateCurrentPage(RotateFlipType.Rotate270FlipNone); };
-            m_rotateRightButton = new ToolStripButton("Rotate Right");
-            m_rotateRightButton.Name = "rotateRightButton";
-            m_rotateRightButton.Click += delegate { RotateCurrentPage(RotateFlipType.Rotate90FlipNone); };
+            m_imageEditor = new ImageEditor();
+            m_imageEditor.Name = "imageEditor";
+            m_imageEditor.Dock = DockStyle.Fill;
+            m_imageEditor.Visible = false;
+            m_editButtons = new ToolStripItem[] {
+                new ToolStripButton("Rotate Left", null, delegate { m_imageEditor.RotateFlipImage(RotateFlipType.Rotate270FlipNone); }),
+                new ToolStripButton("Rotate Right", null, delegate { m_imageEditor.RotateFlipImage(RotateFlipType.Rotate90FlipNone); }),
+                new ToolStripButton("Invert Colors", null, delegate { m_imageEditor.InvertColors(); }),
+                new ToolStripButton("Grey Scale", null, delegate { m_imageEditor.GreyScale(); }),
+                new ToolStripButton("Despeckle", null, delegate { m_imageEditor.Despeckel(); }),
+                new ToolStripButton("Adjustments...", null, delegate { m_imageEditor.ImageAdjustments(); }),
+                new ToolStripButton("Crop", null, delegate { m_imageEditor.CropImage(); }),
+                new ToolStripButton("Undo", null, delegate { m_imageEditor.UndoChange(); }),
+                new ToolStripButton("Undo All", null, delegate { m_imageEditor.UndoAll(); }) };
 
             m_toolStrip = new ToolStrip();
             m_toolStrip.Name = "toolStrip";
             m_toolStrip.GripStyle = ToolStripGripStyle.Hidden;
             m_toolStrip.Dock = DockStyle.Top;
             m_toolStrip.Items.AddRange(new ToolStripItem[] {
-                m_previousButton, m_pageLabel, m_nextButton, new ToolStripSeparator(), m_zoomCombo,
-                m_editSeparator, m_rotateLeftButton, m_rotateRightButton });
+                m_previousButton, m_pageLabel, m_nextButton, new ToolStripSeparator(), m_zoomCombo, m_editSeparator });
+            m_toolStrip.Items.AddRange(m_editButtons);
 
             m_pagesBar = new FlowLayoutPanel();
             m_pagesBar.Name = "pagesBar";
@@ -707,6 +738,7 @@ namespace Rallato.Document.Viewer
             SuspendLayout();
             // Docked last-added first: the toolbar across the top, then the pages bar, then the page.
             Controls.Add(m_imagePanel);
+            Controls.Add(m_imageEditor);
             Controls.Add(m_textBox);
             Controls.Add(m_pagesBar);
             Controls.Add(m_toolStrip);

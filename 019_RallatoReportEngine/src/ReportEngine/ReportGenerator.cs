@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Reflection;
 using System.Text;
@@ -48,16 +49,62 @@ namespace Rallato.ReportEngine
 
 		/// <summary>
 		/// Stand-in for the renderer of the reports that have no report part here: the data it was handed is
-		/// written, one readable property a line, into the print-output folder.
+		/// written, one readable property a line, into the print-output folder; a list item by item (a tree node
+		/// by its text, with its child nodes one level deeper; an entry by its properties), and a property whose
+		/// getter fails as not available.
 		/// </summary>
 		private static void PrintWithoutReport(string reportName, object data)
 		{
 			StringBuilder text = new StringBuilder(reportName + "\n");
 			if (data != null)
-				foreach (PropertyInfo property in data.GetType().GetProperties())
-					if (property.CanRead && property.GetIndexParameters().Length == 0)
-						text.Append(property.Name + ": " + property.GetValue(data, null) + "\n");
+				AppendProperties(text, "", data);
 			PrintedPages.Print("", reportName, text.ToString());
+		}
+
+		private static void AppendProperties(StringBuilder text, string indent, object data)
+		{
+			foreach (PropertyInfo property in data.GetType().GetProperties())
+				if (property.CanRead && property.GetIndexParameters().Length == 0)
+				{
+					object value;
+					try
+					{
+						value = property.GetValue(data, null);
+					}
+					catch (TargetInvocationException)
+					{
+						text.Append(indent + property.Name + ": not available\n");
+						continue;
+					}
+					IEnumerable items = value as IEnumerable;
+					if (items == null || value is string || value is byte[])
+						text.Append(indent + property.Name + ": " + (value is byte[] ? ((byte[])value).Length + " bytes" : value) + "\n");
+					else
+					{
+						text.Append(indent + property.Name + ":\n");
+						AppendItems(text, indent + "  ", items);
+					}
+				}
+		}
+
+		private static void AppendItems(StringBuilder text, string indent, IEnumerable items)
+		{
+			foreach (object item in items)
+			{
+				TreeNode node = item as TreeNode;
+				if (node != null)
+				{
+					text.Append(indent + node.Text + "\n");
+					AppendItems(text, indent + "  ", node.Nodes);
+				}
+				else if (item == null || item is IConvertible || (item.GetType().Namespace ?? "").StartsWith("System"))
+					text.Append(indent + item + "\n");
+				else
+				{
+					text.Append(indent + "-\n");
+					AppendProperties(text, indent + "  ", item);
+				}
+			}
 		}
 	}
 }

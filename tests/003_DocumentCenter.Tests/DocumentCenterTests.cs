@@ -28,7 +28,7 @@ using static Rallato.Tests.Dialogs;
 namespace Rallato.DocumentCenterTests
 {
 	/// <summary>The Document Center's jobs, through its main window's command-line and toolbar handlers.</summary>
-	public class DocumentCenterTests : IDisposable
+	public partial class DocumentCenterTests : IDisposable
 	{
 		public DocumentCenterTests()
 		{

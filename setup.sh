@@ -3,4 +3,18 @@
 set -e
 export DEBIAN_FRONTEND=noninteractive
 apt-get update
-apt-get install -y --no-install-recommends mono-devel libgdiplus xvfb xauth mariadb-server gcc fonts-dejavu-core
+apt-get install -y --no-install-recommends mono-devel libgdiplus xvfb xauth mariadb-server gcc fonts-dejavu-core \
+    fonts-liberation
+# The forms were laid out in Microsoft Sans Serif, Mono's default font (AutoScaleBaseSize 5 x 13). Debian has no such
+# font and fontconfig gives DejaVu Sans, which is wider, so Mono widens every form. Through Arial it becomes
+# Liberation Sans, of Arial's metrics, which measures 5 x 13 again.
+cat > /etc/fonts/conf.d/35-microsoft-sans-serif.conf <<'EOF'
+<?xml version="1.0"?>
+<!DOCTYPE fontconfig SYSTEM "urn:fontconfig:fonts.dtd">
+<fontconfig>
+  <alias binding="same">
+    <family>Microsoft Sans Serif</family>
+    <prefer><family>Arial</family></prefer>
+  </alias>
+</fontconfig>
+EOF

@@ -376,17 +376,22 @@ namespace Rallato.Perio.Common
 		None = 0
 	}
 
+	/// <summary>
+	/// The chart's views. The engine reads a quadrant (1-4), an arch (10, 11), a half (20, 21) and the full mouth (30)
+	/// from these numbers, and a single tooth as 41 plus its 0-based index; the other views lie past those.
+	/// </summary>
 	public enum EPerioViewFlavor
 	{
-		Normal = 0,
-		NoView,
-		Adult1, Adult2, Adult3, Adult4, Adult10, Adult11, Adult20, Adult21, Pedo30,
+		Adult1 = 1, Adult2, Adult3, Adult4, Adult10 = 10, Adult11, Adult20 = 20, Adult21, Pedo30 = 30,
+		NoView = 73,
 		Both_Lower, Both_Upper, Buccal_Lower, Lingual_Both, Lingual_Lower, Lingual_Upper,
 		PerioBuccal_Both, PerioBuccal_Both_Child, PerioBuccal_Upper, PerioLingual_Child,
-		Proposed_Both, Proposed_Lower, Proposed_Upper, ExamComparison_Graph,
+		Proposed_Both, Proposed_Lower, Proposed_Upper,
 		Final_FacialView, Final_LingualView, Final_LowerFacial, Final_UpperFacial,
-		FullMouth, UpperArch, LowerArch, LeftArch, RightArch, UpperLeft, UpperRight, LowerLeft, LowerRight,
-		PerioViewExamComparison, epvfPrint
+		PerioViewExamComparison, epvfPrint,
+		Normal = Pedo30, FullMouth = Pedo30, ExamComparison_Graph = Pedo30,
+		UpperArch = Adult10, LowerArch = Adult11, LeftArch = Adult21, RightArch = Adult20,
+		UpperLeft = Adult2, UpperRight = Adult1, LowerLeft = Adult3, LowerRight = Adult4
 	}
 
 	/// <summary>The tooth image sets, from NoToothSet to Outline75 without gaps; the older names are the full-crown set.</summary>

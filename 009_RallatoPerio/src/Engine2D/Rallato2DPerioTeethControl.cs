@@ -1836,6 +1836,9 @@ namespace Rallato.Perio.Engine2D {
         {
             float xScale = bmp.HorizontalResolution;
             float yScale = bmp.VerticalResolution;
+            // Mono gives a new bitmap no resolution, where Windows gives it the screen's.
+            if (xScale == 0 || yScale == 0)
+                xScale = yScale = 96;
             // Raising the DPI by 25% makes point-sized text render smaller relative to the
             // bitmap's pixels.
             bmp.SetResolution(xScale * 1.25F, yScale * 1.25F);

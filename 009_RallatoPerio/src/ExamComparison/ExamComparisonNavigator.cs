@@ -11,6 +11,7 @@ namespace Rallato.Perio.ExamComparison
 	{
 		private ExamComparisonView _view;
 		private ExamComparisonVoice _voice;
+		private bool _closingUp;
 
 		public void InjectView(ExamComparisonView view)
 		{
@@ -39,11 +40,22 @@ namespace Rallato.Perio.ExamComparison
 		public void PrintNavigator() { _view.DoPrint(); }
 		public void btnCloseNavigator() { _view.Close(); }
 		public void DropListDropDown(ActiveCtrlKey key) { _view.DoDropListDropDown(key); }
+		/// <summary>Closes the open list; the view tells of it again while it closes, which this call ends.</summary>
 		public void DropListCloseUp()
 		{
-			_view.DoDropListCloseUp();
-			if (_voice != null)
-				_voice.LeaveListbox();
+			if (_closingUp)
+				return;
+			_closingUp = true;
+			try
+			{
+				_view.DoDropListCloseUp();
+				if (_voice != null)
+					_voice.LeaveListbox();
+			}
+			finally
+			{
+				_closingUp = false;
+			}
 		}
 		public bool DropListMove(int count) { return _view.DoDropListMove(count); }
 		public void DropListTop() { _view.DoDropListTop(); }

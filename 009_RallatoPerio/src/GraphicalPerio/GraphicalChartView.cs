@@ -2950,6 +2950,8 @@ namespace Rallato.Perio.GraphicalPerio
         private void PerioForm_Load(object sender, EventArgs e)
         {
             _windowsOpenCount++;
+            // Windows lays the window out when it adds the menu bar; Mono, whose bar holds no shown item, does not.
+            PerioForm_Resize(this, EventArgs.Empty);
             Customization.Apply("", this);
         }
 

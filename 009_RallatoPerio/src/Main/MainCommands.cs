@@ -229,6 +229,7 @@ namespace Rallato.Perio.Main  {
 			printFacade.GraphicalPerioData = graphicalPerioData;
 			printFacade.Patient = Business.Patient;
 			printFacade.Preferences = Preferences;
+			printFacade.VisualDisplayOption = Preferences.GCDisplayOption;
 			printFacade.PrintOptionData = new PrintOptionsData( Preferences );
 			ISkipConditionsPreferences		skipConditionsPreferences = new SkipTeethWithSelectedConditionsPreferences();	        
 			EntrySettingsData				basicInfo						= new EntrySettingsData ( skipConditionsPreferences );
@@ -496,6 +497,7 @@ namespace Rallato.Perio.Main  {
 					printFacade.GraphicalPerioData = graphicalPerioData;
 					printFacade.Patient = Business.Patient;
 					printFacade.Preferences = Preferences;
+					printFacade.VisualDisplayOption = Preferences.GCDisplayOption;
 					printFacade.PrintOptionData = new PrintOptionsData( Preferences );
 					printFacade.NumberingSystem = Preferences.ToothNumberingSystem;
 		

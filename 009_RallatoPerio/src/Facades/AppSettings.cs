@@ -3,8 +3,8 @@ using Rallato.Perio.Common;
 namespace Rallato.Perio.Facades
 {
     /// <summary>
-    /// In-memory settings holder; the last report option and theme last only for the lifetime of
-    /// this object.
+    /// Settings holder; the last report option lasts only for the lifetime of this object, the last
+    /// theme is kept among the application settings.
     /// </summary>
     public class AppSettings : IAppSettings
     {
@@ -100,12 +100,13 @@ namespace Rallato.Perio.Facades
 
         public string GetLastTheme()
         {
-            return m_LastTheme;
+            return GetAppSettingsString(PERIOKEY, "LastTheme", m_LastTheme);
         }
 
         public void SetLastTheme(string lastTheme)
         {
             m_LastTheme = lastTheme;
+            WriteAppSettingsString(PERIOKEY, "LastTheme", lastTheme);
         }
         /// <summary>
         /// Both directory getters return the drive root no matter what is configured.

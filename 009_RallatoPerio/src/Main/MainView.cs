@@ -94,6 +94,10 @@ namespace Rallato.Perio.Main
 		{
 			perioGrid1.KeyHandler.InjectNavigator(_navigator);
 			perioGrid1.VisualPreferences = _preferences.VisualPreferencesProvider.VisualPreferences;
+			_preferences.VisualPreferencesProvider.VisualPreferenceChanged += delegate
+			{
+				perioGrid1.VisualPreferences = _preferences.VisualPreferencesProvider.VisualPreferences;
+			};
 			examInfoPane1.InjectNavigator(_navigator);
 			BuildMenus();
 			MainCommands commands = (MainCommands)_topLevel.Commands;

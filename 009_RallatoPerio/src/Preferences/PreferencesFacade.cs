@@ -1,4 +1,6 @@
+using Rallato.Common.Interfaces.Settings;
 using Rallato.Common.Perio.Preferences;
+using Rallato.Customizer.ThemeManager;
 using Rallato.Perio.Common;
 
 namespace Rallato.Perio.Preferences
@@ -39,6 +41,10 @@ namespace Rallato.Perio.Preferences
 			TrailPreferences = new PathScriptPreferences();
 			LastScript = new LastScript();
 			VisualPreferencesProvider = new VisualPreferencesProvider();
+			// Perio starts with the theme last applied in the display settings, when it was saved.
+			ITheme lastTheme = new ThemeManager("", "PerioThemes", EThemeManagerFlavor.StandAlone).Load(new Facades.AppSettings().GetLastTheme());
+			if (lastTheme != null)
+				VisualPreferencesProvider.VisualPreferences = (IVisualPreferences)lastTheme;
 			SkipPreferences = new SkipTeethWithSelectedConditionsPreferences();
 			PrintOptions = new PrintPerioOptionsPreferences();
 			ExamInfoDataTheme = new ExamInfoTheme();

@@ -2115,6 +2115,9 @@ namespace Rallato.Perio.VisualPreferencesNS
 			// A null theme is ignored and the provider keeps its current preferences.
 			if(theme != null)
 			{
+				// The theme keeps the name it is listed under, and Perio starts with it next time.
+				theme.ThemeName = this.themeComboBox.Text;
+				new Rallato.Perio.Facades.AppSettings().SetLastTheme(theme.ThemeName);
 				this._data.VisualPreferences = (IVisualPreferences)theme;
 				AllPreferences.VisualPreferenceChanged();
 			}

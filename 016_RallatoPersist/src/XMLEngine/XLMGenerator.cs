@@ -10,7 +10,8 @@ namespace Rallato.XMLEngine
 {
 	/// <summary>
 	/// Writes an object whose class carries XMLDocument as XML, and reads it back: each property
-	/// marked XMLSingleNode becomes a child element, XMLSingleNodeAttribute an attribute, XMLList a
+	/// marked XMLSingleNode becomes a child element, XMLSingleNodeAttribute an attribute (a child
+	/// element when its value is such an object), XMLList a
 	/// child element holding the items, XMLListAttribute an attribute of comma-separated values.
 	/// Properties without these marks are skipped. Values are written in the invariant culture;
 	/// enums by name, dates in round-trip form.
@@ -97,7 +98,7 @@ namespace Rallato.XMLEngine
 				if (value == null)
 					continue;
 				string name = marked.Value.Name;
-				if (marked.Value is XMLSingleNodeAttributeAttribute)
+				if (marked.Value is XMLSingleNodeAttributeAttribute && IsSimple(value.GetType()))
 				{
 					element.SetAttribute(name, ToText(value));
 				}
@@ -138,8 +139,11 @@ namespace Rallato.XMLEngine
 					continue;
 				string name = marked.Value.Name;
 				Type propertyType = property.PropertyType;
+				// A property that names an interface is read as the class of the object the target holds.
+				object current = propertyType.IsInterface && property.CanRead ? property.GetValue(target, null) : null;
+				Type valueType = current != null ? current.GetType() : propertyType;
 				object value;
-				if (marked.Value is XMLSingleNodeAttributeAttribute || marked.Value is XMLListAttributeAttribute)
+				if ((marked.Value is XMLSingleNodeAttributeAttribute && IsSimple(valueType)) || marked.Value is XMLListAttributeAttribute)
 				{
 					if (!element.HasAttribute(name))
 						continue;
@@ -169,10 +173,10 @@ namespace Rallato.XMLEngine
 								list.Add(Read(ItemType(propertyType), (XmlElement)node));
 						value = list;
 					}
-					else if (IsSimple(propertyType))
+					else if (IsSimple(valueType))
 						value = FromText(child.InnerText, propertyType);
 					else
-						value = child.FirstChild is XmlElement ? Read(propertyType, (XmlElement)child.FirstChild) : null;
+						value = child.FirstChild is XmlElement ? Read(valueType, (XmlElement)child.FirstChild) : null;
 				}
 				property.SetValue(target, value, null);
 			}

@@ -46,6 +46,7 @@ namespace Rallato.Perio.Main
 			KeyPreview = false;
 			perioGrid1.Dock = DockStyle.Fill;
 			examInfoPane1.Dock = DockStyle.Fill;
+			examInfoPane1.AutoScroll = true;
 			_summary.Dock = DockStyle.Fill;
 			_summary.Multiline = true;
 			_summary.ReadOnly = true;

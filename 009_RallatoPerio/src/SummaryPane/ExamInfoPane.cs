@@ -1089,7 +1089,9 @@ namespace Rallato.Perio.SummaryPane
 		/// </summary>
 		private void NotesRichTextBox_TextChanged(object sender, System.EventArgs e)
 		{
-			Data.SetExamDirty(true);
+			// Mono raises TextChanged also when the exam's notes are shown; only an edit marks the exam.
+			if (NotesRichTextBox.Text != Data.MiscellaneousNotes)
+				Data.SetExamDirty(true);
 			Data.MiscellaneousNotes = NotesRichTextBox.Text;
 
       if (NotesRichTextBox.CanUndo) {

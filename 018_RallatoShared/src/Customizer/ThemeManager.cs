@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Rallato.Common.Interfaces.Settings;
 using Rallato.XMLEngine;
@@ -9,7 +10,8 @@ namespace Rallato.Customizer.ThemeManager
 {
 	/// <summary>
 	/// The named themes of one theme set (a visual-preferences theme, an exam-information template):
-	/// each is kept as XML in the file "name.theme" of the set's folder, Themes\set in PELNERO_HOME.
+	/// each is kept in the file "name.theme" of the set's folder, Themes\set in PELNERO_HOME, as XML
+	/// when its class carries XMLDocument, else serialized (base64).
 	/// </summary>
 	public class ThemeManager
 	{
@@ -34,26 +36,26 @@ namespace Rallato.Customizer.ThemeManager
 			return Path.Combine(m_folder, a_name + ".theme");
 		}
 
-		/// <summary>Fills the list with the theme names, and selects the first when asked.</summary>
-		public void PopulateListControl(ComboBox a_list, bool a_selectFirst)
+		/// <summary>
+		/// Fills the list with the themes in name order (they are always sorted here), shown by name. None is
+		/// selected, so that a theme is applied only when it is picked.
+		/// </summary>
+		public void PopulateListControl(ComboBox a_list, bool a_sorted)
 		{
 			a_list.Items.Clear();
+			a_list.DisplayMember = "ThemeName";
 			if (Directory.Exists(m_folder))
 			{
 				string[] files = Directory.GetFiles(m_folder, "*.theme");
 				Array.Sort(files);
 				foreach (string file in files)
-					a_list.Items.Add(Path.GetFileNameWithoutExtension(file));
+					a_list.Items.Add(Load(Path.GetFileNameWithoutExtension(file)));
 			}
-			if (a_selectFirst && a_list.Items.Count > 0)
-				a_list.SelectedIndex = 0;
 		}
 
-		/// <summary>Forgets every saved theme of the set.</summary>
+		/// <summary>Forgets the themes read so far; this manager reads them from their files each time.</summary>
 		public void ResetThemes()
 		{
-			if (Directory.Exists(m_folder))
-				Directory.Delete(m_folder, true);
 		}
 
 		/// <summary>Removes the saved theme of that name.</summary>
@@ -66,7 +68,16 @@ namespace Rallato.Customizer.ThemeManager
 		public void Save(ITheme a_theme)
 		{
 			Directory.CreateDirectory(m_folder);
-			File.WriteAllText(FileOf(a_theme.ThemeName), a_theme.GetType().AssemblyQualifiedName + "\n" + new XLMGenerator().ToXML(a_theme));
+			string text;
+			if (Attribute.IsDefined(a_theme.GetType(), typeof(XMLDocument)))
+				text = new XLMGenerator().ToXML(a_theme);
+			else
+				using (MemoryStream stream = new MemoryStream())
+				{
+					new BinaryFormatter().Serialize(stream, a_theme);
+					text = Convert.ToBase64String(stream.ToArray());
+				}
+			File.WriteAllText(FileOf(a_theme.ThemeName), a_theme.GetType().AssemblyQualifiedName + "\n" + text);
 		}
 
 		/// <summary>The saved theme of that name, or null.</summary>
@@ -78,7 +89,12 @@ namespace Rallato.Customizer.ThemeManager
 			string text = File.ReadAllText(file);
 			int newLine = text.IndexOf('\n');
 			Type type = Type.GetType(text.Substring(0, newLine), true);
-			ITheme theme = (ITheme)new XLMGenerator().ToClass(type, text.Substring(newLine + 1));
+			ITheme theme;
+			if (Attribute.IsDefined(type, typeof(XMLDocument)))
+				theme = (ITheme)new XLMGenerator().ToClass(type, text.Substring(newLine + 1));
+			else
+				using (MemoryStream stream = new MemoryStream(Convert.FromBase64String(text.Substring(newLine + 1))))
+					theme = (ITheme)new BinaryFormatter().Deserialize(stream);
 			theme.ThemeName = a_name;
 			return theme;
 		}
@@ -155,7 +171,7 @@ namespace Rallato.Customizer.ThemeManager
 		{
 			if (themeComboBox.SelectedItem == null)
 				return;
-			ITheme theme = m_manager.Load(themeComboBox.SelectedItem.ToString());
+			ITheme theme = m_manager.Load(themeComboBox.Text);
 			if (theme != null)
 			{
 				ApplyThemeToDialog(theme);
@@ -182,7 +198,7 @@ namespace Rallato.Customizer.ThemeManager
 		{
 			if (themeComboBox.SelectedItem == null)
 				return;
-			m_manager.Delete(themeComboBox.SelectedItem.ToString());
+			m_manager.Delete(themeComboBox.Text);
 			m_manager.PopulateListControl(themeComboBox, false);
 		}
 

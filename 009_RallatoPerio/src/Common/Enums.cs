@@ -417,12 +417,13 @@ namespace Rallato.Perio.Common
 		UNT_USA = US
 	}
 
+	/// <summary>In the order of the script setup's calculation list, which shows a script's value at that index.</summary>
 	public enum RecalculationType
 	{
-		NONE = 0,
-		CAL,
+		CAL = 0,
 		PD,
-		GM
+		GM,
+		NONE
 	}
 
 	public enum PerioReportType

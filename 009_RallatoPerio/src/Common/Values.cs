@@ -213,6 +213,9 @@ namespace Rallato.Perio.Common
 				string[] range = part.Split('-');
 				byte first = ToUniversal(range[0], international);
 				byte last = range.Length > 1 ? ToUniversal(range[1], international) : first;
+				// A number that names no tooth gives no teeth.
+				if (first == 0 || last == 0)
+					continue;
 				int step = last >= first ? 1 : -1;
 				for (int tooth = first; ; tooth += step)
 				{
@@ -223,19 +226,24 @@ namespace Rallato.Perio.Common
 			}
 		}
 
+		/// <summary>The universal number of the tooth, or 0 where the text names none.</summary>
 		private static byte ToUniversal(string text, bool international)
 		{
-			int number = int.Parse(text.Trim());
+			int number;
+			if (!int.TryParse(text.Trim(), out number))
+				return 0;
 			if (!international)
-				return (byte)number;
+				return number >= 1 && number <= 32 ? (byte)number : (byte)0;
 			int quadrant = number / 10, place = number % 10;
+			if (place < 1 || place > 8)
+				return 0;
 			switch (quadrant)
 			{
 				case 1: return (byte)(9 - place);
 				case 2: return (byte)(8 + place);
 				case 3: return (byte)(25 - place);
 				case 4: return (byte)(24 + place);
-				default: throw new FormatException("Not an international tooth number: " + text);
+				default: return 0;
 			}
 		}
 
@@ -263,7 +271,7 @@ namespace Rallato.Perio.Common
 				for (int i = 0; i < _teeth.Count; i++)
 				{
 					int t = (byte)_teeth[i];
-					list[i] = (t <= 8 ? 19 - t : t <= 16 ? 12 + t : t <= 24 ? 49 - t : 16 + t).ToString();
+					list[i] = (t <= 8 ? 19 - t : t <= 16 ? 12 + t : t <= 24 ? 55 - t : 16 + t).ToString();
 				}
 				return string.Join(",", list);
 			}

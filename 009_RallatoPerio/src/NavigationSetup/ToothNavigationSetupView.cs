@@ -9,8 +9,9 @@ using Rallato.Perio.Trails;
 namespace Rallato.Perio
 {
 	/// <summary>
-	/// Edits the tooth-navigation paths: pick a path, change its name or its steps (the legacy
-	/// measurement numbers, comma separated), save it, or delete a path no script uses.
+	/// Edits the tooth-navigation paths: pick a path, change its steps (the legacy measurement
+	/// numbers, comma separated) and save it, save steps under a new name to add a path, or delete
+	/// a path no script uses.
 	/// </summary>
 	public class ToothNavigationSetupView : Form
 	{
@@ -82,11 +83,7 @@ namespace Rallato.Perio
 			try
 			{
 				Path path = new Path(new PathName(m_Name.Text.Trim()), m_Steps.Text.Trim());
-				string old = (string)m_Paths.SelectedItem;
-				if (old == null || old == path.Name)
-					m_Data.Add(path);
-				else
-					m_Data.Update(new PathName(old), path);
+				m_Data.Add(path);
 				LoadPaths(path.Name);
 			}
 			catch (Exception e)

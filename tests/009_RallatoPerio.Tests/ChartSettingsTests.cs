@@ -234,11 +234,12 @@ namespace Rallato.PerioTests
 		[Fact]
 		public void APathIsAddedAndAScriptOpenedRenamedAndDeleted()
 		{
+			new PathSetupData().Add(new Rallato.Perio.Trails.Path(new PathName("Forth 8209"), "1,2,3"));
 			ToothNavigationSetupView paths = new ToothNavigationSetupView(new PathSetupData(), new ArrayList());
-			string shown = Dialogs.Field<ComboBox>(paths, "m_Paths").Text;
+			Dialogs.Field<ComboBox>(paths, "m_Paths").SelectedItem = "Forth 8209";
 			Dialogs.Field<TextBox>(paths, "m_Name").Text = "Back 8209";
 			Dialogs.Call(paths, typeof(ToothNavigationSetupView), "SavePath");
-			Assert.Contains(shown, new PathSetupData().Paths.Cast<string>());
+			Assert.Contains("Forth 8209", new PathSetupData().Paths.Cast<string>());
 			Assert.Contains("Back 8209", new PathSetupData().Paths.Cast<string>());
 
 			ArrayList lines = new ArrayList { new PathSideToothList(ToothSide.Facial, new PathName("P1"), new ToothListString("1-8")) };

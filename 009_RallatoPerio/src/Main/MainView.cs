@@ -46,6 +46,7 @@ namespace Rallato.Perio.Main
 			KeyPreview = false;
 			perioGrid1.Dock = DockStyle.Fill;
 			examInfoPane1.Dock = DockStyle.Fill;
+			examInfoPane1.AutoScroll = true;
 			_summary.Dock = DockStyle.Fill;
 			_summary.Multiline = true;
 			_summary.ReadOnly = true;
@@ -94,6 +95,10 @@ namespace Rallato.Perio.Main
 		{
 			perioGrid1.InjectNavigator(_navigator);
 			perioGrid1.VisualPreferences = _preferences.VisualPreferencesProvider.VisualPreferences;
+			_preferences.VisualPreferencesProvider.VisualPreferenceChanged += delegate
+			{
+				perioGrid1.VisualPreferences = _preferences.VisualPreferencesProvider.VisualPreferences;
+			};
 			examInfoPane1.InjectNavigator(_navigator);
 			BuildMenus();
 			MainCommands commands = (MainCommands)_topLevel.Commands;

@@ -336,9 +336,9 @@ namespace Rallato.Controls.ToothSelectTextBox
 				}
 				
 				// A hyphen inside a token means a range such as "3-5".
-				index = tokens[i].IndexOf('-',0);
-				if (index>-1) {
-					this.parseRangeString(index,tokens[i],ref ToothTxb);
+				int hyphen = tokens[i].IndexOf('-',0);
+				if (hyphen>-1) {
+					this.parseRangeString(hyphen,tokens[i],ref ToothTxb);
 				}
 				else {
 					ERallatoToothNumber tooth = GetToothEnum(tokens[i]);

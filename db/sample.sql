@@ -12,3 +12,10 @@ INSERT INTO QQuestion_dat (QuestionUniqueID, QuestionType, QuestionText)
 INSERT INTO QFormQuestionLink_dat (FormUniqueID, QuestionUniqueID, QuestionOrder) VALUES (1, 1, 0), (1, 2, 1);
 -- The practice's eCentral sign-in of the WebSync (012).
 INSERT INTO WebRsc_dat (Id, UserId, Password) VALUES ('1', 'practice', 'practice');
+-- Ledger entries of patient 1, his own guarantor, for the balance forward example: an opening balance, a charge,
+-- an insurance payment, a payment and an adjustment.
+INSERT INTO BalInit_dat (GuarId, PatId, Date, TotalAmount) VALUES (1, 1, '2026-01-02', 120.00);
+INSERT INTO Charges_dat (PatId, Date, Amount) VALUES (1, '2026-02-03', 95.00);
+INSERT INTO InsPayment_dat (PatId, Date, Amount) VALUES (1, '2026-02-20', -60.00);
+INSERT INTO Payment_dat (GuarId, PatientPaymentLink, Date, Amount) VALUES (1, 0, '2026-03-05', -100.00);
+INSERT INTO Adjust_dat (GuarId, PayAdjustPatId, Date, Amount) VALUES (1, 1, '2026-03-05', -5.00);

@@ -19,3 +19,10 @@ INSERT INTO TcAttach (Attach2Id, PunchDate, Punch1Time, Punch1Type, Punch2Time, 
          ('DR1', '2026-05-05', '09:15', 1, '17:30', 1, '00:00', 0, '00:00', 0),
          ('DR1', '2026-05-06', '07:45', 1, '11:45', 1, '13:00', 1, '16:15', 1);
 INSERT INTO Note (NoteId, Type, Date, Text) VALUES (3232324, 51, '2026-05-05', 'ulate start, dentist appointment');
+-- Ledger entries of patient 1, his own guarantor, for the balance forward example: an opening balance, a charge,
+-- an insurance payment, a payment and an adjustment.
+INSERT INTO BalInit_dat (GuarId, PatId, Date, TotalAmount) VALUES (1, 1, '2026-01-02', 120.00);
+INSERT INTO Charges_dat (PatId, Date, Amount) VALUES (1, '2026-02-03', 95.00);
+INSERT INTO InsPayment_dat (PatId, Date, Amount) VALUES (1, '2026-02-20', -60.00);
+INSERT INTO Payment_dat (GuarId, PatientPaymentLink, Date, Amount) VALUES (1, 0, '2026-03-05', -100.00);
+INSERT INTO Adjust_dat (GuarId, PayAdjustPatId, Date, Amount) VALUES (1, 1, '2026-03-05', -5.00);

@@ -12,3 +12,5 @@ INSERT INTO QQuestion_dat (QuestionUniqueID, QuestionType, QuestionText)
 INSERT INTO QFormQuestionLink_dat (FormUniqueID, QuestionUniqueID, QuestionOrder) VALUES (1, 1, 0), (1, 2, 1);
 -- The practice's eCentral sign-in of the WebSync (012).
 INSERT INTO WebRsc_dat (Id, UserId, Password) VALUES ('1', 'practice', 'practice');
+-- The Document Center's one document type, which a first import files its document under.
+INSERT INTO DocCategory_dat (`Key`, Name) VALUES (1, 'General');

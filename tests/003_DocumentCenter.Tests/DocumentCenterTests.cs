@@ -32,13 +32,19 @@ namespace Rallato.DocumentCenterTests
 	{
 		public DocumentCenterTests()
 		{
+			NewDocumentsFolder();
+		}
+
+		/// <summary>A new folder for the documents' ZED files, with the patient-picture folder.</summary>
+		internal static void NewDocumentsFolder()
+		{
 			string folder = Path.Combine(Path.GetTempPath(), "pelnero-dc3-" + Guid.NewGuid()) + "/";
 			Directory.CreateDirectory(folder);
 			GenericDocumentSettings.DocumentsRootPath = folder;
 			Directory.CreateDirectory(RegFuncs.GetPatientPicturePath());
 		}
 
-		private static Patient NewPatient(int id, string last)
+		internal static Patient NewPatient(int id, string last)
 		{
 			TestDatabase.Execute("INSERT IGNORE INTO Pat_dat (PatId, FirstName, LastName, PrimProviderId, GuarantorId) VALUES (?, 'Doc', ?, 'DR01', ?)", id, last, id);
 			return new Patient(id);
@@ -50,35 +56,35 @@ namespace Rallato.DocumentCenterTests
 		}
 
 		/// <summary>The main window as the program starts it with these arguments.</summary>
-		private static DocCtrForm Open(params string[] args)
+		internal static DocCtrForm Open(params string[] args)
 		{
 			DocCtrForm form = new DocCtrForm();
 			Call(form, typeof(DocCtrForm), "SelectStartupEntity", args, false);
 			return form;
 		}
 
-		private static DocumentFilter Filter(DocCtrForm form)
+		internal static DocumentFilter Filter(DocCtrForm form)
 		{
 			return Field<DocumentFilter>(form, "m_filter");
 		}
 
-		private static DocumentTreeControl Tree(DocCtrForm form)
+		internal static DocumentTreeControl Tree(DocCtrForm form)
 		{
 			return Field<DocumentTreeControl>(form, "documentTreeControl1");
 		}
 
-		private static ToolBase Tool(DocCtrForm form, string key)
+		internal static ToolBase Tool(DocCtrForm form, string key)
 		{
 			return Field<UltraToolbarsManager>(form, "ultraToolbarsManager1").Tools[key];
 		}
 
-		private static void Click(DocCtrForm form, string key)
+		internal static void Click(DocCtrForm form, string key)
 		{
 			Call(form, typeof(DocCtrForm), "ToolbarManager_ToolClick", null, new ToolClickEventArgs(Tool(form, key)));
 		}
 
 		/// <summary>A patient's window showing one new image document of theirs, selected.</summary>
-		private static DCDocumentAttachment OpenWithDocument(int patientId, out DocCtrForm form)
+		internal static DCDocumentAttachment OpenWithDocument(int patientId, out DocCtrForm form)
 		{
 			NewPatient(patientId, "Docs");
 			form = Open("/ID" + patientId);
@@ -93,7 +99,7 @@ namespace Rallato.DocumentCenterTests
 		}
 
 		/// <summary>Fills in the document information form that an import opens.</summary>
-		private static void Describe(string description)
+		internal static void Describe(string description)
 		{
 			Answer(f => f is DocumentInfoForm, f =>
 			{
@@ -102,8 +108,21 @@ namespace Rallato.DocumentCenterTests
 			});
 		}
 
+		/// <summary>Names the file in the next file dialog of this title and presses its button.</summary>
+		internal static void ChooseFile(string title, string file, string button)
+		{
+			Answer(f => f.Text == title, f =>
+			{
+				List<Control> controls = new List<Control> { f };
+				for (int i = 0; i < controls.Count; i++)
+					controls.AddRange(controls[i].Controls.Cast<Control>());
+				controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+				controls.OfType<Button>().First(b => b.Text == button).PerformClick();
+			});
+		}
+
 		/// <summary>Runs the act while the next matching dialog is open, and tells whether it opened.</summary>
-		private static bool Opens(Func<Form, bool> match, Action act)
+		internal static bool Opens(Func<Form, bool> match, Action act)
 		{
 			bool seen = false;
 			Answer(match, f => { seen = true; f.Close(); });
@@ -280,14 +299,7 @@ namespace Rallato.DocumentCenterTests
 			DocCtrForm form;
 			OpenWithDocument(9313, out form);
 			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".bmp");
-			Answer(f => f.Text == "Export Document As", f =>
-			{
-				List<Control> controls = new List<Control> { f };
-				for (int i = 0; i < controls.Count; i++)
-					controls.AddRange(controls[i].Controls.Cast<Control>());
-				controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
-				controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
-			});
+			ChooseFile("Export Document As", file, "Save");
 			Click(form, "Export Document(s)");
 			Assert.True(File.Exists(file));
 		}

@@ -1367,9 +1367,9 @@ namespace Rallato.Document.CommonUtils.Controls
 
         /// <summary>
         /// This is the tree's sort comparer for every level. Siblings share one node kind, so the
-        /// type of x decides the branch for both. Attachment dates are compared y against x, so a
-        /// later ReferenceDate sorts first. For example, a document dated the 5th goes above one
-        /// dated the 3rd. The DateSortOrder setting of Descending flips that sign.
+        /// type of x decides the branch for both. Attachment dates are compared x against y, so an
+        /// earlier ReferenceDate sorts first. For example, a document dated the 3rd goes above one
+        /// dated the 5th. The DateSortOrder setting of Descending flips that sign.
         /// </summary>
         public int Compare(object x, object y)
         {
@@ -1382,7 +1382,7 @@ namespace Rallato.Document.CommonUtils.Controls
                 DCDocumentAttachment nodeAttX = nodeX.Tag as DCDocumentAttachment;
                 DCDocumentAttachment nodeAttY = nodeY.Tag as DCDocumentAttachment;
 
-                scoop = DateTime.Compare((nodeY.Tag as DCDocumentAttachment).Document.ReferenceDate, (nodeX.Tag as DCDocumentAttachment).Document.ReferenceDate);
+                scoop = DateTime.Compare((nodeX.Tag as DCDocumentAttachment).Document.ReferenceDate, (nodeY.Tag as DCDocumentAttachment).Document.ReferenceDate);
                 // On equal dates, nodes whose key types differ are ordered by text, ignoring case.
                 // Nodes with the same date and the same key type compare as equal.
                 if (scoop == 0)//if they are the same date

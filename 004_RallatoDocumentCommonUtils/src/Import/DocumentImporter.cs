@@ -87,7 +87,7 @@ namespace Rallato.Document.CommonUtils.Import
                 // One supported file in the drop list is enough to report true, even when other
                 // files are unsupported.
                 StringCollection scFiles = Clipboard.GetFileDropList();
-                if (scFiles.Count > 0)
+                if (scFiles != null && scFiles.Count > 0)
                 {
                     foreach (string fileName in scFiles)
                     {
@@ -129,7 +129,7 @@ namespace Rallato.Document.CommonUtils.Import
             if (Password.CheckRights(Password.EPermission.IMAGE_EDIT))
             {
                 StringCollection scFiles = Clipboard.GetFileDropList();
-                if (scFiles.Count > 0)
+                if (scFiles != null && scFiles.Count > 0)
                 {
                     foreach (string fileName in scFiles)
                     {
@@ -210,6 +210,10 @@ namespace Rallato.Document.CommonUtils.Import
                 if (entity == null)
                 {
                     dbOpResult = man.CreateNewOLEDocument(tempFile, format, out dca);
+                    if (dbOpResult.Result == EDBResult.Created || dbOpResult.Result == EDBResult.Resurrected)
+                    {
+                        result = EImportDocumentResult.Success;
+                    }
                 }
                 else
                 {
@@ -392,6 +396,10 @@ namespace Rallato.Document.CommonUtils.Import
                                     if (entity == null)
                                     {
                                         dbOpResult = man.CreateNewOLEDocument(fileName, format, out dca);
+                                        if (dbOpResult.Result == EDBResult.Created || dbOpResult.Result == EDBResult.Resurrected)
+                                        {
+                                            result = EImportDocumentResult.Success;
+                                        }
                                     }
                                     else
                                     {

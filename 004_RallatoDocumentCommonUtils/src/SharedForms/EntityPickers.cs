@@ -146,12 +146,12 @@ namespace Rallato.Shared.Forms
 		}
 	}
 
-	/// <summary>Picks a referral contact for a referred-to or referred-by entity, as the one handed in is.</summary>
+	/// <summary>Picks a referred-to or a referred-by contact, as the entity handed in is.</summary>
 	public static class SelectReferralEntity
 	{
 		public static DialogResult Launch(ref ReferredEntityBase entity)
 		{
-			EntityCollection rows = EntityListForm.Rows(typeof(ReferralRecord), "ORDER BY LastName, FirstName");
+			EntityCollection rows = ReferralRecord.LoadByLFMNameRangeAndType(ReferredEntityBase.ALL_PLACE_HOLDER, ReferredEntityBase.ALL_PLACE_HOLDER, entity is ReferredToEntity);
 			ArrayList names = new ArrayList();
 			foreach (ReferralRecord row in rows)
 				names.Add(row.LastName + ", " + row.FirstName);

@@ -30,6 +30,7 @@ namespace Rallato.Shared.Forms
 				Controls.Add(new Label { Text = rows[row, 1], Left = 104, Top = 12 + row * 20, Width = 244 });
 			}
 			Button close = new Button { Text = "Close", DialogResult = DialogResult.OK };
+			close.Click += delegate { Close(); };
 			close.SetBounds(273, 156, 75, 26);
 			Controls.Add(close);
 			AcceptButton = CancelButton = close;

@@ -252,8 +252,8 @@ namespace Rallato.POAssist.Documents
 
                 newDoc.Pages.Add(new DCPage(fileName,format));
 
-                // For HTML, CDA, CCDA and XML the file text is read into the page data. Other
-                // formats only carry the file name in the page.
+                // For text, RTF, HTML, CDA, CCDA and XML the file text is read into the page data.
+                // Other formats only carry the file name in the page.
                 if (IsTextBasedDocumentFormat(format))
                     newDoc.Pages[0].PageData = File.ReadAllText(fileName);
 
@@ -284,7 +284,9 @@ namespace Rallato.POAssist.Documents
         {
             // These formats are stored as text through File.ReadAllText. Any new text format has
             // to be added here, or its content will not be read into the page.
-            return format == EDocumentFormat.HTML ||
+            return format == EDocumentFormat.Text ||
+                   format == EDocumentFormat.RichText ||
+                   format == EDocumentFormat.HTML ||
                    format == EDocumentFormat.CDA  ||
                    format == EDocumentFormat.CCDA ||
                    format == EDocumentFormat.XML;

@@ -127,6 +127,7 @@ namespace Rallato.DocumentCenterTests
 			DocCtrForm form;
 			DCDocumentAttachment older = OpenWithDocument(8507, out form);
 			older.Document.ReferenceDate = new DateTime(2020, 1, 1);
+			older.Document.DbUpdate();
 			DCDocumentAttachment newer;
 			Filter(form).Manager.CreateNewImageDocument(new List<string> { ImageFile(Color.Blue) }, new Patient(8507).AttachmentKey, Filter(form).Manager.FirstCategory, out newer);
 			Filter(form).Refresh();

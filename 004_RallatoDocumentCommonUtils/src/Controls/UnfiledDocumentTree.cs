@@ -96,10 +96,11 @@ namespace Rallato.Document.CommonUtils.Controls
 			List<int> selected = new List<int>();
 			foreach (DCDocumentAttachment attachment in SelectedAttachments)
 				selected.Add(attachment.Key);
+			// Loading the list can raise the manager's change event, which populates the tree too: the nodes
+			// are cleared after it, so that each document has one node.
+			List<DCDocumentAttachment> attachments = m_manager == null ? new List<DCDocumentAttachment>() : m_manager.UnfiledAttachments;
 			m_tree.Nodes.Clear();
-			if (m_manager == null)
-				return;
-			foreach (DCDocumentAttachment attachment in m_manager.UnfiledAttachments)
+			foreach (DCDocumentAttachment attachment in attachments)
 			{
 				UltraTreeNode node = new UltraTreeNode(attachment.Key.ToString(), attachment.Document.GetNodeDescription);
 				node.Tag = attachment;

@@ -73,7 +73,7 @@ namespace Rallato.DocumentCenterTests
 			return Field<DocumentTreeControl>(form, "documentTreeControl1");
 		}
 
-		internal static ToolBase Tool(DocCtrForm form, string key)
+		private static ToolBase Tool(DocCtrForm form, string key)
 		{
 			return Field<UltraToolbarsManager>(form, "ultraToolbarsManager1").Tools[key];
 		}

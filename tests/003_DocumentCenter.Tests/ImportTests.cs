@@ -8,7 +8,6 @@ using DocumentCenter;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinTree;
 using Rallato.Common.Documents;
-using Rallato.Document.CommonUtils.Controls;
 using Rallato.Document.CommonUtils.HelperForms.SetupForms;
 using Rallato.Document.CommonUtils.Settings;
 using Rallato.Document.Viewer;

@@ -26,3 +26,5 @@ INSERT INTO Charges_dat (PatId, Date, Amount) VALUES (1, '2026-02-03', 95.00);
 INSERT INTO InsPayment_dat (PatId, Date, Amount) VALUES (1, '2026-02-20', -60.00);
 INSERT INTO Payment_dat (GuarId, PatientPaymentLink, Date, Amount) VALUES (1, 0, '2026-03-05', -100.00);
 INSERT INTO Adjust_dat (GuarId, PayAdjustPatId, Date, Amount) VALUES (1, 1, '2026-03-05', -5.00);
+-- The Document Center's one document type, which a first import files its document under.
+INSERT INTO DocCategory_dat (`Key`, Name) VALUES (1, 'General');

@@ -103,22 +103,8 @@ namespace Rallato.PerioTests
 		public void AnItemChosenInTheCompareListIsShown()
 		{
 			MainObjects main = MainWindow(8203);
-			IPatient patient = main.MainBusiness.Patient;
-			DateTime earlier = DateTime.Today.AddMonths(-6);
-			main.DataBase.WriteExamToDatabase(patient.CurrentExam);
-			patient.CreateNewExam(earlier, patient.DefaultDentalProviderID);
-			patient.Exams.SelectExam(earlier, patient.DefaultDentalProviderID);
-			main.DataBase.WriteExamToDatabase(patient.CurrentExam);
-			patient.Exams.SelectExam(DateTime.Today, patient.DefaultDentalProviderID);
-			DialogTests.WhenOpen<Rallato.Perio.ChooseExam.ChooseExamView>(select =>
-			{
-				CheckedListBox exams = (CheckedListBox)select.ExamsListBox;
-				for (int i = 0; i < exams.Items.Count; i++)
-					exams.SetItemChecked(i, true);
-				select.InvokeOk();
-			});
-			main.MainCommands.ExamComparison();
-			ExamComparisonView comparison = Application.OpenForms.OfType<ExamComparisonView>().Last();
+			MainWindowTests.SaveTwoExams(main);
+			ExamComparisonView comparison = MainWindowTests.CompareAllExams(main);
 			try
 			{
 				Infragistics.Win.UltraWinEditors.UltraComboEditor compare = Dialogs.Field<Infragistics.Win.UltraWinEditors.UltraComboEditor>(comparison, "m_cboCompare");

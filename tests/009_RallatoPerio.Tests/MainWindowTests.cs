@@ -118,11 +118,9 @@ namespace Rallato.PerioTests
 			Assert.False(exam.Dirty);
 		}
 
-		[Fact]
-		public void TheGraphicalChartAndTheExamComparisonOpenOnTheExams()
+		/// <summary>Saves today's exam and one six months earlier, and selects today's.</summary>
+		internal static void SaveTwoExams(MainObjects main)
 		{
-			NewPatient(6503);
-			MainObjects main = new MainObjects(6503);
 			IPatient patient = main.MainBusiness.Patient;
 			DateTime earlier = DateTime.Today.AddMonths(-6);
 			main.DataBase.WriteExamToDatabase(patient.CurrentExam);
@@ -130,16 +128,11 @@ namespace Rallato.PerioTests
 			patient.Exams.SelectExam(earlier, patient.DefaultDentalProviderID);
 			main.DataBase.WriteExamToDatabase(patient.CurrentExam);
 			patient.Exams.SelectExam(DateTime.Today, patient.DefaultDentalProviderID);
+		}
 
-			main.MainCommands.GraphicChart();
-			GraphicalChartView chart = null;
-			foreach (Form form in Application.OpenForms)
-				if (form is GraphicalChartView)
-					chart = (GraphicalChartView)form;
-			Assert.NotNull(chart);
-			Assert.Contains("Window", chart.Text);
-			chart.Close();
-
+		/// <summary>Opens the exam comparison on all the patient's exams.</summary>
+		internal static ExamComparisonView CompareAllExams(MainObjects main)
+		{
 			DialogTests.WhenOpen<Rallato.Perio.ChooseExam.ChooseExamView>(select =>
 			{
 				CheckedListBox exams = (CheckedListBox)select.ExamsListBox;
@@ -152,6 +145,26 @@ namespace Rallato.PerioTests
 			foreach (Form form in Application.OpenForms)
 				if (form is ExamComparisonView)
 					comparison = (ExamComparisonView)form;
+			return comparison;
+		}
+
+		[Fact]
+		public void TheGraphicalChartAndTheExamComparisonOpenOnTheExams()
+		{
+			NewPatient(6503);
+			MainObjects main = new MainObjects(6503);
+			SaveTwoExams(main);
+
+			main.MainCommands.GraphicChart();
+			GraphicalChartView chart = null;
+			foreach (Form form in Application.OpenForms)
+				if (form is GraphicalChartView)
+					chart = (GraphicalChartView)form;
+			Assert.NotNull(chart);
+			Assert.Contains("Window", chart.Text);
+			chart.Close();
+
+			ExamComparisonView comparison = CompareAllExams(main);
 			Assert.NotNull(comparison);
 			Assert.Equal(2, comparison.ExamComparisonData.ExamDates.Count);
 			comparison.Close();

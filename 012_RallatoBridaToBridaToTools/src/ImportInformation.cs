@@ -59,11 +59,13 @@ namespace Rallato.BridaTo.BridaToTools
 			if (info.ShowDialog(this) != DialogResult.OK)
 				return;
 			info.GetDialogChanges(update);
-			SP_BridaTo.Update_PatientFromUpdate(update, patId, addresses.Rows.Count > 0 ? addressId : 0);
-
+			// The insurance is compared as the patient had it before this update's names are written.
 			DataRow[] insured = { Insurance(patient, "PrimInsuredId"), Insurance(patient, "SecInsuredId"),
 				Insurance(patient, "PrimMedInsuredId"), Insurance(patient, "SecMedInsuredId") };
-			if (InsuranceChanged(update, insured))
+			bool insuranceChanged = InsuranceChanged(update, insured);
+			SP_BridaTo.Update_PatientFromUpdate(update, patId, addresses.Rows.Count > 0 ? addressId : 0);
+
+			if (insuranceChanged)
 			{
 				InsuranceInfoDialog insurance = new InsuranceInfoDialog(update, insured[0], insured[1], insured[2], insured[3], true);
 				if (insurance.ShowDialog(this) != DialogResult.OK)

@@ -16,7 +16,7 @@ namespace Rallato.BridaToToolsTests
 		private static bool Review(int a_patId, string a_updateColumns, string a_updateValues)
 		{
 			TestDatabase.Execute("INSERT INTO Address_dat (AddressId, Street, City, State, Zip) VALUES (?, '8 Web Lane', 'Springfield', 'IL', '62701')", a_patId);
-			TestDatabase.Execute("INSERT INTO Pat_dat (PatId, FirstName, LastName, GuarantorId, AddressId) VALUES (?, 'Ima', 'Port', ?, ?)", a_patId, a_patId, a_patId);
+			TestDatabase.Execute("INSERT INTO Pat_dat (PatId, FirstName, LastName, GuarantorId, AddressId, PrimInsuredId) VALUES (?, 'Ima', 'Port', ?, ?, ?)", a_patId, a_patId, a_patId, a_patId);
 			TestDatabase.Execute("INSERT INTO BridaToPatUpd (PatID, Submitted, FirstName, LastName" + a_updateColumns + ") VALUES (?, NOW(), 'Ima', 'Port'" + a_updateValues + ")", a_patId);
 			bool insuranceShown = false;
 			Answer<PatientInformationDialog>(f => Click(f, "okButton"));
@@ -38,6 +38,13 @@ namespace Rallato.BridaToToolsTests
 			Assert.False(Review(8301, "", ""));
 			Assert.Equal(0, SP_Alert.Sel_AlertCountByPatientId(8301, 0));
 			Assert.Equal(0, new ImportInformation().GetPendingImportCount());
+
+			// Her own subscriber with Delta Dental: a new middle initial with the same carrier and subscriber changes no insurance.
+			TestDatabase.Execute("INSERT INTO Ins_dat (InsId, InsCoName) VALUES (8302, 'Delta Dental')");
+			TestDatabase.Execute("INSERT INTO Insured_dat (InsuredId, InsPlanId, InsPartyId) VALUES (8302, 8302, 8302), (8303, 8302, 8303)");
+			Assert.False(Review(8302, ", MI, PInsPlan, PInsSub", ", 'J', 'Delta Dental', 'Ima Port'"));
+			Assert.Equal(0, SP_Alert.Sel_AlertCountByPatientId(8302, 0));
+			Assert.True(Review(8303, ", PInsPlan, PInsSub", ", 'Guard Dental', 'Ima Port'"));
 		}
 
 		[Fact]

@@ -55,7 +55,7 @@ namespace Rallato.PerioTests
 		}
 
 		/// <summary>Names the theme that the theme dialog asks a name for.</summary>
-		private static void NameTheTheme(string name)
+		internal static void NameTheTheme(string name)
 		{
 			Dialogs.Answer(f => f.Text == "Theme Name", f =>
 			{

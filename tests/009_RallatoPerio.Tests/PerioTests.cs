@@ -224,15 +224,15 @@ namespace Rallato.PerioTests
 			Assert.Contains("Facade", graphical.TitleBarText);
 
 			ExamInfoData info = new ExamInfoData(holder);
-			info.SetCaseType("Moderate Periodontitis");
-			info.SetPatientStatus("Smoker", true);
+			info.SetCaseType("Type III - Agressive Periodontitis");
+			info.SetPatientStatus("Juvenile", true);
 			info.Notes[NoteType.Bleeding].SetValueByString("Generalized");
 			Assert.Equal(3, patient.CurrentExam.CaseType);
-			Assert.True(info.GetPatientStatus("Smoker"));
-			Assert.False(info.GetPerioStatus("Stable"));
+			Assert.True(info.GetPatientStatus("Juvenile"));
+			Assert.False(info.GetPerioStatus("Acute"));
 			string text = info.CopyToClipboard();
-			Assert.Contains("Moderate Periodontitis", text);
-			Assert.Contains("Smoker", text);
+			Assert.Contains("Type III - Agressive Periodontitis", text);
+			Assert.Contains("Juvenile", text);
 			Assert.Contains("Generalized", text);
 		}
 

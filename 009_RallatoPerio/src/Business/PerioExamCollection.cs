@@ -156,10 +156,12 @@ namespace Rallato.Perio.Business
 			_currentExam = exam;
 		}
 
-		/// <summary>Removes the exam from the list and the database; the current exam stays current until another is selected.</summary>
+		/// <summary>Removes the exam from the list and the database; the current exam stays current until another is selected (dropped, it has nothing left to drop).</summary>
 		public void DeleteExam(DateTime date)
 		{
 			IPerioExam exam = this[date];
+			if (exam == null && _currentExam != null && _currentExam.DateOfExam.Date == date.Date)
+				return;
 			if (exam == null)
 				throw new NoExamOnDate(date);
 			if (exam.HasExamBeenSaved)

@@ -1412,12 +1412,12 @@ namespace Rallato.Perio.ExamComparison
 			if(dr==DialogResult.OK)
 			{
 				ExamComparisonData.ExamDates = d.Data.SelectedExamDates;
-				LoadExamDates();
 				// LoadExamDates does not touch the graph's exam flags, so they are reset here for
 				// the new count.
 				comparisonGraph2.m_teeth2dControlForExamComparison.ShowData3 = ExamComparisonData.ExamDates.Count>2;
 				comparisonGraph2.m_teeth2dControlForExamComparison.ShowData4 = ExamComparisonData.ExamDates.Count>3;
 				comparisonGraph2.m_teeth2dControlForExamComparison.ShowData5 = ExamComparisonData.ExamDates.Count>4;
+				LoadExamDates();
 
 				UpdateData();
 			}

@@ -13,13 +13,15 @@ namespace Rallato.Perio.Preferences
 		/// <summary>The registry root under HKEY_CURRENT_USER that Perio's keys hang from.</summary>
 		public static string resources = "Software\\Pelnero\\";
 
-		private static readonly string[] _caseTypes = new string[] { "Not Specified", "Gingivitis",
-			"Early Periodontitis", "Moderate Periodontitis", "Advanced Periodontitis", "Refractory Periodontitis" };
-		private static readonly string[] _caseCodes = new string[] { "", "I", "II", "III", "IV", "V" };
-		private static readonly string[] _patientStatus = new string[] { "Smoker", "Diabetic", "Pregnant",
-			"Medically Compromised", "Poor Oral Hygiene", "Bruxism", "Orthodontic Appliance", "Needs Premedication" };
-		private static readonly string[] _perioStatus = new string[] { "Initial Exam", "Scaling and Root Planing",
-			"Re-evaluation", "Periodontal Maintenance", "Periodontal Surgery", "Referred to Periodontist", "Stable" };
+		// The case types and statuses the exam information pane and the template editor list.
+		private static readonly string[] _caseTypes = new string[] { "<None>", "Type I - Gingival Diseases",
+			"Type II - Chronic Periodontitis", "Type III - Agressive Periodontitis",
+			"Type IV - Periodontitis as a Manifestation of Systemic Diseases", "Type V - Necrotizing Periodontal Diseases",
+			"Type VI - Abscesses of the Periodontium", "Type VII - Periodontitis Associated With Endodontic Lesions",
+			"Type VIII - Developmental or Acquired Deformities and Conditions" };
+		private static readonly string[] _caseCodes = new string[] { "", "I", "II", "III", "IV", "V", "VI", "VII", "VIII" };
+		private static readonly string[] _patientStatus = new string[] { "Adult", "Juvenile", "Pregnant" };
+		private static readonly string[] _perioStatus = new string[] { "Chronic", "Acute" };
 		private static readonly string[][] _noteStrings = new string[][]
 		{
 			new string[] { "", "Pink", "Red", "Bluish Red", "Pale" },

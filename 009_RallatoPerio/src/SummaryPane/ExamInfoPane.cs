@@ -856,6 +856,12 @@ namespace Rallato.Perio.SummaryPane
 					i++)
 				{
 					((PerioProperties)propertyGrid1.SelectedObject).SetValue(i, theme.Notes[i].ValueDisplayString);
+					// The exam takes each note, as InvalidatePropGridData takes the one picked in the grid.
+					if (Data.Notes[i].ValueDisplayString != theme.Notes[i].ValueDisplayString)
+					{
+						Data.SetExamDirty(true);
+						Data.Notes[i].SetValueByString(theme.Notes[i].ValueDisplayString);
+					}
 				}
 
 				//
@@ -875,11 +881,11 @@ namespace Rallato.Perio.SummaryPane
 				// Uncheck all the checkboxed values in the patient status
 				// and perio status list boxes.
 				//
-				foreach (int index in PatientStatusListBox.CheckedIndices)
+				foreach (int index in new System.Collections.ArrayList(PatientStatusListBox.CheckedIndices))
 				{
 					PatientStatusListBox.SetItemChecked(index, false);
 				}
-				foreach (int index in PerioStatusListBox.CheckedIndices)
+				foreach (int index in new System.Collections.ArrayList(PerioStatusListBox.CheckedIndices))
 				{
 					PerioStatusListBox.SetItemChecked(index, false);
 				}

@@ -357,14 +357,14 @@ namespace Rallato.Perio.SummaryPane
 			propertyGrid1.SelectedObject = propGrid;
 
 			// Patient Status
-			foreach (int i in PatientStatusListBox.CheckedIndices)
+			foreach (int i in new System.Collections.ArrayList(PatientStatusListBox.CheckedIndices))
 			{
 				PatientStatusListBox.SetItemChecked(i, false);
 			}
 
 
 			// Perio Status
-			foreach (int i in PerioStatusListBox.CheckedIndices)
+			foreach (int i in new System.Collections.ArrayList(PerioStatusListBox.CheckedIndices))
 			{
 				PerioStatusListBox.SetItemChecked(i, false);
 			}

@@ -99,6 +99,15 @@ namespace Rallato.PerioTests
 			Assert.StartsWith("PerioExamReports", File.ReadAllText(outputs.Last()));
 		}
 
+		/// <summary>Chooses an item of the comparison's compare list, as its close-up does.</summary>
+		internal static void Compare(ExamComparisonView comparison, string item)
+		{
+			Infragistics.Win.UltraWinEditors.UltraComboEditor compare = Dialogs.Field<Infragistics.Win.UltraWinEditors.UltraComboEditor>(comparison, "m_cboCompare");
+			compare.SelectedIndex = compare.FindStringExact(item);
+			comparison.ActiveControl = compare;
+			Dialogs.Call(comparison, typeof(ExamComparisonView), "m_cboCompare_AfterCloseUp", compare, EventArgs.Empty);
+		}
+
 		[Fact]
 		public void AnItemChosenInTheCompareListIsShown()
 		{
@@ -107,10 +116,7 @@ namespace Rallato.PerioTests
 			ExamComparisonView comparison = MainWindowTests.CompareAllExams(main);
 			try
 			{
-				Infragistics.Win.UltraWinEditors.UltraComboEditor compare = Dialogs.Field<Infragistics.Win.UltraWinEditors.UltraComboEditor>(comparison, "m_cboCompare");
-				compare.SelectedIndex = compare.FindStringExact("Gingival Margin - Graphic");
-				comparison.ActiveControl = compare;
-				Dialogs.Call(comparison, typeof(ExamComparisonView), "m_cboCompare_AfterCloseUp", compare, EventArgs.Empty);
+				Compare(comparison, "Gingival Margin - Graphic");
 				Assert.True(Dialogs.Field<ComparisonGraph>(comparison, "comparisonGraph2").Visible);
 			}
 			finally

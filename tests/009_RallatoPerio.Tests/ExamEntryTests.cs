@@ -16,7 +16,7 @@ namespace Rallato.PerioTests
 	/// <summary>Data entry and the exam commands of the main window, from its menus, keys and mouse.</summary>
 	public class ExamEntryTests
 	{
-		private static MainObjects NewPatient(int id)
+		internal static MainObjects NewPatient(int id)
 		{
 			TestDatabase.Execute("INSERT INTO Pat_dat (PatId, FirstName, LastName, PrimProviderId) VALUES (?, 'Exam', 'Entry', 'DR01')", id);
 			return new MainObjects(id);

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using Infragistics.Win.UltraWinEditors;
 using Rallato.Common.Interfaces.Settings;
 using Rallato.Perio.ChooseExam;
 using Rallato.Perio.Common;
@@ -16,16 +15,10 @@ namespace Rallato.PerioTests
 	/// <summary>Commands a new user tries that ended Perio: they now end with their result.</summary>
 	public class PerioCrashTests
 	{
-		private static MainObjects NewPatient(int id)
-		{
-			TestDatabase.Execute("INSERT INTO Pat_dat (PatId, FirstName, LastName, PrimProviderId) VALUES (?, 'Perio', 'Crash', 'DR01')", id);
-			return new MainObjects(id);
-		}
-
 		[Fact]
 		public void OpenAndNewExamCancelledOnAnUntouchedExamOpenTheirDialogAgain()
 		{
-			MainObjects main = NewPatient(8701);
+			MainObjects main = ExamEntryTests.NewPatient(8701);
 			int asked = 0;
 			DialogTests.WhenOpen<ChooseExamView>(view => { asked++; view.InvokeCancel(); });
 			main.MainCommands.OpenExam();
@@ -39,17 +32,14 @@ namespace Rallato.PerioTests
 		[Fact]
 		public void AGraphicComparisonOfThreeExamsIsRedrawnForTheTwoKept()
 		{
-			MainObjects main = NewPatient(8702);
+			MainObjects main = ExamEntryTests.NewPatient(8702);
 			MainWindowTests.SaveTwoExams(main);
 			main.MainCommands.OpenExam(DateTime.Today.AddMonths(-3));
 			main.DataBase.WriteExamToDatabase(main.MainBusiness.Patient.CurrentExam);
 			ExamComparisonView comparison = MainWindowTests.CompareAllExams(main);
 			try
 			{
-				UltraComboEditor compare = Dialogs.Field<UltraComboEditor>(comparison, "m_cboCompare");
-				compare.SelectedIndex = compare.FindStringExact("Gingival Margin - Graphic");
-				comparison.ActiveControl = compare;
-				Dialogs.Call(comparison, typeof(ExamComparisonView), "m_cboCompare_AfterCloseUp", compare, EventArgs.Empty);
+				ChartSettingsTests.Compare(comparison, "Gingival Margin - Graphic");
 				DialogTests.WhenOpen<ChooseExamView>(select =>
 				{
 					((CheckedListBox)select.ExamsListBox).SetItemChecked(1, false);
@@ -69,7 +59,7 @@ namespace Rallato.PerioTests
 		[Fact]
 		public void ATemplateMadeInTheEditorIsShownInThePaneAndSavedWithTheExam()
 		{
-			MainObjects main = NewPatient(8703);
+			MainObjects main = ExamEntryTests.NewPatient(8703);
 			ExamInfoPane pane = main.MainView.examInfoPane1;
 			object[] pickedAgain = null;
 			ChartSettingsTests.NameTheTheme("Recall 8703");

@@ -156,7 +156,7 @@ namespace Rallato.Perio.Business
 			_currentExam = exam;
 		}
 
-		/// <summary>Removes the exam from the list and the database; the current exam stays current until another is selected (dropped, it has nothing left to drop).</summary>
+		/// <summary>Removes the exam from the list and the database; the current exam stays current until another is selected, and deleting it again once dropped does nothing.</summary>
 		public void DeleteExam(DateTime date)
 		{
 			IPerioExam exam = this[date];

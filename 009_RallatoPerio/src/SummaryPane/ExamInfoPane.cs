@@ -857,11 +857,7 @@ namespace Rallato.Perio.SummaryPane
 				{
 					((PerioProperties)propertyGrid1.SelectedObject).SetValue(i, theme.Notes[i].ValueDisplayString);
 					// The exam takes each note, as InvalidatePropGridData takes the one picked in the grid.
-					if (Data.Notes[i].ValueDisplayString != theme.Notes[i].ValueDisplayString)
-					{
-						Data.SetExamDirty(true);
-						Data.Notes[i].SetValueByString(theme.Notes[i].ValueDisplayString);
-					}
+					SetNote(i, theme.Notes[i].ValueDisplayString);
 				}
 
 				//
@@ -1158,14 +1154,19 @@ namespace Rallato.Perio.SummaryPane
       if (propertyGrid1.SelectedGridItem.Value != null)
       {
           string value = propertyGrid1.SelectedGridItem.Value.ToString();
+          SetNote(nType, value);
+      }
+    }
 
+    /// <summary>Writes the note's value into the exam.</summary>
+    private void SetNote(NoteType nType, string value)
+    {
           // Comparing first keeps an unchanged value from marking the exam dirty.
           if (Data.Notes[nType].ValueDisplayString != value)
           {
               Data.SetExamDirty(true);
               Data.Notes[nType].SetValueByString(value);
           }
-      }
     }
     public RichTextBox GetExamInfoNotesRTB()
     {

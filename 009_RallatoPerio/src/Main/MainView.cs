@@ -243,6 +243,7 @@ namespace Rallato.Perio.Main
 			IPatient patient = _topLevel.Business.Patient;
 			Text = "Pelnero Perio Chart - " + patient.Name.Name_FML + " - " + patient.CurrentExam.DateOfExam.ToShortDateString();
 			perioGrid1.ShowExam(patient.CurrentExam, patient.Exams.PreviousExamShown);
+			((Rallato.Perio.Facades.ExamInfoData)_topLevel.Business.ExamInfoData).OnCurrentExamChanged();
 			ShowSummary();
 			Invalidate(true);
 		}

@@ -48,7 +48,7 @@ namespace Rallato.Document.CommonUtils {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Portable Document Format (*.pdf)|*.pdf.
+        ///   Looks up a localized string similar to Portable Document Format (*.pdf)|*.pdf|.
         /// </summary>
         internal static string AdobePDF {
             get {
@@ -57,7 +57,7 @@ namespace Rallato.Document.CommonUtils {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to All Files (*.*)|*.*.
+        ///   Looks up a localized string similar to All Files (*.*)|*.*|.
         /// </summary>
         internal static string AllFiles {
             get {
@@ -66,7 +66,7 @@ namespace Rallato.Document.CommonUtils {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Bitmap Files (*.bmp)|*.bmp.
+        ///   Looks up a localized string similar to Bitmap Files (*.bmp)|*.bmp|.
         /// </summary>
         internal static string BitmapFiles {
             get {
@@ -75,7 +75,7 @@ namespace Rallato.Document.CommonUtils {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Excel Workbook (*.xls)|*.xls.
+        ///   Looks up a localized string similar to Excel Workbook (*.xls)|*.xls|.
         /// </summary>
         internal static string Excel {
             get {
@@ -93,7 +93,7 @@ namespace Rallato.Document.CommonUtils {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Image Files (*.bmp, *.gif, *.jpg, *.png, *.tif)|*.BMP;*.GIF;*.JPG;*.PNG;*.TIF|||.
+        ///   Looks up a localized string similar to Image Files (*.bmp, *.gif, *.jpg, *.png, *.tif)|*.BMP;*.GIF;*.JPG;*.PNG;*.TIF|.
         /// </summary>
         internal static string ImageFiles {
             get {
@@ -102,7 +102,7 @@ namespace Rallato.Document.CommonUtils {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Jpeg Files (*.jpg)|*.jpg.
+        ///   Looks up a localized string similar to Jpeg Files (*.jpg)|*.jpg|.
         /// </summary>
         internal static string JpegFiles {
             get {
@@ -111,7 +111,7 @@ namespace Rallato.Document.CommonUtils {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to PlainText (*.txt)|*.txt.
+        ///   Looks up a localized string similar to PlainText (*.txt)|*.txt|.
         /// </summary>
         internal static string PlainText {
             get {
@@ -120,7 +120,7 @@ namespace Rallato.Document.CommonUtils {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Png Files (*.png)|*.png.
+        ///   Looks up a localized string similar to Png Files (*.png)|*.png|.
         /// </summary>
         internal static string PngFiles {
             get {
@@ -129,7 +129,7 @@ namespace Rallato.Document.CommonUtils {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Power Point (*.ppt)|*.ppt.
+        ///   Looks up a localized string similar to Power Point (*.ppt)|*.ppt|.
         /// </summary>
         internal static string PowerPoint {
             get {
@@ -138,7 +138,7 @@ namespace Rallato.Document.CommonUtils {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to RichText Format (*.rtf)|*.rtf.
+        ///   Looks up a localized string similar to RichText Format (*.rtf)|*.rtf|.
         /// </summary>
         internal static string RichText {
             get {
@@ -147,7 +147,7 @@ namespace Rallato.Document.CommonUtils {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Tif Files (*.tif)|*.tif.
+        ///   Looks up a localized string similar to Tif Files (*.tif)|*.tif|.
         /// </summary>
         internal static string TiffFiles {
             get {
@@ -165,7 +165,7 @@ namespace Rallato.Document.CommonUtils {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Word Document (*.doc)|*.doc.
+        ///   Looks up a localized string similar to Word Document (*.doc)|*.doc|.
         /// </summary>
         internal static string Word {
             get {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Text;
 using Rallato.Perio.Common;
 using Rallato.Perio.Business;
@@ -71,6 +72,8 @@ namespace Rallato.Perio.Main
 		private IPatient _patient;
 		private ExamInfoData _examInfoData;
 		private SummaryPaneData _summaryPaneData;
+		private readonly List<GraphicalPerioData> _charts = new List<GraphicalPerioData>();
+		private readonly List<ExamComparisonData> _comparisons = new List<ExamComparisonData>();
 
 		public MainBusiness()
 		{
@@ -111,9 +114,28 @@ namespace Rallato.Perio.Main
 			if (!_topLevel.DataBase.SelectAndLoadPatient(_patient))
 				return false;
 			_patient.Exams.SelectExam(DateTime.Today, _patient.DefaultDentalProviderID);
+			foreach (GraphicalPerioData chart in _charts)
+				chart.OnTimeToClose();
+			foreach (ExamComparisonData comparison in _comparisons)
+				comparison.OnTimeToClose();
+			_charts.Clear();
+			_comparisons.Clear();
 			_examInfoData.OnCurrentExamChanged();
 			_summaryPaneData.OnDataChanged();
 			return true;
+		}
+
+		/// <summary>Keeps the data of a graphic chart or exam comparison that opens, to tell it of changes until the patient changes.</summary>
+		public void Watch(GraphicalPerioData chart) { _charts.Add(chart); }
+		public void Watch(ExamComparisonData comparison) { _comparisons.Add(comparison); }
+
+		/// <summary>A value of the exam shown changed, or another exam is shown: the open charts and comparisons repaint.</summary>
+		public void OnExamDataChanged()
+		{
+			foreach (GraphicalPerioData chart in _charts)
+				chart.OnDataChanged();
+			foreach (ExamComparisonData comparison in _comparisons)
+				comparison.OnExamsChanged();
 		}
 	}
 }

@@ -429,6 +429,9 @@ namespace Rallato.Perio.Common
 		IExamInfoData ExamInfoData { get; }
 		Rallato.Perio.Business.SummaryPaneData SummaryPaneData { get; }
 		bool SelectPatient();
+		void Watch(Rallato.Perio.Facades.GraphicalPerioData chart);
+		void Watch(Rallato.Perio.Facades.ExamComparisonData comparison);
+		void OnExamDataChanged();
 	}
 
 	/// <summary>The objects of the program that its parts reach one another through.</summary>

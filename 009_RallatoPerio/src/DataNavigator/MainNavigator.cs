@@ -68,6 +68,13 @@ namespace Rallato.Perio.DataNavigator
 			Grid.ShowCursor(_position);
 		}
 
+		/// <summary>Shows a value just changed, in the grid and in the open graphic charts and exam comparisons.</summary>
+		private void ShowChange()
+		{
+			Show();
+			_view.TopLevel.Business.OnExamDataChanged();
+		}
+
 		private void MoveTo(CursorPosition position)
 		{
 			_position = position;
@@ -211,12 +218,13 @@ namespace Rallato.Perio.DataNavigator
 			}
 			SetMeasure(CurrentSite, number, false);
 			NavigateNextInScript(false);
+			_view.TopLevel.Business.OnExamDataChanged();
 		}
 
 		public void ClearCurrentCell()
 		{
 			SetMeasure(CurrentSite, 0, true);
-			Show();
+			ShowChange();
 		}
 
 		public void ClearCurrentToothSide()
@@ -224,26 +232,26 @@ namespace Rallato.Perio.DataNavigator
 			IPerioTooth tooth = Exam[_position.ToothPosition];
 			foreach (Laterality laterality in new Laterality[] { Laterality.Mesial, Laterality.Center, Laterality.Distal })
 				SetMeasure(tooth.GetSite(_position.Side, laterality), 0, true);
-			Show();
+			ShowChange();
 		}
 
 		public void ToggleBleeding()
 		{
 			CurrentSite.Bleeding = !CurrentSite.Bleeding;
-			Show();
+			ShowChange();
 		}
 
 		public void ToggleSuppuration()
 		{
 			CurrentSite.Suppuration = !CurrentSite.Suppuration;
-			Show();
+			ShowChange();
 		}
 
 		public void SetBleedingAndSuppuration()
 		{
 			CurrentSite.Bleeding = true;
 			CurrentSite.Suppuration = true;
-			Show();
+			ShowChange();
 		}
 
 		/// <summary>Marks the sites named (All, Central, Distal, Mesial, None; empty means the cursor's site).</summary>
@@ -268,7 +276,7 @@ namespace Rallato.Perio.DataNavigator
 				else
 					site.Suppuration = on;
 			}
-			Show();
+			ShowChange();
 		}
 
 		public void UpdateBleedingSpots(string spots) { UpdateSpots(spots, true); }
@@ -284,7 +292,7 @@ namespace Rallato.Perio.DataNavigator
 			if (boneLoss < BoneLossEnum.normal || boneLoss > BoneLossEnum.terracing)
 				return;
 			Exam[_position.ToothPosition].BoneLoss = boneLoss;
-			Show();
+			ShowChange();
 		}
 
 		public void SetPlaqueForCurrentTooth(PlaqueEnum plaque)
@@ -292,7 +300,7 @@ namespace Rallato.Perio.DataNavigator
 			if (plaque < PlaqueEnum.none || plaque > PlaqueEnum.plaqueHeavy)
 				return;
 			Exam[_position.ToothPosition].Plaque = plaque;
-			Show();
+			ShowChange();
 		}
 
 		public void SetFurcationForCurrentSite(int grade)
@@ -300,7 +308,7 @@ namespace Rallato.Perio.DataNavigator
 			if (grade < 0 || grade > 4 || !IsCursorAtFurcationLocation())
 				return;
 			CurrentSite.FurcationGrade = grade;
-			Show();
+			ShowChange();
 		}
 
 		public void SetMobilityForCurrentTooth(int mobility)
@@ -308,7 +316,7 @@ namespace Rallato.Perio.DataNavigator
 			if (mobility < 0 || mobility > 4)
 				return;
 			Exam[_position.ToothPosition].Mobility = (byte)mobility;
-			Show();
+			ShowChange();
 		}
 
 		public bool IsCursorAtFurcationLocation()

@@ -43,6 +43,20 @@ namespace Rallato.Perio.Facades
 		public void OnUpdate() { if (Update != null) Update(); }
 		public void OnToothChanged(byte tooth) { if (ToothChanged != null) ToothChanged(tooth); }
 
+		/// <summary>After a change to the patient's exams: closes the comparison when one of its exams is gone (deleted or moved), else repaints it.</summary>
+		public void OnExamsChanged()
+		{
+			foreach (string date in _examDates)
+			{
+				if (Patient.Exams[DateTime.Parse(date)] == null)
+				{
+					OnTimeToClose();
+					return;
+				}
+			}
+			OnUpdate();
+		}
+
 		public int CompareSelection { get { return _compareSelection; } set { _compareSelection = value; } }
 		public IVisualDisplayOptions DisplayOptions { get { return _displayOptions; } }
 		public IVisualDisplayOptions ECVisualDisplayOptions { get { return _displayOptions; } }

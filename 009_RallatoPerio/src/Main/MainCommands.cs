@@ -221,7 +221,8 @@ namespace Rallato.Perio.Main  {
 			if ( VisualPreferencesProvider == null )
 				throw new Exception("I Really should have a Visual Preference here!");
 
-			IGraphicalPerioData				graphicalPerioData = new GraphicalPerioData(VisualPreferencesProvider,CurrentPatientProvider, Preferences.GCDisplayOption, Preferences.ToothNumberingSystem );
+			GraphicalPerioData				graphicalPerioData = new GraphicalPerioData(VisualPreferencesProvider,CurrentPatientProvider, Preferences.GCDisplayOption, Preferences.ToothNumberingSystem );
+			_business.Watch(graphicalPerioData);
 			IDentalProvider					dentalProvider=new DentalProvider();
 			DataBase.LoadDentalProvider(CurrentExam.DentalProviderId.Id, dentalProvider);
 			PrintFacade							printFacade = new PrintFacade();
@@ -453,6 +454,7 @@ namespace Rallato.Perio.Main  {
 						throw new Exception("I Really should have a Visual Preference here!");
 
 					perioExamColFacade.InjectVisualPreferencesProvider( VisualPreferencesProvider );
+					_business.Watch(perioExamColFacade);
 
 		            IGraphicalPerioData				graphicalPerioData = new GraphicalPerioData(VisualPreferencesProvider,CurrentPatientProvider, Preferences.GCDisplayOption, Preferences.ToothNumberingSystem );
 		            IDentalProvider				dentalProvider=new DentalProvider();

@@ -244,6 +244,7 @@ namespace Rallato.Perio.Main
 			Text = "Pelnero Perio Chart - " + patient.Name.Name_FML + " - " + patient.CurrentExam.DateOfExam.ToShortDateString();
 			perioGrid1.ShowExam(patient.CurrentExam, patient.Exams.PreviousExamShown);
 			((Rallato.Perio.Facades.ExamInfoData)_topLevel.Business.ExamInfoData).OnCurrentExamChanged();
+			_topLevel.Business.OnExamDataChanged();
 			ShowSummary();
 			Invalidate(true);
 		}

@@ -113,6 +113,9 @@ namespace Rallato.DocumentCenterTests
 		{
 			Answer(f => f.Text == title, f =>
 			{
+				// Mono's file view makes the folder's image thumbnails on a thread that waits for this one: they finish before the dialog closes.
+				for (DateTime end = DateTime.Now.AddSeconds(1); DateTime.Now < end; System.Threading.Thread.Sleep(10))
+					Application.DoEvents();
 				List<Control> controls = new List<Control> { f };
 				for (int i = 0; i < controls.Count; i++)
 					controls.AddRange(controls[i].Controls.Cast<Control>());

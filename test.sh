@@ -8,7 +8,9 @@ dotnet build Rallato.sln -nologo -v q && bash stubs/native/build.sh || { echo "0
 # Settings and the database: PELNERO.INI and Mono's registry (the Office stand-in) in a fresh settings folder,
 # a private MariaDB with the schema.
 export PELNERO_HOME=/tmp/pelnero-test-home
-rm -rf "$PELNERO_HOME"; mkdir -p "$PELNERO_HOME"
+rm -rf "$PELNERO_HOME"; mkdir -p "$PELNERO_HOME/tmp"
+# The tests' own temporary files, where the Import dialog lists only them.
+export TMPDIR="$PELNERO_HOME/tmp"
 export MONO_REGISTRY_PATH="$PELNERO_HOME/registry"
 bash stubs/Office/register.sh
 bash db/start.sh || { echo "0 passed, 1 failed"; exit 1; }

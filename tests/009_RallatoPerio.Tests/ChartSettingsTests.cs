@@ -41,7 +41,7 @@ namespace Rallato.PerioTests
 			return new MainObjects(id);
 		}
 
-		private static GraphicalChartView GraphicChart(MainObjects main)
+		internal static GraphicalChartView GraphicChart(MainObjects main)
 		{
 			main.MainCommands.GraphicChart();
 			return Application.OpenForms.OfType<GraphicalChartView>().Last();

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Windows.Forms;
 using Rallato.Perio.Common;
 using Rallato.Perio.Engine2D;
@@ -37,8 +36,7 @@ namespace Rallato.PerioTests
 		{
 			MainObjects main = ExamEntryTests.NewPatient(id);
 			MainWindowTests.SaveTwoExams(main);
-			main.MainCommands.GraphicChart();
-			chart = Application.OpenForms.OfType<GraphicalChartView>().Last();
+			chart = ChartSettingsTests.GraphicChart(main);
 			comparison = MainWindowTests.CompareAllExams(main);
 			return main;
 		}

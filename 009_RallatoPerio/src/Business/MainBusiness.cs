@@ -120,7 +120,6 @@ namespace Rallato.Perio.Main
 				comparison.OnTimeToClose();
 			_charts.Clear();
 			_comparisons.Clear();
-			_examInfoData.OnCurrentExamChanged();
 			_summaryPaneData.OnDataChanged();
 			return true;
 		}

@@ -136,10 +136,9 @@ namespace Rallato.BizRules
 			int max = TCAttachColUtils.MaxPunches();
             for (int i = 1; i <= max; i++)
             {
-                string col_name = TCAttachColUtils.GetPunchTimeColName(i);
                 // A slot counts as punched only when its time is non-zero, so a punch at exactly
                 // 0:00 counts as empty.
-                if ((TimeSpan)(a_Row[col_name]) != TCAttachTableUtils.EmptyTime)
+                if (TCAttachTableUtils.GetPunchTimeByNumber(a_Row, i) != TCAttachTableUtils.EmptyTime)
                     num++;
             }
             return num;

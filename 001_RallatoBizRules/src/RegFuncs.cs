@@ -74,9 +74,9 @@ namespace Rallato.BizRules
 			//unmanaged code placeholder
 			StringBuilder DBPathBuilder = new StringBuilder(500);
 			
-			// This calls the DB path export, not RALLATO_GetExportPath, so it returns the same
-			// value as GetPelneroDbPath.
-			if (RALLATO_GetPelneroDbPath(DBPathBuilder,500) != 0)
+			// This calls RALLATO_GetExportPath, so it returns the export path
+			// rather than the value of GetPelneroDbPath.
+			if (RALLATO_GetExportPath(DBPathBuilder,500) != 0)
 			{
 				ReturnVal = DBPathBuilder.ToString(); 
 			}

@@ -108,9 +108,9 @@ namespace Rallato.CustomControl
 			int location = m_editCtrl.SelectionStart;
 			for(int i=0;i<m_editCtrl.Text.Length;i++)
 			{
-				// Keeps digits and '.', so "1.2.3" survives stripping and then fails
+				// Keeps digits and the culture's decimal separator, so "1.2.3" survives stripping and then fails
 				// Convert.ToDecimal.
-				if(! System.Char.IsDigit( m_editCtrl.Text[i]) && m_editCtrl.Text[i] != '.')
+				if(! System.Char.IsDigit( m_editCtrl.Text[i]) && m_editCtrl.Text[i].ToString() != System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator)
 				{
 					m_editCtrl.Text = m_editCtrl.Text.Remove(i,1);
 					// Caret moves back one per removed character; for "12a3" with the caret at 4

@@ -240,6 +240,11 @@ namespace Rallato.Document.CommonUtils.Controls
 		/// <param name="e">Arguments</param>
 		private void scanButton_Click(object sender, System.EventArgs e)
 		{
+			if (listView1.SelectedIndices.Count == 0)
+			{
+				return;
+			}
+
 			useTwainButton.Enabled = false;
 
 			// We need to set up a couple things. First, we will open the source, disable

@@ -295,8 +295,7 @@ namespace Rallato.Document.CommonUtils.Export
         public static void SaveToFile(string dir, string fileName, DCDocument doc, EImageExportFormat format)
         {
             // The format defaults to JPEG with ".jpg", so Invalid or an unrecognised format also
-            // yields JPEG. exportImageFormat is never passed on: pages are copied byte for byte,
-            // so a chosen extension does not convert the data.
+            // yields JPEG. A page already in exportImageFormat is copied, any other is converted.
             System.Drawing.Imaging.ImageFormat exportImageFormat = ImageFormat.Jpeg;
 
             string newFileName = fileName;
@@ -320,7 +319,7 @@ namespace Rallato.Document.CommonUtils.Export
                 }
                 //Check if the filename is empty and create a filename out of the directory, the description and the image extension
                 if (fileName == "")
-                    newFileName = dir + "\\" + doc.Description + imageExtension;
+                    newFileName = dir + "\\" + StripInvalidFileNameChars(doc.Description) + imageExtension;
                 string strPageFileName = newFileName;
                 foreach (DCPage pg in doc.DocumentPages)
                 {
@@ -340,7 +339,13 @@ namespace Rallato.Document.CommonUtils.Export
                     // With the range 1..3 of 5 pages, pages 2 to 4 are copied.
                     if ((m_topage == -1 && m_frompage == -1) || ((nCurrentPage - 1) >= m_frompage && (nCurrentPage - 1) <= m_topage))
                     {
-                        File.Copy(pg.PageData as string, strPageFileName);
+                        using (Image pageImage = Image.FromFile(pg.PageData as string))
+                        {
+                            if (pageImage.RawFormat.Equals(exportImageFormat))
+                                File.Copy(pg.PageData as string, strPageFileName);
+                            else
+                                pageImage.Save(strPageFileName, exportImageFormat);
+                        }
                     }
                 }
             }
@@ -372,8 +377,11 @@ namespace Rallato.Document.CommonUtils.Export
 
                 // Non-image formats ignore fileName and always name the file after the
                 // description. An unmatched case falls back to ".doc".
-                newFileName = dir + "\\" + doc.Description + sourceExtension;
-                File.Copy(doc.DocumentPages[0].PageData as string, newFileName);
+                newFileName = dir + "\\" + StripInvalidFileNameChars(doc.Description) + sourceExtension;
+                if (doc.DocumentFormat == EDocumentFormat.keDocumentHtml)
+                    OutputTextFileAsStream(doc, newFileName);
+                else
+                    File.Copy(doc.DocumentPages[0].PageData as string, newFileName);
             }
             else if (doc.DocumentFormat == EDocumentFormat.keDocumentRtf ||
                 doc.DocumentFormat == EDocumentFormat.keDocumentTxt ||
@@ -393,7 +401,7 @@ namespace Rallato.Document.CommonUtils.Export
                         break;
                 }
 
-                newFileName = dir + "\\" + doc.Description + sourceExtension;
+                newFileName = dir + "\\" + StripInvalidFileNameChars(doc.Description) + sourceExtension;
                 OutputTextFileAsStream(doc, newFileName);
             }
             else
@@ -417,10 +425,16 @@ namespace Rallato.Document.CommonUtils.Export
         /// <returns></returns>
         public static DirectoryInfo CreateTempDirectory()
         {
-            // GetRandomFileName returns only a name, so the directory is created relative to the
-            // current working directory, not under the temp path.
-            string tempPath = Path.GetRandomFileName();
+            // GetRandomFileName returns only a name, so it is combined with the temp path.
+            string tempPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             return Directory.CreateDirectory(tempPath);
+        }
+
+        private static string StripInvalidFileNameChars(string name)
+        {
+            foreach (char c in Path.GetInvalidFileNameChars())
+                name = name.Replace(c.ToString(), "");
+            return name;
         }
 
         public static void RemoveTempDirectory(DirectoryInfo dir)
@@ -500,9 +514,9 @@ namespace Rallato.Document.CommonUtils.Export
                     pageNumber++;
                     // Each page is named with a one-based suffix: "a-1.jpg", "a-2.jpg" and so on.
                     tmpString = String.Format("{0}{1}-{2}{3}", dir, fileName, pageNumber, extension);
-                    // This compares the one-based pageNumber with the range, while
-                    // CopyFilesToDirectory stores it zero-based.
-                    if ((m_topage == -1 && m_frompage == -1) || (pageNumber >= m_frompage && pageNumber <= m_topage))
+                    // pageNumber is one-based and CopyFilesToDirectory stores the range
+                    // zero-based, hence the -1.
+                    if ((m_topage == -1 && m_frompage == -1) || ((pageNumber - 1) >= m_frompage && (pageNumber - 1) <= m_topage))
                     {
                         // The cached image is preferred. The page file is loaded only when no
                         // cached image exists.

@@ -67,7 +67,8 @@ namespace Rallato.Document.CommonUtils.HelperForms
 							{
 								System.Windows.Forms.MessageBox.Show("Error saving page data", "Practice Office Suite",
 									System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
-								// This return skips ResumeEvents below, so events stay suspended.
+								// This return skips ResumeEvents below, so events are resumed here.
+								attachment.Document.Manager.ResumeEvents();
 								return EDivergeDocumentResult.SaveFailed;
 							}
 

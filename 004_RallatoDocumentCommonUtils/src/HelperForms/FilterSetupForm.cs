@@ -243,6 +243,12 @@ namespace Rallato.Document.CommonUtils.HelperForms
                 }
             }
             this.listBox1.SelectedIndexChanged += new EventHandler(this.listBox1_SelectedIndexChanged) ;
+            if (this.listBox1.SelectedItems.Count > 0)
+            {
+                this.rallatoErrorProvider1.SetError(this.listBox1, "");
+                this.m_problems &= ~EBadThings.NoCategorySelected;
+            }
+            this.theOkButton.Enabled = (this.m_problems == EBadThings.NoBadThings);
 		}
 		private void listBox1_SelectedIndexChanged(object sender, EventArgs e)
 		{

@@ -293,16 +293,19 @@ namespace Rallato.Document.CommonUtils.HelperForms
 					}
 					else
 					{
-						DBOpResult opResult = attachments[0].DbDelete();
-
-						// This check uses the same two success results as the unfile branch.
-						if ( ( opResult.Result != EDBResult.Success ) &&
-							( opResult.Result != EDBResult.SuccessRequiresNetworkRefresh ) )
+						foreach ( DCDocumentAttachment attachment in attachments )
 						{
-							MessageBox.Show( "Unable to delete the attachment",
-								"Pelnero Document Center",
-								MessageBoxButtons.OK,
-								MessageBoxIcon.Error );
+							DBOpResult opResult = attachment.DbDelete();
+
+							// This check uses the same two success results as the unfile branch.
+							if ( ( opResult.Result != EDBResult.Success ) &&
+								( opResult.Result != EDBResult.SuccessRequiresNetworkRefresh ) )
+							{
+								MessageBox.Show( "Unable to delete the attachment",
+									"Pelnero Document Center",
+									MessageBoxButtons.OK,
+									MessageBoxIcon.Error );
+							}
 						}
 					}
 				}

@@ -931,7 +931,7 @@ namespace Rallato.Document.CommonUtils.ImageForms
             else
             {
                 Image img = CreateNewImage(newImage);
-                if (m_unmarkedImage != null)
+                if (m_unmarkedImage != null && m_unmarkedImage != m_originalImage)
                 {
                     m_unmarkedImage.Dispose();
                 }
@@ -1010,6 +1010,10 @@ namespace Rallato.Document.CommonUtils.ImageForms
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                DCSettingsManager.DCSettingsChangedEvent -= new DCSettingsManager.DCSettingChanged(DCSettingsManager_DCSettingsChangedEvent);
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();

@@ -153,11 +153,11 @@ namespace Rallato.Document.CommonUtils.Import
                         }
                         else if (Clipboard.ContainsText(TextDataFormat.Html))
                         {
-                            return FromText(man, entity, data.GetData(TextDataFormat.Html.ToString()), EDocumentFormat.Html);
+                            return FromText(man, entity, Clipboard.GetText(TextDataFormat.Html), EDocumentFormat.Html);
                         }
                         else if (Clipboard.ContainsText(TextDataFormat.CommaSeparatedValue))
                         {
-                            return FromText(man, entity, data.GetData(TextDataFormat.CommaSeparatedValue.ToString()), EDocumentFormat.ExcelDoc);
+                            return FromText(man, entity, Clipboard.GetText(TextDataFormat.CommaSeparatedValue), EDocumentFormat.ExcelDoc);
                         }
                         else if (Clipboard.ContainsText(TextDataFormat.UnicodeText))
                         {

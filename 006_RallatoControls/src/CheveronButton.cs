@@ -25,6 +25,11 @@ namespace Rallato.Controls
 		/// Holds the grey chevron image, tinted to the highlight color, drawn behind the current image.
 		/// </summary>
 		private static Image m_buttonImage = null;
+
+		/// <summary>
+		/// The highlight color, as ARGB, that the shared button image was tinted from.
+		/// </summary>
+		private static int m_tintArgb;
 		
 		/// <summary>
 		/// The image currently drawn over the button image.
@@ -141,12 +146,12 @@ namespace Rallato.Controls
 			// fetch the grey original again, so the tint is recomputed from the new highlight
 			// color instead of the old tint. m_paintAlpha is reset because the image it pointed to
 			// has just been disposed.
-			if(m_buttonImage != null) 
+			if(m_buttonImage != null && m_tintArgb != SystemColors.Highlight.ToArgb()) 
 			{
 				UnloadImages();
 				LoadAndInitImages();
-				m_paintAlpha = m_upAlpha;
 			}
+			m_paintAlpha = m_upAlpha;
 		}
 		#endregion
 
@@ -157,7 +162,12 @@ namespace Rallato.Controls
 		/// </summary>
 		private static void LoadAndInitImages()
 		{
+			if(m_buttonImage != null)
+			{
+				return;
+			}
 			Color backColor = SystemColors.Highlight;
+			m_tintArgb = backColor.ToArgb();
 			LoadImages(); //in case our resources changed on us (app re-install etc.)
 
 			// A dull highlight is lightened by 20 per channel, and channels already at 220 or

@@ -497,7 +497,7 @@ namespace Rallato.Controls.ProcButtons
 			}
 
 			m_EditButtonInfo.ButtonType = BtnType;
-			m_EditButtonInfo.Code = SelEditBox.Text;
+			m_EditButtonInfo.Code = TrimmedStr;
 
 			// then figure out the tool tip stuff
 			if (UseProcDescRadioBtn.Checked)

@@ -216,9 +216,15 @@ namespace Rallato.Controls.ProcButtons
 		/// </summary>
 		private void LoadButtonList()
 		{
-			// With no tools, nothing is selected and the action buttons keep their current state.
+			// With no tools, nothing is selected, so the action buttons are disabled.
 			if (m_Toolbar.Tools.Count == 0)
+			{
+				DeleteButton.Enabled = false;
+				MoveUpButton.Enabled = false;
+				MoveDownButton.Enabled = false;
+				this.ModifySelectionButton.Enabled = false;
 				return;
+			}
 
 			// Each list item is the Tag of a toolbar tool, in toolbar order. Move, edit and delete
 			// rely on the list index matching the toolbar tool index.
@@ -228,6 +234,8 @@ namespace Rallato.Controls.ProcButtons
 			}
 			ButtonList.SelectedIndex = 0;
 			MoveUpButton.Enabled = false;
+			DeleteButton.Enabled = true;
+			this.ModifySelectionButton.Enabled = true;
 		}
 
 		/// <summary>
@@ -416,6 +424,8 @@ namespace Rallato.Controls.ProcButtons
 					{
 						Info.Apply(tool, m_Images);
 						ButtonList.SelectedIndex = ButtonList.Items.Add(Info);
+						DeleteButton.Enabled = true;
+						this.ModifySelectionButton.Enabled = true;
 						ButtonList.Invalidate(ButtonList.GetItemRectangle(ButtonList.SelectedIndex));
 					}
 				}

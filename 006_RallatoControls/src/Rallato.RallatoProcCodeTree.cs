@@ -405,7 +405,7 @@ namespace Rallato.Controls
 				DropDownEditorButton	DropDownButton = DropDownEditorButton.FromControl(ProcTree);
 	
 				if (null != ProcTree && null != DropDownButton && 1 <= ProcTree.SelectedNodes.Count &&
-					false == ProcTree.SelectedNodes[0].HasExpansionIndicator)
+					(RallatoProcCodeNodeType)ProcTree.SelectedNodes[0].Tag == RallatoProcCodeNodeType.CodeNode)
 				{
 					DropDownButton.Editor.Value = ProcTree.SelectedNodes[0].Key;
 					DropDownButton.CloseUp();

@@ -120,10 +120,14 @@ namespace Rallato.ESignControl
 				{
 					m_InkData = (InkData)value;
 					SetStrokes();
+					m_SignatureType = ESignReturnObjectType.Ink;
+					HasSignature = m_InkOverlay.Ink.Strokes.Count > 0;
 				}
 				else if (value is Bitmap)
 				{
 					SignaturePictureBox.Image = (Bitmap)value;
+					m_SignatureType = ESignReturnObjectType.Image;
+					HasSignature = true;
 				}
 			}
 		}

@@ -54,6 +54,33 @@ namespace Rallato.Controls
 			return base.Add(value);
 		}
 
+		//Removals have to move the system image boundary too
+		public override void Clear()
+		{
+			base.Clear();
+			m_SystemBitmapCount = 0;
+		}
+
+		public override void RemoveAt(int index)
+		{
+			base.RemoveAt(index);
+			if (index < m_SystemBitmapCount)
+				m_SystemBitmapCount--;
+		}
+
+		public override void RemoveRange(int index, int count)
+		{
+			base.RemoveRange(index, count);
+			m_SystemBitmapCount -= Math.Max(0, Math.Min(count, m_SystemBitmapCount - index));
+		}
+
+		public override void Remove(object obj)
+		{
+			int index = IndexOf(obj);
+			if (index >= 0)
+				RemoveAt(index);
+		}
+
 		#endregion
 
 		//this implementation should make this "strongly typed" as far

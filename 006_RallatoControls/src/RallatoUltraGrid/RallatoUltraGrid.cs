@@ -193,6 +193,7 @@ namespace Rallato.Controls.RallatoUltraGrid
                     GenerateFakeDataSourceFromMetaData(m_metaData);
                     return;
                 }
+                m_dataSourceIsFake = false;
                 ultraGrid.DataSource = value;
             }
         }
@@ -1220,7 +1221,10 @@ namespace Rallato.Controls.RallatoUltraGrid
 
                     }
                 }
-                ApplyMetaDataElementToColumn(fQueryElement, UltraGrid.DisplayLayout.Bands[0].Columns[fQueryElement.DataColumnName]);
+                if (fQueryElement != null)
+                {
+                    ApplyMetaDataElementToColumn(fQueryElement, UltraGrid.DisplayLayout.Bands[0].Columns[fQueryElement.DataColumnName]);
+                }
             }
 		}
 

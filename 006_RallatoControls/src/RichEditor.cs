@@ -634,7 +634,7 @@ namespace Rallato.Controls
 		{
 			Font currentFont = this.richTextBox1.SelectionFont;
 			Font newFontStyle =  
-				new Font(currentFont, ToggleStyle(FontStyle.Underline, currentFont));
+				new Font(currentFont ?? this.richTextBox1.Font, ToggleStyle(FontStyle.Underline, currentFont));
 			this.richTextBox1.SelectionFont = newFontStyle;
 		}
 
@@ -642,7 +642,7 @@ namespace Rallato.Controls
 		{
 			Font currentFont = this.richTextBox1.SelectionFont;
 			Font newFontStyle =  
-				new Font(currentFont, ToggleStyle(FontStyle.Italic, currentFont));
+				new Font(currentFont ?? this.richTextBox1.Font, ToggleStyle(FontStyle.Italic, currentFont));
 			this.richTextBox1.SelectionFont = newFontStyle;
 		}	
 	
@@ -650,7 +650,7 @@ namespace Rallato.Controls
 		{
 			Font currentFont = this.richTextBox1.SelectionFont;
 			Font newFontStyle =  
-				new Font(currentFont, ToggleStyle(FontStyle.Bold, currentFont));
+				new Font(currentFont ?? this.richTextBox1.Font, ToggleStyle(FontStyle.Bold, currentFont));
 			this.richTextBox1.SelectionFont = newFontStyle;
 		}
 
@@ -686,7 +686,7 @@ namespace Rallato.Controls
 		public void SetSelectionFontSize(float size)
 		{
 			Font currentFont = this.richTextBox1.SelectionFont;
-			Font newFont = new Font (currentFont.FontFamily, size, 
+			Font newFont = new Font ((currentFont ?? this.richTextBox1.Font).FontFamily, size, 
 				ToggleStyle (FontStyle.Regular, currentFont));
 			this.richTextBox1.SelectionFont = newFont ;
 		}

@@ -31,6 +31,7 @@ namespace Rallato.Controls
 			ultraOptionSet1.CheckedIndex = 1;
             m_useMaxDate = false;
             this.m_LastValidDate = DateTime.Today;
+            rallatoDateTimePicker1.ValueChanged -= new EventHandler(rallatoDateTimePicker1_ValueChanged);
             rallatoDateTimePicker1.ValueChanged += new EventHandler(rallatoDateTimePicker1_ValueChanged);
 		}
 

@@ -195,8 +195,8 @@ namespace Rallato.Controls
 							allCheckBox.Visible = false;
 							allCheckBox.Enabled = false;
 							selectProviderGrid.SelectType = SelectType.Single;
-							if (value == EProvListMultiSelect.AddAllString)
-								doRepopulate = true;		// force the "FakeAllGuy" in to the list
+							if (value == EProvListMultiSelect.AddAllString || m_multiSelectType == EProvListMultiSelect.AddAllString)
+								doRepopulate = true;		// force the "FakeAllGuy" in to or out of the list
 							break;
 						case EProvListMultiSelect.MultipleSelection:
 							allCheckBox.Visible = true;
@@ -269,8 +269,8 @@ namespace Rallato.Controls
 					m_filter = value;
 					if (m_filter != null)
 						m_filter.FilterModifiedEvent += new Rallato.POAssist.UsersFilter.UserFilterModifed(this.Filter_FilterModifiedEvent);
-					listInactiveCheck.Visible = m_filter.IncludeInactived;
-					listInactiveCheck.Enabled = m_filter.IncludeInactived;
+					listInactiveCheck.Visible = m_filter != null && m_filter.IncludeInactived;
+					listInactiveCheck.Enabled = m_filter != null && m_filter.IncludeInactived;
 					this.RepopulateButRetainSelections();
 				}
 			}
@@ -477,7 +477,7 @@ namespace Rallato.Controls
 			if (viewableRows == 0)
 				return false;
 
-			System.Int32 selectedRowIndex  = this.selectProviderGrid.ActiveRow.Index;
+			System.Int32 selectedRowIndex  = this.selectProviderGrid.ActiveRow != null ? this.selectProviderGrid.ActiveRow.Index : 0;
 			System.Int32 movedProvItem = selectedRowIndex + movement;
 			if (movedProvItem < 0)
 				movedProvItem = 0;
@@ -521,7 +521,7 @@ namespace Rallato.Controls
 			// Only the first row scroll region is read, and the list returned holds the rows
 			// currently in view.
 			System.Collections.ArrayList list = new System.Collections.ArrayList();
-			System.String tempStr = (this.selectProviderGrid.DisplayLayout.RowScrollRegions[0].FirstRow.ListObject as Provider).Name_LFM;
+			System.String tempStr = this.selectProviderGrid.DisplayLayout.RowScrollRegions[0].FirstRow == null ? null : (this.selectProviderGrid.DisplayLayout.RowScrollRegions[0].FirstRow.ListObject as Provider).Name_LFM;
 			foreach(VisibleRow row in this.selectProviderGrid.DisplayLayout.RowScrollRegions[0].VisibleRows) {
 				list.Add(row.Row.ListObject);
 			}

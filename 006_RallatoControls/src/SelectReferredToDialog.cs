@@ -144,6 +144,10 @@ namespace Rallato.Controls
 		/// </summary>
 		private void OKBtn_Click(object sender, System.EventArgs e) {
 			TxReferralRecord selectedReferralTo = (TxReferralRecord)dugRefferedTo.SelectedItem;
+			if (selectedReferralTo == null) {
+				this.DialogResult = DialogResult.None;
+				return;
+			}
 
 			// set the name string formatting here...
 			this.m_ReferredToNameString = selectedReferralTo.LastName + ", " + selectedReferralTo.FirstName + " " + selectedReferralTo.MI;

@@ -323,7 +323,7 @@ namespace Rallato.Controls
 					ProcPostOptionSet.Visible = false;
 					// Spacing is the text box's left margin inside the group box; the widened box
 					// keeps the same margin on both sides.
-					int spacing = surfaceTextBox.Location.X - (SurfacesGroupBox.Location.X - Location.X);
+					int spacing = surfaceTextBox.Location.X;
 					surfaceTextBox.Width = (SurfacesGroupBox.Width) - (spacing * 2);
 				}
 				// Cache current state

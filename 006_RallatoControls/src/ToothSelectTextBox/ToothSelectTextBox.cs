@@ -238,6 +238,7 @@ namespace Rallato.Controls.ToothSelectTextBox
 
 				if (topTooth == ERallatoToothNumber.Tooth_None) {
 					this.MarkSubstringAsError(tokens[0],ref ToothSLTxb);
+					this.b_ToothTxtError = true;
 				}
 				else {
 					// Clears any red left from an earlier invalid entry, then puts the caret at
@@ -254,6 +255,7 @@ namespace Rallato.Controls.ToothSelectTextBox
 
 				if (bottomTooth == ERallatoToothNumber.Tooth_None) {
 					this.MarkSubstringAsError(tokens[1],ref ToothSRTxb);
+					this.b_ToothTxtError = true;
 				}
 				else {
 					ToothSRTxb.SelectAll();
@@ -306,9 +308,13 @@ namespace Rallato.Controls.ToothSelectTextBox
 				if (tokens[i].Equals("")) {
 					if (i==0) {
 						startSearchIndex = 0;
-						break;
+						// An empty box has no tokens after this one.
+						if (ToothTxb.TextLength == 0)
+							break;
 					}
-					startSearchIndex = ToothTxb.Text.IndexOf(tokens[i-1],index)+tokens[i-1].Length;
+					else {
+						startSearchIndex = ToothTxb.Text.IndexOf(tokens[i-1],index)+tokens[i-1].Length;
+					}
 					if (i==tokens.Length-1) {
 						if (i==0) {
 							index = 1;
@@ -439,6 +445,10 @@ namespace Rallato.Controls.ToothSelectTextBox
                 }
                 else {
                     string key = "";
+                    int keyA = int.Parse(range.Substring(0, index - 1));
+                    int keyB = int.Parse(range.Substring(index));
+                    intStart = Math.Min(keyA, keyB);
+                    intEnd = Math.Max(keyA, keyB);
                     for (int i = intStart; i < (intEnd + 1); i++) {
                         key = i.ToString();
                         if (hInt_ToothMap.ContainsKey(key)) {

@@ -72,9 +72,9 @@ namespace Rallato.Imaging
 					//aspects are the same no need to maintain aspect ratio.
 					m_newHeight = m_maxHeight;
 					m_newWidth = m_maxWidth;
-					// When the aspects are equal, the new size is the box itself, but the ratio
-					// stays 1 even if the box is smaller than the original.
-					m_newRatio = 1.0f;
+					// When the aspects are equal, the new size is the box itself, and the ratio
+					// is the scale from the original to the box.
+					m_newRatio = (float)m_newHeight/(float)m_orgHeight;
 					m_centerVertically = true;
 				}
 			}

@@ -38,8 +38,8 @@ namespace Rallato.Imaging
 			if (format == ImageFormat.Png || format == ImageFormat.Bmp)
 			{
 				// Copying into a new Bitmap lets the save avoid writing through the source image.
-				Bitmap bm = new Bitmap(image);
-				bm.Save(memStream, format);
+				using (Bitmap bm = new Bitmap(image))
+					bm.Save(memStream, format);
 			}
 			else if (format == ImageFormat.Jpeg)
 			{
@@ -111,7 +111,7 @@ namespace Rallato.Imaging
 			System.Drawing.Imaging.ImageCodecInfo imageCodecInfo = ImageExporter.GetEncoderInfo(ImageExporter.MIME_JPEG);
 
 			// Perform the save.
-			Bitmap bm = new Bitmap (image);
+			using (Bitmap bm = new Bitmap (image))
 			// If no JPEG encoder is found, the image is saved with default quality and the quality
 			// setting is ignored.
 			if (imageCodecInfo == null)

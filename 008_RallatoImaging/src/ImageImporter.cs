@@ -24,10 +24,12 @@ namespace Rallato.Imaging
 			Image i = null;
 
 			#region Read image
-			// The stream is closed after loading. Image.FromStream normally needs its stream to
-			// stay open for the image's lifetime, so any later decode may fail.
+			// The file stream is closed after loading. The image is read from an in-memory copy,
+			// which stays open for the image's lifetime.
 			System.IO.FileStream fs = new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-			i = System.Drawing.Image.FromStream(fs);
+			System.IO.MemoryStream copy = new System.IO.MemoryStream();
+			fs.CopyTo(copy);
+			i = System.Drawing.Image.FromStream(copy);
 			fs.Close();
 			fs.Dispose();
 			#endregion

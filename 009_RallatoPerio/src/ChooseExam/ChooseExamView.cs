@@ -119,8 +119,11 @@ namespace Rallato.Perio.ChooseExam
       switch (_dlgKind)
       {
         case ChooseExamDialog.ChooseExamDialogKind.Open:
-          this.DialogResult = DialogResult.OK;
-          this.Close();
+          if (ExamsListBox.SelectedIndex >= 0)
+          {
+            this.DialogResult = DialogResult.OK;
+            this.Close();
+          }
           break;
         case ChooseExamDialog.ChooseExamDialogKind.SelectExams:
           if (this.OKButton.Enabled)
@@ -209,7 +212,8 @@ namespace Rallato.Perio.ChooseExam
     }
     public void SelectFirstItem()
     {
-      ExamsListBox.SelectedIndex = 0;
+      if (ExamsListBox.Items.Count > 0)
+        ExamsListBox.SelectedIndex = 0;
     }
     public void SelectLastItem()
     {
@@ -221,6 +225,10 @@ namespace Rallato.Perio.ChooseExam
       // With nothing selected, the first item is toggled. SetItemChecked raises ItemCheck, so the
       // five-item limit applies here too.
       int curIdx = ExamsListBox.SelectedIndex;
+      if (ExamsListBox.Items.Count == 0)
+      {
+        return false;
+      }
       if (curIdx < 0)
       {
         curIdx = 0;
@@ -493,7 +501,8 @@ namespace Rallato.Perio.ChooseExam
       {
         case 'E':
         case 'e':
-          ExamsListBox.SelectedIndex = 0;
+          if (ExamsListBox.Items.Count > 0)
+            ExamsListBox.SelectedIndex = 0;
           break;
         case 'O':
         case 'o':

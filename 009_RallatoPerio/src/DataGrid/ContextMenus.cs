@@ -305,7 +305,7 @@ namespace Rallato.Perio.DataGrid
 		private void button1_Click(object sender, System.EventArgs e)
 		{
 			// The button's Click shows the furcation list at the fixed point 23, 100.
-			ContextMenuFurcation.Show((Control)null,new Point(23,100));
+			ContextMenuFurcation.Show(this,new Point(23,100));
 		}
 	}
 }

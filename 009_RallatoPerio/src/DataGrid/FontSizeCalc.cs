@@ -55,10 +55,12 @@ namespace Rallato.Perio.DataGrid
 		/// <returns></returns>
 		public Rectangle GetRectangleThatFitsFont(Font orgFont, string str)
 		{
-			Graphics graphics = label1.CreateGraphics();
+			using (Graphics graphics = label1.CreateGraphics())
+			{
 			// Adding .9999999 before truncating rounds the size up to whole pixels: 12.3 becomes
 			// 13, an exact 12.0 stays 12.
 			return new Rectangle(0, 0, (int)(graphics.MeasureString(str, orgFont).Width + .9999999), (int)(graphics.MeasureString(str, orgFont).Height + .9999999));
+			}
 			
 		}
 
@@ -91,7 +93,8 @@ namespace Rallato.Perio.DataGrid
 			try
 			{
 				Font fontTTest = new Font(orgFont.Name, orgFont.Size, orgFont.Style);
-				Graphics graphics = label1.CreateGraphics();
+				using (Graphics graphics = label1.CreateGraphics())
+				{
 				bool startingFontFits = false;
 				// Fitting means strictly smaller in both directions; an exact match counts as not
 				// fitting.
@@ -134,6 +137,7 @@ namespace Rallato.Perio.DataGrid
 							}
 						}
 					}
+				}
 				}
 				// The result is never below 1, even when no size fits.
 				if (fontWillFit < 1) fontWillFit = 1;
@@ -198,7 +202,8 @@ namespace Rallato.Perio.DataGrid
 			try
 			{
 				Font fontTTest = new Font(orgFont.Name, orgFont.Size, orgFont.Style);
-				Graphics graphics = label1.CreateGraphics();
+				using (Graphics graphics = label1.CreateGraphics())
+				{
 				bool startingFontFits = false;
 				if (rectF.Width - graphics.MeasureString(str, fontTTest).Width > 0 )
 				{
@@ -235,6 +240,7 @@ namespace Rallato.Perio.DataGrid
 							}
 						}
 					}
+				}
 				}
 				if (fontWillFit < 1) fontWillFit = 1;
 			}

@@ -146,13 +146,12 @@ namespace Rallato.Perio.DataGrid
 		private bool[] _sumSizeComputed;
 		private float[] _sumSizeCache;
 		/// <summary>
-		/// These caches are static, so they are shared by every RowGeometry instance and reset by
-		/// CacheDirty on any one of them.
+		/// These caches belong to each RowGeometry instance and are reset by its CacheDirty.
 		/// </summary>
-		static bool ConstantsSummed = false;
-		static float SumConstantsCache = 0;
-		static bool VariantsSummed = false;
-		static float SumVariantsCache = 0;
+		bool ConstantsSummed = false;
+		float SumConstantsCache = 0;
+		bool VariantsSummed = false;
+		float SumVariantsCache = 0;
 		private float _rowSumSize = 0;
 	}
 }

@@ -206,7 +206,7 @@ namespace Rallato.Perio.DataGrid
 		internal void PaintBackground(Graphics g)
 		{
 			Rectangle bounds = Bounds;
-			if(bounds.Size.IsEmpty)
+			if(bounds.Width <= 0 || bounds.Height <= 0)
 			{
 				return;
 			}
@@ -260,6 +260,10 @@ namespace Rallato.Perio.DataGrid
 		/// <param name="g">Graphics</param>
 		internal void PaintImage(Graphics g)
 		{
+			if((int)BoundsF.Width <= 0 || (int)BoundsF.Height <= 0)
+			{
+				return;
+			}
 			// The cached bitmap is rebuilt only when the integer size of the bounds changes.
 			if(m_Bmp == null || m_Bmp.Size.Width != (int)BoundsF.Width || m_Bmp.Size.Height != (int)BoundsF.Height)
 			{
@@ -564,7 +568,8 @@ namespace Rallato.Perio.DataGrid
 			}
 			// Integer bounds truncate the float edges.
 			m_Rect = Rectangle.FromLTRB((int)m_RectF.X, (int)m_RectF.Y, (int)m_RectF.Right, (int)m_RectF.Bottom);
-			m_Bmp = new Bitmap(Bounds.Width, Bounds.Height);
+			if(Bounds.Width > 0 && Bounds.Height > 0)
+				m_Bmp = new Bitmap(Bounds.Width, Bounds.Height);
 			StringRect = BoundsF;
 			// The circle area is a square the size of the block's smaller side.
 			if(BoundsF.Height > BoundsF.Width)

@@ -119,20 +119,20 @@ namespace Rallato.Perio.Database
 			examData[ToothOffset (toothNumber)] = toothNumber;
 		}
 		/// <summary>
-		/// This reads the stored type back into the tooth and writes nothing, and EncodeTooth never
-		/// calls it, so the type byte at offset + 1 is not written during encode.
+		/// Writes the tooth's numbering type into the type byte at offset + 1.
 		/// </summary>
 		private static void PackToothType (byte[] examData, byte toothNumber, IPerioTooth tooth) 
 		{
 			// only 0 or 1 for type
-			byte type = examData[ToothOffset (toothNumber) + 1];
+			byte type;
 			
-			if (type == 0) {
-				tooth.ToothType = ToothNumberingType.universal;
+			if (tooth.ToothType == ToothNumberingType.universal) {
+				type = 0;
 			}
 			else {
-				tooth.ToothType = ToothNumberingType.primary;
+				type = 1;
 			}
+			examData[ToothOffset (toothNumber) + 1] = type;
 		}
 
 		private static void EncodeBoneLoss (byte[] examData, byte toothNumber, IPerioTooth tooth) 
@@ -303,6 +303,7 @@ namespace Rallato.Perio.Database
 		{
 			//Pack tooth stuff
 			EncodeToothNumber(examData,toothNumber, tooth);
+			PackToothType(examData, toothNumber, tooth);
 			EncodeMobility(examData, toothNumber, tooth);		
 			EncodePlaque(examData, toothNumber, tooth);
 			EncodeToothCode(examData, toothNumber,tooth);

@@ -137,11 +137,11 @@ namespace Rallato.Perio.Database {
 		public void ChangeDate(DateTime newDate) {
 			DateTime oldDate = Date;
 			// Saves under the new date first and then removes the old row, so a failed save leaves
-			// the old record in place. If the new date equals the old one, the record that was
-			// just saved is deleted.
+			// the old record in place. If the new date equals the old one, nothing is deleted.
 			Date = newDate;
-			Save ();
-			DeleteIfExists(PatientId, oldDate);
+			if (Save () && newDate != oldDate) {
+				DeleteIfExists(PatientId, oldDate);
+			}
 		}
 	}
 }

@@ -186,7 +186,8 @@ namespace Rallato.Perio.Engine2D
     protected void VisualPreferencesProvider_VisualPreferenceChanged(object sender)
     {
       //Update the Images
-      SetTeethImageSet(VP.ToothStyle);
+      if (VP != null)
+        SetTeethImageSet(VP.ToothStyle);
    
       this.Invalidate(true);
     }
@@ -215,9 +216,7 @@ namespace Rallato.Perio.Engine2D
     }
 
     /// <summary>
-    /// Returns null when no provider or preferences are set, and callers such as
-    /// SetTeethImageSet(VP.ToothStyle) dereference it directly, so a provider must be injected
-    /// first.
+    /// Returns null when no provider or preferences are set.
     /// </summary>
     protected IVisualPreferences VP 
     {
@@ -413,8 +412,9 @@ namespace Rallato.Perio.Engine2D
       //Reassign a new Teeth control to the new VisualPreferences provider
       m_prefProvider = prefProvider;
       
-      // This dereferences VP, so injecting a null provider throws here unless VP is non-null.
-      SetTeethImageSet(VP.ToothStyle);
+      // The image set is updated only when preferences are available.
+      if (VP != null)
+        SetTeethImageSet(VP.ToothStyle);
 
       // Each call adds another handler to the static event, and nothing shown removes one, so
       // repeated injection repeats ChangeVisualPreferences.
@@ -436,7 +436,8 @@ namespace Rallato.Perio.Engine2D
     
     public void ChangeVisualPreferences()
     {
-      SetTeethImageSet(VP.ToothStyle);
+      if (VP != null)
+        SetTeethImageSet(VP.ToothStyle);
       this.Invalidate();
     }
 

@@ -440,7 +440,7 @@ namespace Rallato.Perio.Engine2D {
                 Single fontSizeMD = this.m_ToothWindowSize.Width / 4;
                 if (fontSizeMD < 1)
                     fontSizeMD = 1;
-                SolidBrush SB = new SolidBrush(m_VirtualDraw ? Color.Black : VP.GetColor(ColorPreference.AreaText));
+                SolidBrush SB = new SolidBrush((m_VirtualDraw || VP == null) ? Color.Black : VP.GetColor(ColorPreference.AreaText));
                 using (SB) {
                     Font F = new Font("Arial", fontSizeMD, FontStyle.Bold);
 
@@ -835,7 +835,7 @@ namespace Rallato.Perio.Engine2D {
                         // Line above Lower Row
                         temporaryPoints[0].X = -2400;
                         temporaryPoints[1].X = -2400;
-                        if (VP.TeethPointSameDirection) {
+                        if (VP != null && VP.TeethPointSameDirection) {
                             // When teeth point the same way, the lower row's lines repeat the
                             // upper row's spacing from model y 214. Otherwise they mirror around
                             // 1350; for example, yOffset 952 maps to 398.
@@ -869,7 +869,7 @@ namespace Rallato.Perio.Engine2D {
                         // Line below Lower Row
                         temporaryPoints[0].X = -2400;
                         temporaryPoints[1].X = -2400;
-                        if (VP.TeethPointSameDirection) {
+                        if (VP != null && VP.TeethPointSameDirection) {
                             temporaryPoints[0].Y = -1 * (214 + (yOffset - baseYOffset));
                             temporaryPoints[1].Y = -1 * (214 + (yOffset - baseYOffset));
                         }
@@ -1788,7 +1788,7 @@ namespace Rallato.Perio.Engine2D {
                 m_ToothCollection[i].ToothVisualPreferences = this.VP;
                 // All 32 teeth are drawn before the perio overlay, so lines and bars appear on
                 // top.
-                m_ToothCollection[i].DrawTooth(WindowGraphics, this.m_VirtualDraw, this.graphicalPerioData.InternationalNumbers, this.VP.GraphicalChartPrefs);
+                m_ToothCollection[i].DrawTooth(WindowGraphics, this.m_VirtualDraw, this.graphicalPerioData != null ? this.graphicalPerioData.InternationalNumbers : UIToothNumberingSystem.US, this.GCPref);
             }
             // Draw on top of teeth.
             PaintPerio(WindowGraphics);
@@ -1846,6 +1846,7 @@ namespace Rallato.Perio.Engine2D {
             // The virtual-draw state is restored afterwards so on-screen paints return to screen
             // colours.
             bool savedVirtualDraw = this.m_VirtualDraw;
+            bool savedExcludeBackground = this.m_ExcludeBackground;
             this.m_VirtualDraw = true;
             try
             {
@@ -1873,6 +1874,7 @@ namespace Rallato.Perio.Engine2D {
             finally
             {
                 this.m_VirtualDraw = savedVirtualDraw;
+                this.m_ExcludeBackground = savedExcludeBackground;
             }
             return true;
         }

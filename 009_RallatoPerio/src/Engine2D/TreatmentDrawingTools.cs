@@ -26,7 +26,7 @@ namespace Rallato.Perio.Engine2D
 		private void CreateBrushes(Color DrawColor)
 		{
 			//Create te different brushes.  
-			m_Brushes[(int)TreatmentFillType.Hatching] = new HatchBrush(HatchStyle.BackwardDiagonal, DrawColor, Color.White);
+			m_Brushes[(int)TreatmentFillType.Hatched] = new HatchBrush(HatchStyle.BackwardDiagonal, DrawColor, Color.White);
 			m_Brushes[(int)TreatmentFillType.Dotted] = new HatchBrush(HatchStyle.DottedDiamond, DrawColor, Color.White);
 			// Erase paints white, matching the white background of the hatch brushes.
 			m_Brushes[(int)TreatmentFillType.Solid] = new SolidBrush(DrawColor);
@@ -38,11 +38,11 @@ namespace Rallato.Perio.Engine2D
 		private void CreatePens(Color DrawColor)
 		{
 			//Create the pens.
-			m_Pens[(int)TreatmentPenType.ThreePointWide] = new Pen(DrawColor, 3);
+			m_Pens[(int)TreatmentPenType.Thick] = new Pen(DrawColor, 3);
 			// Inset alignment keeps the 3-point stroke inside the shape edge.
-			m_Pens[(int)TreatmentPenType.ThreePointWide].Alignment = PenAlignment.Inset;
-			m_Pens[(int)TreatmentPenType.OnePointNarrow] = new Pen(DrawColor, 1);
-			m_Pens[(int)TreatmentPenType.OnePointNarrow].Alignment = PenAlignment.Inset;
+			m_Pens[(int)TreatmentPenType.Thick].Alignment = PenAlignment.Inset;
+			m_Pens[(int)TreatmentPenType.Thin] = new Pen(DrawColor, 1);
+			m_Pens[(int)TreatmentPenType.Thin].Alignment = PenAlignment.Inset;
 		}
 
 		public void ChangeColor(Color newColor)

@@ -155,9 +155,11 @@ namespace Rallato.Perio.ExamComparison
 		}
         protected override void OnPaint(PaintEventArgs e)
         {
-            Bitmap BackBuffer = new Bitmap(this.Width, this.Height);
-            Graphics g_bb = Graphics.FromImage(BackBuffer);
-            RectangleF[,] TeethScreenPos = new RectangleF[24, 22];
+            using (Bitmap BackBuffer = new Bitmap(this.Width, this.Height))
+            using (Graphics g_bb = Graphics.FromImage(BackBuffer))
+            {
+                RectangleF[,] TeethScreenPos = new RectangleF[24, 22];
+            }
         }
 
         /// <summary>

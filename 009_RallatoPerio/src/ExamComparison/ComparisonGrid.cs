@@ -99,10 +99,12 @@ namespace Rallato.Perio.ExamComparison
         /// </param>
 		protected override void OnPaint(PaintEventArgs e)
 		{
-			Bitmap bmp = new Bitmap(Width, Height);
-			Graphics g = Graphics.FromImage(bmp);
-			CreateControlBmp(this.Height, this.Width, g, false);
-			e.Graphics.DrawImage(bmp,0, 0);
+			using (Bitmap bmp = new Bitmap(Width, Height))
+			using (Graphics g = Graphics.FromImage(bmp))
+			{
+				CreateControlBmp(this.Height, this.Width, g, false);
+				e.Graphics.DrawImage(bmp,0, 0);
+			}
 
 		} // OnPaint
 
@@ -165,7 +167,7 @@ namespace Rallato.Perio.ExamComparison
 			RectangleF clientRect = g.VisibleClipBounds;
 
 
-            if (_ExamComparisonView.VisualPreferenceData.VisualPreferences.GradientOnBackground)
+            if (_ExamComparisonView != null && _ExamComparisonView.VisualPreferenceData.VisualPreferences.GradientOnBackground)
             {
                 RectangleF upperHalf = new RectangleF(0, 0, clientRect.Width, clientRect.Height / 2);
                 using (Brush brush = new LinearGradientBrush(upperHalf, gradientStartColor, gradientEndColor, 90f, true))
@@ -229,7 +231,7 @@ namespace Rallato.Perio.ExamComparison
 			{
 				RectangleF rectf = (RectangleF)rects.GetValue(0, 4+iCol);
 
-				if (_ExamComparisonView != null && _ExamComparisonView.VisualPreferenceData != null && _ExamComparisonView.VisualPreferenceData.VisualPreferences != null)
+				if (_ExamComparisonView != null && _ExamComparisonView.VisualPreferenceData != null && _ExamComparisonView.VisualPreferenceData.VisualPreferences != null && GridData != null)
                 {
                     PaintCircledText(offScreenDC, "" + _ExamComparisonView.VisualPreferenceData.VisualPreferences.GetToothNum(iCol, GridData.InternationalNumbers), rectf, NumberColor);
 					RectangleF rectf2 = (RectangleF)rects.GetValue((bIsGingVal ? 14 : 24), 4+iCol);
@@ -321,7 +323,7 @@ namespace Rallato.Perio.ExamComparison
                         {
                             if (width != 0 && height != 0)
                             {
-                                if (_ExamComparisonView.VisualPreferenceData.VisualPreferences.GradientOnBackground)
+                                if (_ExamComparisonView != null && _ExamComparisonView.VisualPreferenceData.VisualPreferences.GradientOnBackground)
                                 {
                                     g.FillRectangle(myBrush, topRect);
                                     g.FillRectangle(oppFlipMirrorBrush, bottomRect);

@@ -60,7 +60,10 @@ namespace Rallato.Perio.ExamComparison
 			m_cboCompare.SelectedIndex = 0;
 
 			m_VisualDisplayOptions = data.DisplayOptions;
-			FillExamples();
+			if (VisualPreferenceData != null)
+			{
+				FillExamples();
+			}
 
 			// LoadExamDates fills the date boxes, grid dates and display-options combo, and must
 			// follow InitializeComponent.
@@ -1367,6 +1370,9 @@ namespace Rallato.Perio.ExamComparison
 			// The layout is saved on Closed, and the saved size and compare selection are applied
 			// again in Load.
 			Customization.Save("", this);
+			ExamComparisonData.Update -= new Rallato.Perio.Common.SomethingChanged(ExamComparisonData_Update);
+			ExamComparisonData.ToothChanged -= new Rallato.Perio.Common.ToothChangedHandler(ExamComparisonData_ToothChanged);
+			ExamComparisonData.TimeToClose -= new Rallato.Perio.Common.SomethingChanged(PatientChangedSoClose);
 		}
 
 

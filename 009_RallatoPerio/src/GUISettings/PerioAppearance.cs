@@ -182,10 +182,11 @@ namespace Rallato.Perio.GUISettings {
                 m_eNumberSystem                     = (UIToothNumberingSystem)m_AppSettings.GetAppSettingsInt( "GENERAL", TOOTH_NSYSTEM, (int)m_eNumberSystem );
                 // An absent print folder is loaded as an empty string, which replaces the field's
                 // initial null.
-                m_PrintDirectory                    = m_AppSettings.GetAppSettingsString( PERIOKEY, PRINT_DIRECTORY, "" ); 
-                // SelectedPaintTypes, SelectedShowMeasurements, ExamComparison and ExamHistory are
-                // never read here, so after a restart their getters return the built-in defaults
-                // even if they were written earlier.
+                m_PrintDirectory                    = m_AppSettings.GetAppSettingsString( "Print", PRINT_DIRECTORY, "" ); 
+                m_SelectedPaintTypes                = m_AppSettings.GetAppSettingsInt( PERIOKEY, SELECTED_PAINT_TYPES, m_SelectedPaintTypes );
+                m_SelectedShowMeasurements          = m_AppSettings.GetAppSettingsInt( PERIOKEY, SELECTED_SHOW_MEASUREMENTS, m_SelectedShowMeasurements );
+                m_ExamComparison                    = m_AppSettings.GetAppSettingsInt( PERIOKEY, EXAM_COMPARISON, m_ExamComparison );
+                m_ExamHistory                       = m_AppSettings.GetAppSettingsInt( PERIOKEY, EXAM_HISTORY, m_ExamHistory );
                 m_hasLoadedSettings = true;
             }
         }
@@ -385,7 +386,7 @@ namespace Rallato.Perio.GUISettings {
         }
 
         /// <summary>
-        /// The value is written and announced to listeners but is never reloaded from the store.
+        /// The value is written and announced to listeners, and is reloaded from the store on load.
         /// </summary>
         public static int SelectedPaintTypes 
 		{
@@ -472,8 +473,8 @@ namespace Rallato.Perio.GUISettings {
         }
 
         /// <summary>
-        /// The value is written on change but is never read back when loading, so it resets to 4 on
-        /// each start.
+        /// The value is written on change and read back when loading, so it keeps its saved value
+        /// across starts.
         /// </summary>
         public static int ExamComparison
         {
@@ -502,7 +503,7 @@ namespace Rallato.Perio.GUISettings {
 		}
 
         /// <summary>
-        /// The default of 255 is kept as a plain int, and the store value is never reloaded.
+        /// The default of 255 is kept as a plain int, and the store value is reloaded on load.
         /// </summary>
         public static int SelectedShowMeasurements 
 		{
@@ -541,7 +542,7 @@ namespace Rallato.Perio.GUISettings {
             get { LoadSettings(false); return m_PrintDirectory; }
             set { 
                 if (m_PrintDirectory != value ) { 
-                    // The write goes to section "Print" while the load reads PERIOKEY. The key
+                    // The write goes to section "Print", the same section the load reads. The key
                     // path also already begins with "Print\".
                     m_AppSettings.WriteAppSettingsString( "Print", PRINT_DIRECTORY, value );
                     m_PrintDirectory = value;

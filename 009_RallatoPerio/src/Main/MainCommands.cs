@@ -247,16 +247,15 @@ namespace Rallato.Perio.Main  {
 			SaveExamStates	saveStateRV = SaveExamBeforeSomeEvent();
 
 			if ( saveStateRV != SaveExamStates.Cancel ) {
-				// UnSaved means the current exam was never saved and has no edits. It is removed
-				// by its date so an empty exam is not left behind when another one is opened.
-				if ( saveStateRV == SaveExamStates.UnSaved )
-					CurrentPatient.Exams.DeleteExam( CurrentExam.DateOfExam );
-
 				OpenExamData openExamData = new OpenExamData(CurrentPatient);
 				OpenExamDialog openExamDialog = new OpenExamDialog(openExamData, _voiceProvider);
 				
 				openExamDialog.ShowDialog();
 				if ( openExamData.DateWasSelected ) {
+					// UnSaved means the current exam was never saved and has no edits. It is removed
+					// by its date so an empty exam is not left behind when another one is opened.
+					if ( saveStateRV == SaveExamStates.UnSaved && openExamData.Date != CurrentExam.DateOfExam )
+						CurrentPatient.Exams.DeleteExam( CurrentExam.DateOfExam );
 					CurrentPatient.Exams.SelectExam( openExamData.Date, CurrentPatient.DefaultDentalProviderID );
 					_mainObjects.Navigator.InjectSkip( _mainObjects.Business.Patient.CurrentExam.Skip );
 
@@ -311,17 +310,16 @@ namespace Rallato.Perio.Main  {
 			SaveExamStates				saveStateRV = SaveExamBeforeSomeEvent();
 
 			if ( saveStateRV != SaveExamStates.Cancel ) {
-				// As in OpenExam, an untouched exam that was never saved is dropped before the new
-				// one is created.
-				if ( saveStateRV ==  SaveExamStates.UnSaved )
-					CurrentPatient.Exams.DeleteExam( CurrentExam.DateOfExam );
-
 				INewExamData newExamData = new NewExamData(DataBase, CurrentPatient);
 				newExamData.ExistingExamDates = CurrentPatient.Exams.ExistingExamDates();
 				newExamData.DentalProviderId = CurrentPatient.CurrentExam.DentalProviderId;
 				NewExamDialog newExamDialog = new NewExamDialog(newExamData, _voiceProvider);
 				newExamDialog.ShowDialog();
 				if ( newExamData.DateWasSelected ) {
+					// As in OpenExam, an untouched exam that was never saved is dropped before the new
+					// one is created.
+					if ( saveStateRV ==  SaveExamStates.UnSaved )
+						CurrentPatient.Exams.DeleteExam( CurrentExam.DateOfExam );
 					// The exam must be created before SelectExam, which looks it up by date and
 					// provider.
 					CurrentPatient.CreateNewExam(newExamData.SelectedDate, newExamData.DentalProviderId );

@@ -58,7 +58,7 @@ namespace Rallato.Perio
 
 			m_PathSideToothLists = new ArrayList();
 			LoadPathsListBox();
-			if (name != "")
+			if (!string.IsNullOrEmpty(name))
 			{
 				m_PathSideToothLists = m_Data.GetLines((Rallato.Perio.Common.ScriptName)name);
 				m_cboCalculation.SelectedIndex = (int)m_Data.GetCalculationOption((Rallato.Perio.Common.ScriptName)name);
@@ -72,7 +72,7 @@ namespace Rallato.Perio
 			// Side defaults to Facial.
 			m_cboSide.SelectedIndex = 0;
 
-			if(!name.Equals(""))
+			if(!string.IsNullOrEmpty(name))
 			{
 				checkBox1.Checked = m_Data.GetLettersTrail((Rallato.Perio.Common.ScriptName)name);
 			}

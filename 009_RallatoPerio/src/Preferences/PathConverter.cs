@@ -34,7 +34,7 @@ namespace Rallato.Perio.Preferences
 				if (!subKeyName.StartsWith("PATHNAME") && subKeyName.StartsWith("PATH"))
 				{
 					string pathName = "P" + subKeyName.Substring(4);
-					string oldValue = Shared.Nondb.RegFuncs.GetAppSettingsString("PERIOPATH", "", "");
+					string oldValue = Shared.Nondb.RegFuncs.GetAppSettingsString("PERIOPATH\\" + subKeyName, "", "");
 					string newValue = ConvertOldPathStringToNewFormat(oldValue);
 					Shared.Nondb.RegFuncs.WriteAppSettings("PERIO\\NAMEDPERIOPATHS", pathName, newValue);
 				}

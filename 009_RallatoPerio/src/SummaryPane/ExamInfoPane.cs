@@ -651,13 +651,15 @@ namespace Rallato.Perio.SummaryPane
         // A grid label such as "Bone_Loss" also matches the spoken "Bone Loss".
         if (ParentTxt == g.Label || ParentTxt == g.Label.Replace('_',' ')) {
           g.Select();
-          for(NoteType nt = NoteType.Color; nt <= NoteType.Stain; nt++) {
-            // Also accepts the text with spaces removed, or with a leading "Perio " stripped. Only
-            // note types whose values lie from Color to Stain are reached.
-            if (ParentTxt == nt.ToString() ||
-                ParentTxt == nt.ToString().Replace(" ","") ||
+          foreach(string name in Enum.GetNames(typeof(NoteType))) {
+            NoteType nt = (NoteType)Enum.Parse(typeof(NoteType), name);
+            // Each name of a note type is tried, as ToString gives only one of its names. Also
+            // accepts the text with spaces removed, or with a leading "Perio " stripped. Note
+            // types from Color up to, but not including, NoteTypeMax are reached.
+            if (nt < NoteType.NoteTypeMax && (ParentTxt == name ||
+                ParentTxt.Replace(" ","") == name ||
                 (ParentTxt.Length > "Perio ".Length &&
-                 nt.ToString() == ParentTxt.Substring("Perio ".Length))) {
+                 name == ParentTxt.Substring("Perio ".Length)))) {
               ((PerioProperties)(propertyGrid1.SelectedObject)).SetValue(nt,ValTxt);
               propertyGrid1.Refresh();
               propertyGrid1.PropertySort = PropertySort.CategorizedAlphabetical;

@@ -52,6 +52,7 @@ namespace Rallato.Perio.SummaryPane
 			base( (""), EThemeManagerFlavor.ExamFormThemes, "PerioExamInfoTemplates")
 		{
 			_data = new Rallato.Perio.Facades.ExamInfoThemeData();
+			ExamTheme = data;
 
 			InitializeComponent();
 
@@ -355,6 +356,10 @@ namespace Rallato.Perio.SummaryPane
 			// Reassigning the selected object makes the property grid show the values just written
 			// into it.
 			propertyGrid1.SelectedObject = propGrid;
+
+			// Periodontal case type; -1 means the template has none, and the current one stays.
+			if (data.CaseTypeSel != -1)
+				PeriodontalCaseComboBox.SelectedIndex = data.CaseTypeSel;
 
 			// Patient Status
 			foreach (int i in new System.Collections.ArrayList(PatientStatusListBox.CheckedIndices))

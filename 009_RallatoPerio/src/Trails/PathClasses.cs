@@ -136,8 +136,8 @@ namespace Rallato.Perio.Trails
 		{
 			get
 			{
-				// Counts by splitting the legacy string, so an empty path reports 1, not 0.
-				return (int) this.LegacyPathString.Split(new char[]{','}).Length;
+				// Counts the measurements, so an empty path reports 0.
+				return _path.Count;
 			}
 		}
 
@@ -244,8 +244,7 @@ namespace Rallato.Perio.Trails
 				int scriptLen = _script.Length;
 				int iterationTotal=0;
 
-				// Adds up the reported lengths of all paths, so each empty path adds 1 to the
-				// total.
+				// Adds up the reported lengths of all paths.
 				for(int i=0;i<scriptLen; i++)
 				{
 					IPath scriptPath = _script[i].ThePath;

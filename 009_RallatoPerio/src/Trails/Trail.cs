@@ -344,6 +344,7 @@ namespace Rallato.Perio.Trails
                     np.ToothPosition = (byte)(np.ToothPosition - 1);
                     np.Column = (byte)(np.Column + 3);
                 }
+                return np;
             }
             catch (Exception)
             {
@@ -607,17 +608,16 @@ namespace Rallato.Perio.Trails
 					break;
 					case(Measure.Mesial):
 					{
-						// Jumps 8 rows to reach the other side's block, but the side change is
-						// written to current rather than newPos, so the returned side is
-						// unchanged.
+						// Jumps 8 rows to reach the other side's block and switches the
+						// returned position to that side.
 						newPos.Row = (byte) (newPos.Row+8);
 						if(current.ToothPosition <= 16)
 						{
-							current.Side = ToothSide.Lingual;
+							newPos.Side = ToothSide.Lingual;
 						}
 						else
 						{
-							current.Side = ToothSide.Labial;
+							newPos.Side = ToothSide.Labial;
 						}
 					}
 					break;	
@@ -724,11 +724,11 @@ namespace Rallato.Perio.Trails
 						newPos.Row = (byte) (newPos.Row-8);
 						if(current.ToothPosition <= 16)
 						{
-							current.Side = ToothSide.Labial;
+							newPos.Side = ToothSide.Labial;
 						}
 						else
 						{
-							current.Side = ToothSide.Lingual;
+							newPos.Side = ToothSide.Lingual;
 						}
 					}
 					break;

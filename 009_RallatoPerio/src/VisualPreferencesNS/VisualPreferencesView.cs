@@ -1348,6 +1348,7 @@ namespace Rallato.Perio.VisualPreferencesNS
 			this.ClinicalAttachmentLevelCB.TabIndex = 216;
 			this.ClinicalAttachmentLevelCB.Text = "&Clinical Attachment Level:";
 			this.ClinicalAttachmentLevelCB.CheckedChanged += new System.EventHandler(this.CheckModified_Bit);
+			this.ClinicalAttachmentLevelCB.CheckedChanged += new System.EventHandler(this.ClinicalAttachmentLevelCB_CheckedChanged);
 			// 
 			// ProbingDepthCB
 			// 
@@ -1358,6 +1359,7 @@ namespace Rallato.Perio.VisualPreferencesNS
 			this.ProbingDepthCB.TabIndex = 214;
 			this.ProbingDepthCB.Text = "&Probing Depth:";
 			this.ProbingDepthCB.CheckedChanged += new System.EventHandler(this.CheckModified_Bit);
+			this.ProbingDepthCB.CheckedChanged += new System.EventHandler(this.ProbingDepthCB_CheckedChanged);
 			// 
 			// PaintTypeDescLbl
 			// 
@@ -1630,6 +1632,8 @@ namespace Rallato.Perio.VisualPreferencesNS
             // matches, but the list text with "*" appended does not. Unlisted types are never
             // skipped.
             bool retval = false;
+            if (m_EntrySettingsData == null)
+                return retval;
             switch (paintType)
             {
                 case "Crown - Solid" :
@@ -1995,8 +1999,7 @@ namespace Rallato.Perio.VisualPreferencesNS
             else
                 this.ProbingDepthNUD.Value = prefs.ProbingDepthRedFlagLimit;
 
-            // The spinner follows its check box only here. Toggling the box later does not change
-            // Enabled in this code.
+            // The spinner follows its check box here and whenever the box is toggled later.
             this.ProbingDepthNUD.Enabled = this.ProbingDepthCB.Checked;
 
             this.ClinicalAttachmentLevelCB.Checked = prefs.HasClinicalAttachmentLevelRedFlagLimit;
@@ -2090,6 +2093,16 @@ namespace Rallato.Perio.VisualPreferencesNS
         #endregion
         private void ColorsTP_Click(object sender, System.EventArgs e)
         {
+        }
+
+        private void ProbingDepthCB_CheckedChanged(object sender, System.EventArgs e)
+        {
+            this.ProbingDepthNUD.Enabled = this.ProbingDepthCB.Checked;
+        }
+
+        private void ClinicalAttachmentLevelCB_CheckedChanged(object sender, System.EventArgs e)
+        {
+            this.ClinicalAttachmentLevelNUD.Enabled = this.ClinicalAttachmentLevelCB.Checked;
         }
 
         #region Theme Base implementation
@@ -2434,8 +2447,10 @@ namespace Rallato.Perio.VisualPreferencesNS
 
 		private void PopulateToothStyleCombo()
 		{
-			// These names are added after any items already in the combo; they are not cleared
-			// first.
+			// These names are added only when the combo is still empty, so a list already filled
+			// by PopulateToothStyles is kept.
+			if(ToothStyleCB.Items.Count > 0)
+				return;
 			string[] strToothStyle = {"Shaded", "Light Shaded", "Shaded Grey", "Colored Outline", "Outline"};
 			foreach(string s in strToothStyle)
 				ToothStyleCB.Items.Add(s);

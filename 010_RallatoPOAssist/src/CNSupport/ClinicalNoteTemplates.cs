@@ -60,8 +60,11 @@ namespace Rallato.POAssist.CNSupport
 
 			// New categories go 10 past the current last position, which leaves room to insert
 			// between neighbours with +1 steps before positions must be regenerated. This reads
-			// m_templateCategories directly, so Categories must have been read at least once
-			// before.
+			// m_templateCategories directly, so the list is loaded first if it is not loaded yet.
+			if( m_templateCategories == null )
+			{
+				m_templateCategories = new CNCategoryArray( this.Templates );
+			}
 			record.Position				= (short)(m_templateCategories.GetLastCategoryPosition() + 10);
 			// Names are stored trimmed so they match the trimmed comparison in CategoryNameExist.
 			record.Description			= categoryName.Trim();

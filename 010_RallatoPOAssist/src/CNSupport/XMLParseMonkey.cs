@@ -131,6 +131,9 @@ namespace Rallato.POAssist.CNSupport
 				// If valueString contains ">" replace it with "greater than"
 				valueString = valueString.Replace(">", "greater than");
 
+				// If valueString contains a double quote replace it with a single quote
+				valueString = valueString.Replace("\"", "'");
+
 				// Encode the XML
 				string EncodeStr = XmlConvert.EncodeNmToken(valueString.Trim());
 
@@ -186,6 +189,9 @@ namespace Rallato.POAssist.CNSupport
 		{
 			// Decode our XML value
 			string XMLContent = System.Xml.XmlConvert.DecodeName(parseSource.PromptXLM);
+
+			// If XMLContent contains "&" replace it with "&amp;"
+			XMLContent = XMLContent.Replace("&", "&amp;");
 
 			// Create a DataSet container of our data
 			StringReader stringReader=new StringReader(XMLContent); 

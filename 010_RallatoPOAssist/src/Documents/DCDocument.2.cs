@@ -178,7 +178,7 @@ namespace Rallato.POAssist.Documents
                             case Rallato.Common.Documents.EDocumentFormat.HTML:
                             case Rallato.Common.Documents.EDocumentFormat.CDA:
                             case Rallato.Common.Documents.EDocumentFormat.CCDA:
-                                currentPage.PageData = pageEntry.InflateToString3(System.Text.Encoding.ASCII.EncodingName);
+                                currentPage.PageData = pageEntry.InflateToString(false);
                                 break;
                             default:
                                 ExtractPageEntryToFile(currentPage, pagefileName, pageEntry); //Everything else is loaded to temp

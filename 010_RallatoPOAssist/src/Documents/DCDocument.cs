@@ -135,8 +135,8 @@ namespace Rallato.POAssist.Documents
 
     internal virtual int CategoryId
     {
-      // Uses the cached category field, which is null until Category has been read or set.
-      get { return m_docCategory.Key; }
+      // Goes through the Category property, which loads the category when it is not cached yet.
+      get { return Category.Key; }
     }
 
     public virtual string Description
@@ -224,6 +224,7 @@ namespace Rallato.POAssist.Documents
       {
         if (m_annotationRecord != value)
         {
+          m_annotationRecord = value;
           if (value == null)
           {
             m_documentRecord.AnnotationId = 0;
@@ -634,6 +635,7 @@ namespace Rallato.POAssist.Documents
         catch
         {
           System.Console.WriteLine("Exception moving an document to unfiled");
+          result.Result = EDBResult.GenericOperationFailure;
         }
         m_theMan.ResumeEvents();
       }
@@ -663,7 +665,7 @@ namespace Rallato.POAssist.Documents
         }
         // If the page file cannot be written, the just-saved record is deleted so no record exists
         // without its pages.
-        if (!DCDocumentLoader.SavePageDocuments(this))
+        else if (!DCDocumentLoader.SavePageDocuments(this))
         {
           result.Result = EDBResult.GenericOperationFailure;
           result.AdditionalInfoText = "Unable to write zed file";
@@ -745,7 +747,7 @@ namespace Rallato.POAssist.Documents
       if (result.Result == EDBResult.Success || result.Result == EDBResult.SuccessWithInfo)
       {
         // Page files and the cache entry are removed only after the record delete succeeds; a
-        // failed record delete leaves the returned result as success.
+        // failed record delete is reported as a failure.
         if (m_documentRecord.Delete())
 				{
           // Unwinds every nested lock so the file handle is closed before the page files are
@@ -756,6 +758,10 @@ namespace Rallato.POAssist.Documents
           }
           DCDocumentLoader.DeletePageDocuments(m_documentRecord.DocId);
           m_theMan.RemoveDocumentFromCache(this);
+				}
+				else
+				{
+          result.Result = EDBResult.GenericOperationFailure;
 				}
 			}
       return result;
@@ -908,7 +914,8 @@ namespace Rallato.POAssist.Documents
             this.m_documentRecord.Pages = this.m_pagesInfo.Pages.Count;
             this.m_documentRecord.Update();
           }
-          this.m_pagesInfo.Modified = false;
+          if (success)
+            this.m_pagesInfo.Modified = false;
           m_locker.ResumeLock();
         }
       }
@@ -916,6 +923,8 @@ namespace Rallato.POAssist.Documents
       {
         success = false;
         Console.WriteLine("Error unable save document page information : " + exp.Message);
+        if (m_locker != null)
+          m_locker.ResumeLock();
       }
       return success;
     }
@@ -964,8 +973,8 @@ namespace Rallato.POAssist.Documents
 			/// </summary>
 			internal bool Lock()
 			{
-        // The count is raised before opening, and a failed open does not lower it, so IsLocked can
-        // report true with no file handle after a failure.
+        // The count is raised before opening, and a failed open lowers it again, so IsLocked does
+        // not report true with no file handle after a failure.
         ++m_lockCount;
 				if (m_lockCount == 1)
 				{
@@ -980,6 +989,7 @@ namespace Rallato.POAssist.Documents
 					catch (Exception exception)
 					{
 						System.Console.WriteLine("Error locking file: " + exception.Message);
+						--m_lockCount;
 						return (false);
 					}
 				}
@@ -1007,11 +1017,11 @@ namespace Rallato.POAssist.Documents
       {
         if (m_suspendCount != 0)
         {
-          Lock();
           // Restores the count saved by SuspendLock after Lock has reopened the file, so nested
-          // Unlock calls balance again. If Lock fails, the count is still restored even though no
-          // file handle is held.
-          m_lockCount = m_suspendCount;
+          // Unlock calls balance again. If Lock fails, no file handle is held and the count stays
+          // at zero.
+          if (Lock())
+            m_lockCount = m_suspendCount;
         }
         m_suspendCount = 0;
       }

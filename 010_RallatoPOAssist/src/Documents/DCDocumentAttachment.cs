@@ -62,6 +62,7 @@ namespace Rallato.POAssist.Documents
         public DBOpResult DivergeDocument()
         {
             DCDocument divergedDoc;
+            DCDocument originalDoc = Document;
             DBOpResult result = new DBOpResult(EDBResult.Undefined);
             _theMan.SuspendEvents();
             try
@@ -74,7 +75,10 @@ namespace Rallato.POAssist.Documents
                     _attachmentRecord.DocumentId = divergedDoc.DocumentId;
                     result = DbUpdate();
                     if (result.Result != EDBResult.Success && result.Result != EDBResult.SuccessWithInfo)
+                    {
+                        _attachmentRecord.DocumentId = originalDoc.DocumentId;
                         divergedDoc.DbDelete();
+                    }
                 }
             }
             catch (Exception excpt)
@@ -258,6 +262,8 @@ namespace Rallato.POAssist.Documents
             catch (Exception excpt)
             {
                 Console.WriteLine("An error occured while updating the signature : " + excpt.Message);
+                res.Result = EDBResult.GenericOperationFailure;
+                res.AdditionalInfoText = excpt.Message;
             }
             _theMan.ResumeEvents();
             return res;

@@ -110,6 +110,8 @@ namespace Rallato.POAssist.Documents
             catch (Exception ex)
             {
                 System.Console.WriteLine("Error, Adding new document category :" + ex.Message);
+                res.Result = EDBResult.GenericOperationFailure;
+                res.AdditionalInfoText = "Document Category could not be added";
             }
             return res;
         }

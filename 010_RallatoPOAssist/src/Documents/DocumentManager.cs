@@ -172,10 +172,9 @@ namespace Rallato.POAssist.Documents
                 {
                     newAttachement = DCDocumentAttachment.CreateBlankAttachment(this, key, newDoc);
                     retval = newAttachement.DbAdd();
-                    // The document counts as saved on Success or SuccessWithInfo, but the
-                    // attachment must return exactly Success. A SuccessWithInfo here therefore
-                    // deletes the document while the caller still gets newAttachement back.
-                    if (retval.Result != EDBResult.Success)
+                    // The document and the attachment both count as saved on Success or
+                    // SuccessWithInfo. Any other result deletes the document again.
+                    if ((retval.Result != EDBResult.Success) && (retval.Result != EDBResult.SuccessWithInfo))
                         //delete the stuff, cause it didn't save => we don't
                         //want the document to remain if it's not attached to anything
                         newDoc.DbDelete();
@@ -263,9 +262,9 @@ namespace Rallato.POAssist.Documents
                 {
                     newAttachement = DCDocumentAttachment.CreateBlankAttachment(this, key, newDoc);
                     retval = newAttachement.DbAdd();
-                    // As with images, anything other than exactly Success deletes the saved
-                    // document, including SuccessWithInfo.
-                    if (retval.Result != EDBResult.Success)
+                    // As with images, anything other than Success or SuccessWithInfo deletes the
+                    // saved document.
+                    if ((retval.Result != EDBResult.Success) && (retval.Result != EDBResult.SuccessWithInfo))
                         //delete the stuff, cause it didn't save => we don't
                         //want the document to remain if it's not attached to anything
                         newDoc.DbDelete();
@@ -504,16 +503,23 @@ namespace Rallato.POAssist.Documents
                 }
             }
 
-            // An id that is not cached but exists in the database reloads the category cache and
-            // then calls Refresh. Refresh clears every cache, including the categories just
-            // loaded, and this call still returns null.
+            // An id that is not cached but exists in the database calls Refresh, which clears
+            // every cache, then reloads the category cache and looks the id up again.
             if (null == retval)
             {
                 DocCategoryRecord rec = new DocCategoryRecord();
                 if (rec.Load(categoryId) == true)
                 {
-                    this.PopulateCategoryCache();
                     this.Refresh();
+                    this.PopulateCategoryCache();
+                    foreach (DCDocumentCategory dc in this.m_cachedCategories)
+                    {
+                        if (categoryId == dc.Key)
+                        {
+                            retval = dc;
+                            break;
+                        }
+                    }
                 }
                 else
                 {
@@ -685,8 +691,8 @@ namespace Rallato.POAssist.Documents
             this.SuspendEvents();
             try
             {
-                // Both Success and SuccessWithInfo count as success, unlike the stricter check in
-                // the image and OLE create paths.
+                // Both Success and SuccessWithInfo count as success, as in the image and OLE
+                // create paths.
                 retval = DCDocumentAttachment.CreateBlankAttachment(this, key, dc);
                 DBOpResult res = retval.DbAdd();
                 if ((res.Result != EDBResult.Success) && (res.Result != EDBResult.SuccessWithInfo))

@@ -27,6 +27,7 @@ namespace Rallato.POAssist.Insurance
 		/// record after Clear has nulled it, and zero means a blank new record.
 		/// </summary>
 		private readonly int m_planId;							//< Unique identifier
+		private			int?				m_selectedId;		//< Id of the record held when Clear last ran
         private			Employer			m_employer;
 		#endregion Member Variables
 
@@ -37,8 +38,8 @@ namespace Rallato.POAssist.Insurance
         /// </summary>
         internal InsuranceCarrier() { }
         /// <summary>
-        /// Keeps the given record but leaves m_planId at zero, so after Clear the object comes back
-        /// as a blank record, not this carrier.
+        /// Keeps the given record but leaves m_planId at zero; after Clear the object reloads this
+        /// carrier by its id, or comes back blank when the id is zero.
         /// </summary>
         internal InsuranceCarrier(InsCarrierRecord rec)
         {
@@ -906,8 +907,10 @@ namespace Rallato.POAssist.Insurance
 					return;
 			}
 
-			// Only the record is dropped; m_planId and m_patient stay, so the next property access
-			// reloads by plan id or starts a blank record.
+			// Only the record is dropped; its id is kept along with m_planId and m_patient, so the
+			// next property access reloads that carrier, else by plan id, or starts a blank record.
+			if (m_record != null)
+				m_selectedId = m_record.CarrierId;
 			m_record = null;
 
 			//OK no more data
@@ -1125,12 +1128,13 @@ namespace Rallato.POAssist.Insurance
         /// </summary>
         private void EnsureRecordLoaded()
         {
-            // Lazy load. Order matters: an existing record wins, then the plan id, and a blank
-            // record only when the id is zero.
+            // Lazy load. Order matters: an existing record wins, then the id kept by Clear or the
+            // plan id, and a blank record only when the id is zero.
             if (m_record != null) return;
-            if (m_planId != 0)
+            int id = m_selectedId ?? m_planId;
+            if (id != 0)
             {
-                m_record = new InsCarrierRecord(m_planId);
+                m_record = new InsCarrierRecord(id);
                 return;
             }
             m_record = new InsCarrierRecord();

@@ -121,10 +121,15 @@ namespace Rallato.POAssist.POACollection
                 categoryId, 
                 cnt );
 
+            if (found == null)
+            {
+                return "";
+            }
+
             // Depending on the type the caller requested, we should fill in the values....
             if(eType == ECategoryType.Procedure)
             {
-                // A miss returns null from the search, and this cast and member access then throw.
+                // A miss returns null from the search and has already given an empty description above.
                 return ((ProcCodeCatRecord)found).Description;
             }
             else

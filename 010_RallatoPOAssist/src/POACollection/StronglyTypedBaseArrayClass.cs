@@ -89,7 +89,7 @@ namespace Rallato.POAssist.POACollection
         /// </summary>
         private void ValidateObjectType(object o)
         {
-            if (o.GetType().IsInstanceOfType(m_strongType))//This checks aginast the types derived from the CLR
+            if (!m_strongType.IsInstanceOfType(o))//This checks aginast the types derived from the CLR
             {
                 throw new ArrayTypeMismatchException("Only " + this.m_strongType.ToString() +" objects may be added to a this strongly typed array");
             }

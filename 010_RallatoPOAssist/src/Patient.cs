@@ -1466,6 +1466,11 @@ namespace Rallato.POAssist
             }
             set 
             {
+                // ignore if doesnt have ins.
+                if (!HasPrimaryDentalIns)
+                {
+                    return;
+                }
                 m_primaryDentalInsurance = value;
                 // Only the insured record in memory changes here. The database sees the new plan
                 // when SaveRelatedData writes the record.
@@ -1598,6 +1603,11 @@ namespace Rallato.POAssist
             }
             set
             {
+                // ignore if doesnt have ins.
+                if (!HasSecondaryDentalIns)
+                {
+                    return;
+                }
                 m_secondaryDentalInsurance = value;
                 if (value != null)
                 {
@@ -1704,6 +1714,11 @@ namespace Rallato.POAssist
             }
             set
             {
+                // ignore if doesnt have ins.
+                if (!HasPrimaryMedicalInsurance)
+                {
+                    return;
+                }
                 m_primaryMedicalInsurance = value;
                 if (value != null)
                 {
@@ -1806,6 +1821,11 @@ namespace Rallato.POAssist
             }
             set
             {
+                // ignore if doesnt have ins.
+                if (!HasSecondaryMedicalInsurance)
+                {
+                    return;
+                }
                 m_secondaryMedicalInsurance = value;
                 if (value != null)
                 {
@@ -2156,7 +2176,7 @@ namespace Rallato.POAssist
                 // With a chart number the result includes the preferred name, for example "Roe,
                 // Ann (Annie) [001234]". Without one it falls back to Name_LFM, which has no
                 // preferred name.
-                if (ChartNum.Length != 0)
+                if (!string.IsNullOrEmpty(ChartNum))
                 {
                     // The chart number is read straight from the record, and ChartNum can be null.
                     return String.Format("{0} [{1}]", Name_LFMP, m_patient.ChartNum);
@@ -3092,7 +3112,12 @@ namespace Rallato.POAssist
                 (resRet.Result == EDBResult.SuccessWithInfo))
             {
                 // save all related objects:
-                SaveRelatedData();
+                resRet = SaveRelatedData();
+                if ((resRet.Result != EDBResult.Success) &&
+                    (resRet.Result != EDBResult.SuccessWithInfo))
+                {
+                    return resRet;
+                }
 
                 // GuidId is cleared before Save. A newly added patient therefore reports its
                 // PatientId as PatientIdentifier until something sets the GuidId.
@@ -3218,11 +3243,11 @@ namespace Rallato.POAssist
             {
                 case EValidationOperation.AddRecord:
                 case EValidationOperation.UpdateRecord:
-                    if (m_patient.LastName != "")
+                    if (!string.IsNullOrEmpty(m_patient.LastName))
                     {
-                        if (m_patient.FirstName != "")
+                        if (!string.IsNullOrEmpty(m_patient.FirstName))
                         {
-                            if (m_patient.PrimProviderId != "")
+                            if (!string.IsNullOrEmpty(m_patient.PrimProviderId))
                             {
                                 result.Result = EDBResult.Success;
                             }

@@ -71,11 +71,11 @@ namespace	Rallato.POAssist.Progress.Items
             get { return m_clinical.PatientId; }
             set
             {
-                // The guard looks at PatientId, but the value is written to Key.
+                // The patient id can be set only while it is still 0.
                 if (m_clinical.PatientId != 0)
                     throw new NotSupportedException("You can't change the patient id of an existing clincial note record");
                 else
-                    m_clinical.Key = value;
+                    m_clinical.PatientId = value;
             }
         }
 

@@ -1614,9 +1614,9 @@ namespace Rallato.POAssist.Progress.Items
 					//Now that the record has been created in the database we just need to add it to the queue and resort.
 					itemCollection.Add(retProc);
 				}
-				// If the save fails, an empty container is returned and it is not added to the
+				// If the save fails, null is returned and nothing is added to the
 				// collection.
-				return retProc;
+				return success ? retProc : null;
 			}
 			catch(Exception e)
 			{
@@ -2061,10 +2061,17 @@ namespace Rallato.POAssist.Progress.Items
 								break;
 						}
 					}
+					else
+					{
+						dbr.Result = EDBResult.GenericOperationFailure;
+						dbr.AdditionalInfoText = "The procedure record could not be updated.";
+					}
 				}
 			}
 			catch(Exception e)
 			{
+				dbr.Result = EDBResult.GenericOperationFailure;
+				dbr.AdditionalInfoText = e.Message;
 				Console.WriteLine("SetStatusToComplete failed:" + e.Message);
 			}
 			//Raise events.

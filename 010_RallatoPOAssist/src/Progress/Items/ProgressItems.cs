@@ -161,10 +161,10 @@ namespace Rallato.POAssist.Progress.Items
                 // Removal first tries a match by reference, then falls back to UniqueIdentifier so
                 // a separate copy of the same record can still remove the loaded one. Only the
                 // first identifier match is removed.
-                if (ipic is ProcedureContainer)
+                if (ipic is ProcedureContainer && m_loadedProcedures != null)
                 {
-                    // This assumes the procedure list is loaded; it is dereferenced without a null
-                    // check.
+                    // This applies only when the procedure list is loaded; an unloaded group is
+                    // skipped.
                     if (m_loadedProcedures.Contains(ipic))
                     {
                         m_loadedProcedures.Remove(ipic);
@@ -186,7 +186,7 @@ namespace Rallato.POAssist.Progress.Items
                     }
                 }
 
-                if (ipic is ClinicalNoteContainer)
+                if (ipic is ClinicalNoteContainer && m_clinicalNotes != null)
                 {
                     if (m_clinicalNotes.Contains(ipic))
                     {
@@ -262,6 +262,10 @@ namespace Rallato.POAssist.Progress.Items
             { 
                 //reset it to see if its been loaded
                 Load(EProgressFilterMask.PerioExams);
+                if (m_perioExams == null)
+                {
+                    return new IProgressItemContainer[0];
+                }
                 return m_perioExams.ToArray(); 
             }
         }
@@ -406,6 +410,28 @@ namespace Rallato.POAssist.Progress.Items
                 // Each status block checks m_emask so a status already fetched is not fetched
                 // again; without that check, AddEntityCollectionElements would append the same
                 // records a second time.
+                if ((emask & EProgressFilterMask.PreAuth) != 0 &&
+                    ((m_emask & EProgressFilterMask.PreAuth) == 0))
+                {
+                    EntityCollection ec = ProcedureRecord.LoadByChartStatusForPatient(cnn, pat_idpat, EChartStatus.PreAuth);
+
+                    if ((emask & EProgressFilterMask.ProgressNotes) != 0)
+                    {
+                        ProcedureRecord.LoadProgressNotes(cnn, ec);
+                    }
+
+                    //Do a merge of the new procedures with the loaded procedures
+                    if (m_loadedProcedures == null)
+                    {
+                        m_loadedProcedures = new ProgressItemContainerArray(ec);
+                    }
+                    else
+                    {
+                        //Do a merge of the new procedures with the loaded procedures
+                        m_loadedProcedures.AddEntityCollectionElements(ec);
+                    }
+                }
+
                 if ((emask & EProgressFilterMask.Conditions) != 0 &&
                     ((m_emask & EProgressFilterMask.Conditions) == 0))
                 {

@@ -932,7 +932,7 @@ namespace Rallato.POAssist.Progress.Mouth
         /// <summary>
         /// Orders paintable procedures for UpdateTeethInfo, where an item sorted later is applied
         /// later. The rules run in this order, and the first one that decides wins. (1) When
-        /// exactly one side is Completed and x's paint type is a marker-style type (fluoride,
+        /// exactly one side is Completed and the completed one's paint type is a marker-style type (fluoride,
         /// sealant, root canal and so on), the completed one goes after. (2) A denture always goes
         /// after an extraction, whatever the dates. (3) Treatment-planned items go after everything
         /// with another status. (4) Otherwise the earlier calendar day comes first, ignoring time
@@ -949,9 +949,9 @@ namespace Rallato.POAssist.Progress.Mouth
                 {
                     if (x1.ChartStatus != y1.ChartStatus)
                     {
-                        // Only x's paint type is checked here. For a pair of different types,
-                        // swapping x and y can change the outcome.
-                        switch (x1.ProcedureCode.PaintId)
+                        // Only the completed one's paint type is checked here, so swapping x and
+                        // y only flips the sign of the outcome.
+                        switch ((x1.ChartStatus == EChartStatus.Completed ? x1 : y1).ProcedureCode.PaintId)
                         {
                             case EPaintType.Fluoride:
                             case EPaintType.ImpactedUpperTeeth:

@@ -68,11 +68,11 @@ namespace Rallato.POAssist.Progress
 					// when changing referral info, update claim info on server.
 					// in claim info, providerReferralType = the Type of the entity that referred the patient, my class
 					// ReferralType = the patient's relationship type with the carrier.
-					if(m_linkedPatient.Progress.ReferralInfo.ProviderReferralType == Rallato.Common.Referral.EProviderReferralType.Dentist)
+					if(value.ProviderReferralType == Rallato.Common.Referral.EProviderReferralType.Dentist)
 						m_linkedPatient.UpdateClaimInfoRec(
-							m_linkedPatient.Progress.ReferralInfo.ReferralId,
-							m_linkedPatient.Progress.ReferralInfo.ReferralIdNumber,
-							m_linkedPatient.Progress.ReferralInfo.ReferralType);
+							value.ReferralId,
+							value.ReferralIdNumber,
+							value.ReferralType);
 
 
 					m_relatedReffalInfo = value;

@@ -322,7 +322,11 @@ namespace Rallato.POAssist.Progress
 
 		public void Select(ProgressItems progressItems)
 		{
+			if(m_linkedProgressItems != null)
+				m_linkedProgressItems.InfoChangedEvent -= new Rallato.POAssist.InfoChanged(ProgressItems_InfoChangedEvent);
 			m_linkedProgressItems = progressItems;
+			if(m_linkedProgressItems != null)
+				m_linkedProgressItems.InfoChangedEvent += new Rallato.POAssist.InfoChanged(ProgressItems_InfoChangedEvent);
 			OnFilterModified(new POAEventArgs(EInfoChangedReason.NewObjectSelected));
 		}
 
@@ -482,9 +486,11 @@ namespace Rallato.POAssist.Progress
 		private void ProgressItems_InfoChangedEvent(object changedObject, POAEventArgs e)
 		{
 			// Unsubscribes while forwarding, so a handler that changes the progress items cannot
-			// re-enter this method. It subscribes again afterwards.
+			// re-enter this method. It subscribes again afterwards, once, also to items that a
+			// handler selected meanwhile.
 			m_linkedProgressItems.InfoChangedEvent -= new Rallato.POAssist.InfoChanged(ProgressItems_InfoChangedEvent);
 			OnFilterModified(e);
+			m_linkedProgressItems.InfoChangedEvent -= new Rallato.POAssist.InfoChanged(ProgressItems_InfoChangedEvent);
 			m_linkedProgressItems.InfoChangedEvent += new Rallato.POAssist.InfoChanged(ProgressItems_InfoChangedEvent);
 		}
 	}

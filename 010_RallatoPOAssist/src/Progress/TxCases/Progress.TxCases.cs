@@ -286,6 +286,7 @@ namespace Rallato.POAssist.Progress.TxCases
                 // null, although DbAdd may already have saved the record.
                 if (txCase.DbAdd().Result != EDBResult.Success)
                 {
+                    treatment.ResumeEvents();
                     return null;
                 }
                 // The history node is written after the add because it needs the CaseId assigned
@@ -596,14 +597,14 @@ namespace Rallato.POAssist.Progress.TxCases
                         // Visit number 0 means no visit and is left unchanged.
                         if (procedure.TxCaseVistNumber > 0)
                         {
-                            // This assumes source visit numbers rise by at most one between
-                            // groups. A jump from 2 to 5 still advances the target by only one
+                            // Any rise in the source visit number opens one new target visit.
+                            // A jump from 2 to 5 still advances the target by only one
                             // visit.
-                            if (procedure.TxCaseVistNumber > procedureVisitNumber)
+                            if (procedureVisitNumber > 0 && procedure.TxCaseVistNumber > procedureVisitNumber)
                             {
                                 nextVisitNumber++;
-                                procedureVisitNumber++;
                             }
+                            procedureVisitNumber = procedure.TxCaseVistNumber;
                             procedure.TxCaseVistNumber = nextVisitNumber;
                         }
                         procedure.TxCaseId = CaseId;
@@ -1048,10 +1049,13 @@ namespace Rallato.POAssist.Progress.TxCases
 
         public DBOpResult DbAdd()
         {
-            // The validation result is not checked here. The record is saved even when the
-            // description is already in use, and the result then reports ValidationFailed
-            // alongside the saved row.
+            // A failed validation stops the add before anything is saved, and its result is
+            // returned as it is.
             DBOpResult opResult = Validate(EValidationOperation.AddRecord);
+            if (opResult.Result == EDBResult.ValidationFailed)
+            {
+                return opResult;
+            }
             bool bSuccess = m_record.Save();
 
             if (bSuccess)
@@ -1108,7 +1112,8 @@ namespace Rallato.POAssist.Progress.TxCases
                 // The case is unlinked from its alternate set before anything else, and an unlink
                 // failure stops the delete with the procedures untouched.
                 AlternateCaseSet altSet = AlternateCaseSet;
-                if (altSet != null)
+                if (altSet != null &&
+                    (opResult.Result == EDBResult.Success || opResult.Result == EDBResult.SuccessWithInfo))
                 {
                     opResult = altSet.UnlinkCase(this);
                 }

@@ -320,7 +320,7 @@ namespace Rallato.POAssist.Progress.TxCases
 				if (setToDefault.CanBeDefault)
 				{
 					//remove the default from any other case
-					foreach (TxCase txCase in AllCases)
+					foreach (TxCase txCase in TxCaseArray.ToArray())
 					{
 						if (txCase.IsDefaultCase && txCase != setToDefault)
 						{
@@ -413,12 +413,17 @@ namespace Rallato.POAssist.Progress.TxCases
 						// with a one-year expiry if none exists.
 						if (pc.TxCaseId == 0)
 						{
-							if (DefaultCase == null)
+							TxCase defaultCase = DefaultCase;
+							if (defaultCase == null)
 							{
 								CreateNewDefaultCase("Case created as a result of newly added procedure"
 									,DateTime.Now.AddYears(1),null);
+								defaultCase = DefaultCase;
 							}
-							pc.TxCaseId = DefaultCase.CaseId;
+							if (defaultCase != null)
+							{
+								pc.TxCaseId = defaultCase.CaseId;
+							}
 						}
 						TxCase txCase = FindCaseById(pc.TxCaseId);
 						//just for safety, we check to see if the collection already contains

@@ -259,10 +259,10 @@ namespace Rallato.POAssist
                 EnsureAddressLoaded();
                 return m_address;
             }
-            // Unlike the getter, the setter does not create a record, so assigning an address
-            // before a record exists fails.
+            // Like the getter, the setter creates an empty record when none is held.
             set
             {
+                EnsureRecordLoaded();
                 m_address = value;
                 
                 if (null != m_address)
@@ -359,7 +359,7 @@ namespace Rallato.POAssist
 
         /// <summary>
         /// A veto through InfoChanging is possible only when FireClearEvent is true and a record is
-        /// held; the address and specialty caches are kept.
+        /// held; the address and specialty caches are dropped with the record.
         /// </summary>
         public virtual void Clear(bool FireClearEvent)
         {
@@ -373,6 +373,8 @@ namespace Rallato.POAssist
                 }
             }
             m_referralRecord = null;
+            m_address = null;
+            m_specialtyRec = null;
             if (FireClearEvent)
             {
                 OnInfoChanged(new POAEventArgs(EInfoChangedReason.ObjectCleared));
@@ -573,7 +575,7 @@ namespace Rallato.POAssist
         }
 
         /// <summary>
-        /// Both bounds null or both "&lt;ALL&gt;" load every record; any other pair goes to the
+        /// Both bounds null or both "&lt;ALL&gt;" load every record of the requested kind; any other pair goes to the
         /// name-range query, which gets the placeholder text unchanged when only one bound is
         /// "&lt;ALL&gt;".
         /// </summary>
@@ -584,10 +586,14 @@ namespace Rallato.POAssist
             {
                 if (rangeEnd == rangeStart)
                 {
-                    // This branch loads every record without filtering by referral type; the
-                    // requested type only picks the wrapper class.
+                    // This branch loads every record and keeps only those of the requested kind,
+                    // referred-to or referred-by.
                     foreach (ReferralRecord rec in ReferralRecord.LoadAll())
                     {
+                        if ((rec.Type == EReferralType.ReferredTo) != (type == EAttachmentEntityType.TreatedPatientReferredToDocumentAttachment))
+                        {
+                            continue;
+                        }
                         if(type == EAttachmentEntityType.TreatedPatientReferredToDocumentAttachment)
                         {
                             referrals.Add(new ReferredToEntity(rec));

@@ -243,15 +243,17 @@ namespace Rallato.POAssist
 			}
 			m_patient = null;
 
-			// Cached sub-objects are cleared but kept, so the carrier is not reloaded on next
+			// Cached sub-objects are cleared and released, so they are reloaded on next
 			// access.
 			if(m_Insurance != null)
 			{
 				m_Insurance.Clear(FireClearEvent);
+				m_Insurance = null;
 			}
 			if(m_address  != null)
 			{
 				m_address.Clear(FireClearEvent);
+				m_address = null;
 			}
 			m_insured = new InsuredRecord();
 

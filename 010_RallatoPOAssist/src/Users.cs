@@ -203,7 +203,8 @@ namespace Rallato.POAssist {
 
 				// Uses the culture-sensitive ordinal comparison of CompareTo, and the range
 				// includes both ends.
-				if (p.ProviderId.CompareTo(tempStart) >= 0 && p.ProviderId.CompareTo(tempEnd) <= 0)
+				if (p.ProviderId.CompareTo(tempStart) >= 0 && (p.ProviderId.CompareTo(tempEnd) <= 0 ||
+					(rangeEnd != null && rangeEnd.LastIndexOf('%') != -1 && p.ProviderId.StartsWith(tempEnd, StringComparison.Ordinal))))
 				{
 					foundProviders.Add(p);
 				}

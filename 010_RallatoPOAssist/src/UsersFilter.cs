@@ -21,8 +21,9 @@ namespace Rallato.POAssist
         public void UserFilter(EUserFilter userFilter)
         {
             m_eFilter = userFilter;            
-            // Adds the handler again, so after this call each cache change raises
-            // FilterModifiedEvent once more per call.
+            // Re-adds the handler only once, so each cache change raises
+            // FilterModifiedEvent a single time.
+            RallatoSysCache.Users.InfoChangedEvent -= new InfoChanged(Users_InfoChangedEvent);
             RallatoSysCache.Users.InfoChangedEvent += new InfoChanged(Users_InfoChangedEvent);
             
         }

@@ -396,6 +396,12 @@ namespace Rallato.DBThunk
 					
 					// Corrective action if row is not null
 					//
+					if ( l_row.IsNull( DEFAULT_NOTE_TEXT_COLNAME ) )
+					{
+						//
+						// We can't update with a null note
+						return false;
+					}
 					if ( l_bHasDate )
 					{
 						if ( SP_Note.Update_SingleNoteText( m_enoteType, 

@@ -24,7 +24,7 @@ namespace Rallato.DBThunk
 			// Setup all the sql statements that we'll use only once.
 			SELECT_PATALERT_BYID = string.Format("Select * from {0} where {1} = ?",
 				DxTableName.Alert, AlertCol.AlertId);
-			SELECT_PATALERTS = string.Format("Select {1} from {0}",
+			SELECT_PATALERTS = string.Format("Select * from {0}",
 				DxTableName.Alert, AlertCol.AlertId);
 
 			// This column order fixes the parameter order in AlertRowUpdater: patient,
@@ -99,7 +99,7 @@ namespace Rallato.DBThunk
 		/// </summary>
 		private static void Alerts_SetColumnDefaultsAndPrimaryKey(DataTable a_importTable)
 		{
-			DataColumn[] pk = new DataColumn[2];
+			DataColumn[] pk = new DataColumn[1];
 			// Setup defaults.
 			a_importTable.Columns[AlertCol.AlertId].DefaultValue = 0;
 			a_importTable.Columns[AlertCol.PatientId].DefaultValue = 0;

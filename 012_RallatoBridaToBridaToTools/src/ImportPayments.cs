@@ -682,8 +682,9 @@ namespace Rallato.BridaTo.BridaToTools
 				System.Data.DataTable tblPayments = Rallato.DBThunk.SP_BridaTo.Sel_BridaToPatientPayments((int)a_nukeMe.Tag, 0);
 				result = (Rallato.DBThunk.SP_BridaTo.Delete_PatientPaymentTable(tblPayments, 0) != 0);
 			}
-			catch{
+			catch (Exception x) {
 				// Just in case we get here an error occurred, so we just return false for now.
+				System.Windows.Forms.MessageBox.Show(x.Message, x.StackTrace);
 			}
 			return result;
 		}
@@ -810,7 +811,7 @@ namespace Rallato.BridaTo.BridaToTools
 					foreach (System.Data.DataRow dr in patientRecord.Rows) {
 						System.Data.DataRow drPat = Rallato.DBThunk.SP_Patient.Sel_PatientRowById((int)dr[BridaToPaymentsCol.PatId], m_clinicId);
 						paymentInfo.szPayerId = drPat[PatCol.ProvId1].ToString();
-						DateTime paymentDateTime = Convert.ToDateTime(dr[BridaToPaymentsCol.Approved]);
+						DateTime paymentDateTime = dr.IsNull(BridaToPaymentsCol.Approved) ? new DateTime() : Convert.ToDateTime(dr[BridaToPaymentsCol.Approved]);
 						// Build Payment Note.
 						string noteString;
 						// Date of payment.

@@ -125,7 +125,7 @@ namespace Rallato.BridaTo.BridaToTools.LabnetServices
 			byte[] byteArr = null;
 			if (a_filename != "")
 			{
-				FileStream  stream = new FileStream(a_filename, FileMode.Open);
+				FileStream  stream = new FileStream(a_filename, FileMode.Open, FileAccess.Read);
 				BinaryReader reader = new BinaryReader( stream );
 				reader.BaseStream.Seek( 0, SeekOrigin.Begin );
 				long lFileSize = reader.BaseStream.Length;

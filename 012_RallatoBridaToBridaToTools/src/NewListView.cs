@@ -26,6 +26,7 @@ namespace Rallato.BridaTo.BridaToTools
 		public event SelectionChanging OnSelectionChanging;
 
 		const int WM_LBUTTONDOWN = 0x0201;
+		const int WM_KEYDOWN = 0x0100;
 
 		#region ListView methods
 
@@ -89,7 +90,7 @@ namespace Rallato.BridaTo.BridaToTools
 				previousItem = this.SelectedItems[0];
 			}
 
-			switch ((Keys)(int)msg.WParam)
+			switch (msg.Msg == WM_KEYDOWN ? (Keys)(int)msg.WParam : Keys.None)
 			{
 				// Only navigation keys are checked. Other keys reach the base class without asking
 				// the handler.

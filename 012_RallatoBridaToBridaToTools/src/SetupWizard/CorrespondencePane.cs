@@ -327,7 +327,8 @@ namespace Rallato.BridaTo.BridaToTools.SetupWizard
 
 		/// <summary>
 		/// Sends the full channel set, with false for unchecked channels. Nothing is sent when all
-		/// three are unchecked, so the service keeps its previous state.
+		/// three are unchecked, or when no root element was read from the service, so the service
+		/// keeps its previous state.
 		/// </summary>
 		private void SetCommServices()
 		{
@@ -335,7 +336,7 @@ namespace Rallato.BridaTo.BridaToTools.SetupWizard
 			//	with only those that are checked - for 
 			//	form requirements, we should always have email
 			//	checked
-			if( cbEmail.Checked || cbTextMsg.Checked || cbPostcard.Checked )
+			if( !String.IsNullOrEmpty( m_rootTag ) && ( cbEmail.Checked || cbTextMsg.Checked || cbPostcard.Checked ) )
 			{
 				string x = "<?xml version=\"1.0\"?>";
 

@@ -160,8 +160,8 @@ namespace Rallato.BridaTo.BridaToTools.SetupWizard
                 ApptRangePanel.Enabled = false;
                 ProviderGroupBox.Enabled = false;
                 CcRangePanel.Enabled = true;
-                CcTypeGroupBox.Enabled = true;
                 CcAttachedComboBox.Text = "Only Without";
+                CcTypeGroupBox.Enabled = true;
             }
         }
 
@@ -277,7 +277,7 @@ namespace Rallato.BridaTo.BridaToTools.SetupWizard
                     {
                         foreach (string s in CcTypesListBox.Items)
                         {
-                            if (0 == splitString[j].CompareTo (s.Substring (0, splitString[j].Length)))
+                            if (0 == splitString[j].CompareTo (s.Split (new char[] {'\t'})[0]))
                             {
                                 CcTypesListBox.SelectedItem = s;
                                 break;

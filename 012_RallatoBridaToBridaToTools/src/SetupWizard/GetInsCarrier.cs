@@ -191,6 +191,7 @@ namespace Rallato.BridaTo.BridaToTools.SetupWizard
                 // Item Text is column 0, so the result is always the carrier name, whichever
                 // column was searched.
                 this.insCarrier = tempCol[0].Text;
+                this.DialogResult = DialogResult.OK;
                 this.Close();
             }
         }
@@ -397,7 +398,7 @@ namespace Rallato.BridaTo.BridaToTools.SetupWizard
             // 
             this.bttnOK.BackColor = System.Drawing.Color.FromArgb(0, 236, 233, 216);
             this.bttnOK.DefaultScheme = true;
-            this.bttnOK.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.bttnOK.DialogResult = System.Windows.Forms.DialogResult.None;
             this.bttnOK.Hint = "";
             this.bttnOK.Location = new System.Drawing.Point(599, 282);
             this.bttnOK.Name = "bttnOK";

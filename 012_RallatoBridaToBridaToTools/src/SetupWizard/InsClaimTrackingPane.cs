@@ -119,10 +119,9 @@ namespace Rallato.BridaTo.BridaToTools.SetupWizard
 			// the provider combination is bogus
 			if (string.Compare(tbProvFrom.Text, tbProvTo.Text) > 0)
 			{
-				// A reversed range is accepted only when both ends read "<ALL>". If just one end
-				// is "<ALL>", the ordinal order of its '<' against the other text decides the
-				// result.
-				if (string.Compare(tbProvFrom.Text, "<ALL>") != 0 || 
+				// A reversed range is accepted when either end reads "<ALL>", since that end
+				// stands for every value rather than for its own text.
+				if (string.Compare(tbProvFrom.Text, "<ALL>") != 0 && 
 					string.Compare(tbProvTo.Text, "<ALL>") != 0) 
 				{
 					MessageBox.Show("Invalid Provider Range", "WebSync Wizard", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -133,7 +132,7 @@ namespace Rallato.BridaTo.BridaToTools.SetupWizard
 			// the ins carrier combination is bogus
 			if (string.Compare(tbInsCarrierFrom.Text, tbInsCarrierTo.Text) > 0)
 			{
-				if (string.Compare(tbInsCarrierFrom.Text, "<ALL>") != 0 || 
+				if (string.Compare(tbInsCarrierFrom.Text, "<ALL>") != 0 && 
 					string.Compare(tbInsCarrierTo.Text, "<ALL>") != 0) 
 				{
 					MessageBox.Show("Invalid Insurance Range", "WebSync Wizard", MessageBoxButtons.OK, MessageBoxIcon.Warning);

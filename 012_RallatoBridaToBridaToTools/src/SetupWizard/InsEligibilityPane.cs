@@ -127,11 +127,11 @@ namespace Rallato.BridaTo.BridaToTools.SetupWizard
             }
 
             // This is a culture-sensitive comparison of the carrier text, so a From that sorts
-            // after the To is rejected. Both checks always run, so one call can show two message
-            // boxes.
+            // after the To is rejected unless either end is <ALL>. Both checks always run, so one
+            // call can show two message boxes.
             if (string.Compare(tbInsFrom.Text, tbInsTo.Text) > 0)
             {
-                if (string.Compare(tbInsFrom.Text, "<ALL>") != 0 || string.Compare(tbInsTo.Text, "<ALL>") != 0)
+                if (string.Compare(tbInsFrom.Text, "<ALL>") != 0 && string.Compare(tbInsTo.Text, "<ALL>") != 0)
                 {
                     MessageBox.Show("Invalid Insurance Range", "WebSync Wizard", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     bRetn = false;

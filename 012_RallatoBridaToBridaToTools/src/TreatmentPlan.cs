@@ -15,8 +15,8 @@ namespace Rallato.BridaTo.BridaToTools
 		}
 
 		/// <summary>
-		/// Builds the XML fragment as plain concatenation with no escaping, so descriptions or
-		/// notes holding '&lt;' or '&amp;' go out verbatim. The result is a &lt;treatmentplans&gt;
+		/// Builds the XML fragment as plain concatenation, escaping case names, descriptions and
+		/// notes so that '&lt;' or '&amp;' in them go out as entities. The result is a &lt;treatmentplans&gt;
 		/// element followed by a sibling &lt;benefits&gt; element, with no single root.
 		/// </summary>
 		public string GetXMLString(long patID, bool bEstimates, bool bNotes, bool bFriendly )
@@ -33,7 +33,7 @@ namespace Rallato.BridaTo.BridaToTools
 				foreach ( TxCase tx in pat.Progress.TreatmentCases.AllCases ) 
 				{
 					xTemp += "<treatmentcase>\r\n";
-					xTemp += string.Format ( "<casename>{0}</casename>\r\n", tx.Description );
+					xTemp += string.Format ( "<casename>{0}</casename>\r\n", System.Security.SecurityElement.Escape ( tx.Description ) );
 					xTemp += string.Format ( "<caseseverity>{0}</caseseverity>\r\n", tx.Priority.ToString() );
 					ProcGroupEstimator casePGE = tx.TreamentCases.Progress.Patient.Estimator.ProcedureGroupEstimator ( tx.CaseId, false);
 					int highestVisit = tx.GetHighVisitNumber;
@@ -79,11 +79,11 @@ namespace Rallato.BridaTo.BridaToTools
 							xTemp += string.Format ( "<code>{0}</code>\r\n", proc.AdaCode ) ;
 							if ( bFriendly )
 							{
-								xTemp += string.Format ( "<description>{0}</description>\r\n", proc.ProcedureCode.LaymanDescription ) ;
+								xTemp += string.Format ( "<description>{0}</description>\r\n", System.Security.SecurityElement.Escape ( proc.ProcedureCode.LaymanDescription ) ) ;
 							}
 							else
 							{
-								xTemp += string.Format ( "<description>{0}</description>\r\n", proc.Description  );
+								xTemp += string.Format ( "<description>{0}</description>\r\n", System.Security.SecurityElement.Escape ( proc.Description ) );
 							}
 
 							xTemp += string.Format ( "<fee>{0:f}</fee>\r\n", proc.Amount ) ;
@@ -132,7 +132,7 @@ namespace Rallato.BridaTo.BridaToTools
 
 					if ( bNotes ) 
 					{
-						xTemp += string.Format ( "<casenote>{0}</casenote>\r\n", tx.Note) ;
+						xTemp += string.Format ( "<casenote>{0}</casenote>\r\n", System.Security.SecurityElement.Escape ( tx.Note ) ) ;
 					}
 					xTemp += "</treatmentcase>\r\n";
 				}

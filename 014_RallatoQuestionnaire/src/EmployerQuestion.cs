@@ -123,6 +123,11 @@ namespace Rallato.Questionnaire
                     catch (Exception)
                     { }
                 }
+                else if (xmlReader.NodeType == XmlNodeType.EndElement)
+                {
+                    // Question end tag reached.
+                    more = false;
+                }
                 else
                 {
                     more = xmlReader.Read();

@@ -356,10 +356,10 @@ namespace Rallato.Questionnaire
 
             try
             {
-                // The loop stops as soon as either queue is empty. Any item still held or queued
-                // on this side is then handled by the finally block, and items left over on the
-                // other side are ignored.
-                while (myStack.Count > 0 && otherStack.Count > 0)
+                // The loop stops as soon as either side has no queued or held item left. Any item
+                // still held or queued on this side is then handled by the finally block, and items
+                // left over on the other side are ignored.
+                while ((myStack.Count > 0 || myData != null) && (otherStack.Count > 0 || otherData != null))
                 {
                     if (myData == null)
                     {

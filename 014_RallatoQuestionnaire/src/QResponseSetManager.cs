@@ -554,15 +554,15 @@ namespace Rallato.Questionnaire
 
 			m_QManager = new QuestionnaireManager();
 			m_QManager.SetQuestionnaireByFormID(m_QData.FormUniqueID);
+			// The form GUID is checked before the set record is saved, so a mismatch
+			// throws with nothing stored.
+			if (!m_QManager.CurrentQ.QRecord.FormGUID.Equals(m_QData.FormGuid))
+			{
+				throw new ArgumentException("Error: FormGuid does not match original FormGuid.  Original Guid is: " + m_QManager.CurrentQ.QRecord.FormGUID);
+			}
 			if (SaveResponseSet())
 			{
 				ResponseSet.SavePatientInfo(lastName, firstName, middleInitial);
-				// The form GUID is checked only after the set record has been saved, so a mismatch
-				// throws with that record already stored.
-				if (!m_QManager.CurrentQ.QRecord.FormGUID.Equals(m_QData.FormGuid))
-				{
-					throw new ArgumentException("Error: FormGuid does not match original FormGuid.  Original Guid is: " + m_QManager.CurrentQ.QRecord.FormGUID);
-				}
 				m_QData.RespSetUniqueID = m_ResponseSet.UniqueID;
 				return SaveResponses();
 			}
@@ -589,6 +589,7 @@ namespace Rallato.Questionnaire
 			else
 			{
 				PatientID = m_QData.PatientID;
+				PatientGuid = m_QData.PatientGuid;
 				// A patient answer set needs a GUID in the XML. When the patient ID resolves to a
 				// patient, the GUID must also match that patient's identifier.
 				if ((m_QData.PatientGuid == null) || (m_QData.PatientGuid.Length == 0) ||
@@ -600,12 +601,12 @@ namespace Rallato.Questionnaire
 			}
 			m_QManager = new QuestionnaireManager();
 			m_QManager.SetQuestionnaireByFormID(m_QData.FormUniqueID);
+			if (!m_QManager.CurrentQ.QRecord.FormGUID.Equals(m_QData.FormGuid))
+			{
+				throw new ArgumentException("Error: FormGuid does not match original FormGuid.  Original Guid is: " + m_QManager.CurrentQ.QRecord.FormGUID);
+			}
 			if(SaveResponseSet())
 			{
-				if (!m_QManager.CurrentQ.QRecord.FormGUID.Equals(m_QData.FormGuid))
-				{
-					throw new ArgumentException("Error: FormGuid does not match original FormGuid.  Original Guid is: " + m_QManager.CurrentQ.QRecord.FormGUID);
-				}
 				return SaveResponses();
 			}
 
@@ -868,7 +869,7 @@ namespace Rallato.Questionnaire
 				{
 					qrm.DeleteResponse();
 				}
-				retVal = SaveResponses();
+				retVal = SaveResponses() && retVal;
 				if (!retVal)
 				{
 					string patientName = "Questionnaire: Error updating responses";

@@ -237,11 +237,19 @@ namespace Rallato.Questionnaire
 					foreach (QQuestionRecord qRecord in m_Questionnaire.QuestionRecords)
 					{
 						((Persistent)qRecord).Update();
-						// Finds the link by question ID alone and uses the first match.
+						// Finds the link by question ID and uses the one belonging to this form.
 						EntityCollection linkCollection = QFormQuestionLinkRecord.LoadByQuestionUID((Connection)null, qRecord.QuestionUniqueID);
-						if (linkCollection.Count > 0)
+						QFormQuestionLinkRecord linkRecord = null;
+						foreach (QFormQuestionLinkRecord candidate in linkCollection)
 						{
-							QFormQuestionLinkRecord linkRecord = (QFormQuestionLinkRecord)linkCollection[0];
+							if (candidate.FormUniqueID == m_Questionnaire.UniqueID)
+							{
+								linkRecord = candidate;
+								break;
+							}
+						}
+						if (linkRecord != null)
+						{
 							linkRecord.QuestionOrder = order;
 							((Persistent)linkRecord).Update();
 						}

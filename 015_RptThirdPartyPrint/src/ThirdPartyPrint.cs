@@ -310,11 +310,11 @@ namespace RptThirdPartyPrint
 				int totalPrintedPages = oExcelBook.Worksheets.Count;
 				if (oExcelBook.Worksheets.HPageBreaks.Count > 0)
 				{
-					totalPrintedPages = totalPrintedPages * oExcelBook.Worksheets.HPageBreaks.Count;
+					totalPrintedPages = totalPrintedPages * (oExcelBook.Worksheets.HPageBreaks.Count + 1);
 				}
 				if (oExcelBook.Worksheets.VPageBreaks.Count > 0)
 				{
-					totalPrintedPages = totalPrintedPages * oExcelBook.Worksheets.VPageBreaks.Count;
+					totalPrintedPages = totalPrintedPages * (oExcelBook.Worksheets.VPageBreaks.Count + 1);
 				}
 				
 				// An empty printerName when no default printer was supplied is passed on to Excel

@@ -125,8 +125,7 @@ namespace Rallato.Imaging
 			g.SmoothingMode = SmoothingMode.HighQuality;
 
 			// Scaling the drawing, rather than passing a destination rectangle, makes the output
-			// depend on NewRatio. For equal aspects that ratio is 1, so the result is not
-			// rescaled.
+			// depend on NewRatio.
 			g.ScaleTransform(ar.NewRatio, ar.NewRatio, MatrixOrder.Append);
 			g.DrawImage(sourceImage, 0, 0);
 			g.Dispose();

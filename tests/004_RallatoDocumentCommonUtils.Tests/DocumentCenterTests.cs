@@ -24,7 +24,7 @@ namespace Rallato.DocumentCenterTests
 	public class DocumentCenterTests
 	{
 		/// <summary>A manager over a new document folder, with a document type to file under.</summary>
-		private static DocumentManager Documents()
+		internal static DocumentManager Documents()
 		{
 			string folder = Path.Combine(Path.GetTempPath(), "pelnero-dc-" + Guid.NewGuid()) + "/";
 			Directory.CreateDirectory(folder);

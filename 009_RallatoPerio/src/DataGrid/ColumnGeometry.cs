@@ -8,13 +8,12 @@ namespace Rallato.Perio.DataGrid
 		bool[] _sumSizeComputed;
 		float[] _sumSizeCache;
 		/// <summary>
-		/// These are static, so the sums are shared by every instance and reset by any instance's
-		/// CacheDirty.
+		/// These caches belong to each ColumnGeometry instance and are reset by its CacheDirty.
 		/// </summary>
-		static bool ConstantsSummed = false;
-		static float SumConstantsCache = 0;
-		static bool VariantsSummed = false;
-		static float SumVariantsCache = 0;
+		bool ConstantsSummed = false;
+		float SumConstantsCache = 0;
+		bool VariantsSummed = false;
+		float SumVariantsCache = 0;
 		float _colSumSize;
 
 		/// <summary>

@@ -135,7 +135,7 @@ namespace Rallato.POAssist.CNSupport
     class CNPromptArray : StronglyTypedBaseArrayClass
     {
         internal CNPromptArray(bool populateWithAllRecords)
-            :base(typeof(CNPromptArray))
+            :base(typeof(CNPrompt))
         {
             RallatoTracer.StartTimer("CNPromptArray-Constructor");
             if (populateWithAllRecords)
@@ -169,7 +169,7 @@ namespace Rallato.POAssist.CNSupport
         /// This is a strongly typed representation of a set of templates and the individual categories.
         /// </summary>
         internal CNTemplateArray(bool populateWithAllRecords)
-            :base(typeof(CNTemplateRecord))
+            :base(typeof(CNTemplate))
         {
             RallatoTracer.StartTimer("CNTemplateArray-Constructor");
             if (populateWithAllRecords)

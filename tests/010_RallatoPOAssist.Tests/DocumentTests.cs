@@ -16,7 +16,7 @@ namespace Rallato.POAssistTests
 {
 	public class DocumentTests
 	{
-		private static string DocumentFolder()
+		internal static string DocumentFolder()
 		{
 			string folder = Path.Combine(Path.GetTempPath(), "pelnero-docs-" + Guid.NewGuid()) + "/";
 			Directory.CreateDirectory(folder);
@@ -24,7 +24,7 @@ namespace Rallato.POAssistTests
 			return folder;
 		}
 
-		private static string ImageFile(Color colour)
+		internal static string ImageFile(Color colour)
 		{
 			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".jpg");
 			Bitmap image = new Bitmap(30, 20);

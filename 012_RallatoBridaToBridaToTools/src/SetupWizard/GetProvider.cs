@@ -68,6 +68,7 @@ namespace Rallato.BridaTo.BridaToTools.SetupWizard
 				// The first column holds RscId, so provider receives the provider's ID, not the
 				// name.
 				this.provider = items[0].Text;
+				this.DialogResult = DialogResult.OK;
 				this.Close();
 			}
 		}
@@ -113,7 +114,7 @@ namespace Rallato.BridaTo.BridaToTools.SetupWizard
 			// 
 			this.bttnOK.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(0)), ((System.Byte)(236)), ((System.Byte)(233)), ((System.Byte)(216)));
 			this.bttnOK.DefaultScheme = true;
-			this.bttnOK.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.bttnOK.DialogResult = System.Windows.Forms.DialogResult.None;
 			this.bttnOK.Hint = "";
 			this.bttnOK.Location = new System.Drawing.Point(66, 147);
 			this.bttnOK.Name = "bttnOK";

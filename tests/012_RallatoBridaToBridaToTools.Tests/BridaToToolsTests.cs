@@ -215,7 +215,7 @@ namespace Rallato.BridaToToolsTests
 			Assert.Equal("Delta Picks", carrier);
 		}
 
-		private static void CompleteTheWizard()
+		internal static void CompleteTheWizard()
 		{
 			WizardSettings settings = new WizardSettings();
 			settings.LoadSettings();
@@ -224,7 +224,7 @@ namespace Rallato.BridaToToolsTests
 		}
 
 		/// <summary>Chooses a step in the wizard's navigation list.</summary>
-		private static void Jump(SetupWizardMain a_main, Child a_step)
+		internal static void Jump(SetupWizardMain a_main, Child a_step)
 		{
 			Field<ListBox>(a_main, "m_navigation").SelectedIndex = (int)a_step;
 			typeof(SetupWizardMain).GetMethod("Navigation_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)

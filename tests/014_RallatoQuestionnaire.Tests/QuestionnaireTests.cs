@@ -19,7 +19,7 @@ namespace Rallato.QuestionnaireTests
 		/// Writes patient form n, version 1: a YesNo, a checkbox list, a patient-name block and a short
 		/// text (linked out of order), and patient n, Ruth Miller, who answers it.
 		/// </summary>
-		private static void WriteForm(int n)
+		internal static void WriteForm(int n)
 		{
 			TestDatabase.Execute("INSERT INTO QForm_dat (FormUniqueID, FormID, FormName, FormGUID, CategoryID, FormRespondentType, VersionNumber, Active, PracticeInfoFlag) VALUES (?, ?, ?, ?, ?, 1, 1, 1, 1)",
 				n, n, "History " + n, "G-" + n, n);
@@ -31,7 +31,7 @@ namespace Rallato.QuestionnaireTests
 				n, n, "PG-" + n);
 		}
 
-		private static XmlDocument Xml(string xml)
+		internal static XmlDocument Xml(string xml)
 		{
 			XmlDocument doc = new XmlDocument();
 			doc.LoadXml(xml);
@@ -39,7 +39,7 @@ namespace Rallato.QuestionnaireTests
 		}
 
 		/// <summary>The answers: smokes, has diabetes, sees Dr. Lee.</summary>
-		private static string Answer(string xml)
+		internal static string Answer(string xml)
 		{
 			XmlDocument doc = Xml(xml);
 			doc.SelectSingleNode("//YesNo/response").InnerText = "1";

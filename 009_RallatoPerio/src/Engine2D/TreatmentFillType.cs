@@ -11,7 +11,6 @@ namespace Rallato.Perio.Engine2D
         Outlined = 3,
         SolidTranslucent = 4,
         None = 5,
-        Erase = Outlined,
-        Hatching = Hatched
+        Erase = Outlined
     }
 }

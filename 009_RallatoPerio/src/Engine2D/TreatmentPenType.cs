@@ -6,8 +6,6 @@ namespace Rallato.Perio.Engine2D
         /// Thick is 0, so an unset pen type reads as Thick.
         /// </summary>
         Thick = 0,
-        Thin = 1,
-        ThreePointWide = Thick,
-        OnePointNarrow = Thin
+        Thin = 1
     }
 }

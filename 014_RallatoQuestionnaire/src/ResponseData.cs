@@ -29,7 +29,7 @@ namespace Rallato.Questionnaire
         }
 
         public ResponseData(string name, byte[] value, short responseType)
-            : this(name, (string)null, null, null, false, null, responseType)
+            : this(name, null, null, null, false, null, responseType)
         {
             m_Bytes = value;
         }

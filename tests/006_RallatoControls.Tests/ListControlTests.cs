@@ -158,7 +158,7 @@ namespace Rallato.ControlsTests
 			tree.SelectCode("D2330");
 
 			Assert.True(tree.Nodes.Count > 0);
-			Assert.Equal("D2330", ((Infragistics.Win.UltraWinTree.UltraTreeNode)tree.SelectedNodes[0]).Key);
+			Assert.Equal("D2330", tree.SelectedNodes[0].Key);
 		}
 
 		[Fact]

@@ -150,12 +150,12 @@ namespace Rallato.QuestionnaireTests
 			manager.OpenNewResponseSet(14400, 14400, false);
 			XmlDocument xml = Xml(manager.GetXml());
 
-			((XmlElement)xml.DocumentElement).SetAttribute("patientGuid", "PG-other");
+			xml.DocumentElement.SetAttribute("patientGuid", "PG-other");
 			Assert.Throws<ArgumentException>(() => new QResponseSetManager().SaveResponses(xml.OuterXml, true));
 			Assert.Equal(0, QResponseSetRecord.LoadByPatient(null, 14400).Count);
 
-			((XmlElement)xml.DocumentElement).SetAttribute("patientGuid", "PG-14400");
-			((XmlElement)xml.DocumentElement).SetAttribute("formGuid", "G-other");
+			xml.DocumentElement.SetAttribute("patientGuid", "PG-14400");
+			xml.DocumentElement.SetAttribute("formGuid", "G-other");
 			Assert.Throws<ArgumentException>(() => new QResponseSetManager().SaveResponses(xml.OuterXml, true));
 		}
 

@@ -102,7 +102,7 @@ namespace Rallato.Shared.Nondb
 		/// <summary>Removes the settings group "a_section\a_subKey".</summary>
 		public static bool DeleteSubKeyTree(string a_section, string a_subKey)
 		{
-			return Rallato.BizRules.RegFuncs.WritePrivateProfileEntry(a_section + "\\" + a_subKey, null, (string)null);
+			return Rallato.BizRules.RegFuncs.WritePrivateProfileEntry(a_section + "\\" + a_subKey, null, null);
 		}
 
 		/// <summary>The program folder (PELNERO.INI General/ExePath), ending in a separator.</summary>

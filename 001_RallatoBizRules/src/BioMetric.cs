@@ -54,7 +54,7 @@ namespace Rallato.BizRules
 			}
 			
 			// A zero return means no user was identified, and the caller then gets null.
-			if (BioMetric.RallatoGetUser(IntPtr.Zero, "Clock In/Out", ProvID) == (int)0)
+			if (BioMetric.RallatoGetUser(IntPtr.Zero, "Clock In/Out", ProvID) == 0)
 			{
 				return (null);
 			}

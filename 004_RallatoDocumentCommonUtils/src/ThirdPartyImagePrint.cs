@@ -57,7 +57,7 @@ namespace Rallato.Document.CommonUtils
 		{
 			// The caller's list itself is exposed, not a copy, so later changes by the caller
 			// reach the print component.
-			get { return (object)m_imageFileNames; }
+			get { return m_imageFileNames; }
 		}
 
 		string IThirdPartyPrint.Date

@@ -210,7 +210,7 @@ namespace Rallato.Questionnaire {
 				// set to bday, which is the same shape ReadXml expects.
 				if( (short)ePatientResponseTypes.bday == response.ResponseType ) {
 					Insured.Add( new ResponseData(QuestionnaireData.DATE_TYPE_TEXT, response.ResponseText,
-						((ePatientResponseTypes)ePatientResponseTypes.bday).ToString("G"), (bool?)null, false, response.ResponseType) );
+						ePatientResponseTypes.bday.ToString("G"), (bool?)null, false, response.ResponseType) );
 				} else {
 					Insured.Add( new ResponseData(((ePatientResponseTypes)response.ResponseType).ToString("G"),
 						response.ResponseText, response.ResponseType) );

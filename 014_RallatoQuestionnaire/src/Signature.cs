@@ -224,7 +224,7 @@ namespace Rallato.Questionnaire
         {
             // The target size is fixed and the aspect ratio is not preserved.
             Bitmap result = new Bitmap(nWidth, nHeight);
-            using (Graphics g = Graphics.FromImage((Image)result))
+            using (Graphics g = Graphics.FromImage(result))
                 g.DrawImage(b, 0, 0, nWidth, nHeight);
             return result;
         }

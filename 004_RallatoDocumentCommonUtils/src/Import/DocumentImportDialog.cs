@@ -43,7 +43,7 @@ namespace Rallato.Document.CommonUtils.Import
             {
                 if (images.Count > 0)
                 {
-                    return (Image)images[0];
+                    return images[0];
                 }
             }
             return null;

@@ -50,22 +50,22 @@ namespace Rallato.Perio.DataGrid
 		{
 			if( 0 > a || 255 < a )
 			{
-				throw new ArgumentOutOfRangeException("a", (object)a, "InvalidAlpha");
+				throw new ArgumentOutOfRangeException("a", a, "InvalidAlpha");
 			}
 
 			if( 0.0 > h || 360.0 < h )
 			{
-				throw new ArgumentOutOfRangeException("h", (object)h, "InvalidHue");
+				throw new ArgumentOutOfRangeException("h", h, "InvalidHue");
 			}
 
 			if( 0.0 > s || 1.0 < s )
 			{
-				throw new ArgumentOutOfRangeException("s", (object)s, "InvalidSaturation");
+				throw new ArgumentOutOfRangeException("s", s, "InvalidSaturation");
 			}
 
 			if( 0.0 > b || 1.0 < b )
 			{
-				throw new ArgumentOutOfRangeException("b", (object)b, "InvalidBrightness");
+				throw new ArgumentOutOfRangeException("b", b, "InvalidBrightness");
 			}
 
 			// Zero saturation is a grey: all three channels equal brightness, so b = 0.5 gives

@@ -2700,10 +2700,10 @@ namespace Rallato.Perio.GraphicalPerio
                 // checkboxes.
                 int start = col2 + 155;
                 image = m_teeth2dControl.BloodBitmap;
-                e.Graphics.DrawImage(image, 100, 40, (int)(image.Width / 2), (int)(image.Height / 2));
+                e.Graphics.DrawImage(image, 100, 40, image.Width / 2, image.Height / 2);
 
                 image = m_teeth2dControl.SuppurationBitmap;
-                e.Graphics.DrawImage(image, 100, 70, (int)(image.Width / 2), (int)(image.Height / 2));
+                e.Graphics.DrawImage(image, 100, 70, image.Width / 2, image.Height / 2);
 
                 try
                 {
@@ -2745,7 +2745,7 @@ namespace Rallato.Perio.GraphicalPerio
                     for (int i = 1; i <= 4; i++)
                     {
                         image = m_teeth2dControl.GetBitmapForMobility(i);
-                        e.Graphics.DrawImage(image, left + 2, 9, (int)(image.Width / 2), (int)(image.Height / 2));
+                        e.Graphics.DrawImage(image, left + 2, 9, image.Width / 2, image.Height / 2);
                         image = m_teeth2dControl.GetBitmapForFurcation(i);
                         e.Graphics.DrawImage(image, left, 30, image.Width, image.Height);
                         e.Graphics.DrawString(umbers[i - 1], font, Brushes.Black, left, 60, format);

@@ -65,7 +65,7 @@ namespace Rallato.Perio.Preferences
             {
                 // A non-numeric entry throws FormatException and an index outside 0..499 throws
                 // IndexOutOfRangeException, leaving earlier entries set.
-                _hasPaintType[(int) Int32.Parse(paintType)] = true;
+                _hasPaintType[Int32.Parse(paintType)] = true;
             } // end foreach
         } // end SetAllPaintTypesFromString
 	}

@@ -290,7 +290,7 @@ namespace Rallato.DocumentCenterTests
 		public void SendingADocumentHandsItToTheMailProgram()
 		{
 			DocCtrForm form;
-			DCDocumentAttachment attachment = OpenWithDocument(9312, out form);
+			OpenWithDocument(9312, out form);
 			int before = Directory.Exists(MailProgram.Outbox) ? Directory.GetFiles(MailProgram.Outbox).Length : 0;
 			Click(form, "Send Document(s)");
 			Assert.Equal(before + 1, Directory.GetFiles(MailProgram.Outbox).Length);

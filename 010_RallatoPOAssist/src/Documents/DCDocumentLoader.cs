@@ -408,7 +408,7 @@ namespace Rallato.POAssist.Documents
         {
             string forgivingRadix = GetDCFileName(documentId, false);
 
-            //This is a bug.  See ticket #30008 for more information.  When the negative
+            //This is a bug.  When the negative
             // 36 radix calculator was written it subtracted instead of adding numbers together
             // To correcti this, if the file is not found the file will be calculated in the old 
             // method if the value is negative.

@@ -70,9 +70,7 @@ namespace Rallato.Perio.Database {
 		public byte[] ExamData {
 			get { 
 				if ( _record.ExamData == null ) {
-					// This fallback size is fixed here and not taken from ExamDataSize, unlike
-					// EncodeAllTeeth.
-					_record.ExamData = new byte[1728];
+					_record.ExamData = new byte[LegacyExamDataPerioRecordInfo.ExamDataSize];
 				}
 				return _record.ExamData; 
 			}

@@ -74,13 +74,6 @@ namespace Rallato.Controls
 			m_SystemBitmapCount -= Math.Max(0, Math.Min(count, m_SystemBitmapCount - index));
 		}
 
-		public override void Remove(object obj)
-		{
-			int index = IndexOf(obj);
-			if (index >= 0)
-				RemoveAt(index);
-		}
-
 		#endregion
 
 		//this implementation should make this "strongly typed" as far

@@ -512,14 +512,7 @@ namespace Rallato.POAssist.Documents
                 {
                     this.Refresh();
                     this.PopulateCategoryCache();
-                    foreach (DCDocumentCategory dc in this.m_cachedCategories)
-                    {
-                        if (categoryId == dc.Key)
-                        {
-                            retval = dc;
-                            break;
-                        }
-                    }
+                    retval = this.m_cachedCategories.Find(dc => categoryId == dc.Key);
                 }
                 else
                 {

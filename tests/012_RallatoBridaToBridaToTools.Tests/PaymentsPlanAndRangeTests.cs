@@ -54,25 +54,37 @@ namespace Rallato.BridaToToolsTests
 			Assert.Equal("Scaling & root planing", plan.SelectSingleNode("//caseprocedure/description").InnerText);
 		}
 
-		[Fact]
-		public void AnEligibilityRangeFromACarrierToAllIsAccepted()
+		/// <summary>
+		/// Fills the given text boxes of a range pane (name, text, name, text, ...), presses Next, and
+		/// gives the step reached; warned tells whether a range message box showed.
+		/// </summary>
+		private static Child NextFromRanges(Child pane, out bool warned, params string[] fields)
 		{
 			Start("{'accounts': {'practice': 'practice'}}");
 			BridaToToolsTests.CompleteTheWizard();
-			bool warned = false;
+			bool shown = false;
 			Child after = Child.Start;
 			Answer<SetupWizardMain>(main =>
 			{
-				BridaToToolsTests.Jump(main, Child.InsElig);
-				Field<TextBox>(main.Pane, "tbInsFrom").Text = "Delta Dental";
-				Field<TextBox>(main.Pane, "tbInsTo").Text = "<ALL>";
-				Answer<Form>(f => { warned = true; f.Close(); }, f => f.Text == "WebSync Wizard");
+				BridaToToolsTests.Jump(main, pane);
+				for (int i = 0; i < fields.Length; i += 2)
+					Field<TextBox>(main.Pane, fields[i]).Text = fields[i + 1];
+				for (int i = 0; i < fields.Length; i += 4)
+					Answer<Form>(f => { shown = true; f.Close(); }, f => f.Text == "WebSync Wizard");
 				Click(main.Pane, "bttnNext");
 				after = main.Step;
 				Click(main.Pane, "bttnCancel");
 			}, main => main.Pane != null);
 			new BridaToToolsClass().ShowWebSyncWizard();
 			Dialogs.Forget();
+			warned = shown;
+			return after;
+		}
+
+		[Fact]
+		public void AnEligibilityRangeFromACarrierToAllIsAccepted()
+		{
+			Child after = NextFromRanges(Child.InsElig, out bool warned, "tbInsFrom", "Delta Dental", "tbInsTo", "<ALL>");
 
 			Assert.False(warned);
 			Assert.Equal(Child.InsTrack, after);
@@ -81,25 +93,8 @@ namespace Rallato.BridaToToolsTests
 		[Fact]
 		public void AClaimTrackingRangeFromAProviderAndACarrierToAllIsAccepted()
 		{
-			Start("{'accounts': {'practice': 'practice'}}");
-			BridaToToolsTests.CompleteTheWizard();
-			bool warned = false;
-			Child after = Child.Start;
-			Answer<SetupWizardMain>(main =>
-			{
-				BridaToToolsTests.Jump(main, Child.InsTrack);
-				Field<TextBox>(main.Pane, "tbProvFrom").Text = "DR01";
-				Field<TextBox>(main.Pane, "tbProvTo").Text = "<ALL>";
-				Field<TextBox>(main.Pane, "tbInsCarrierFrom").Text = "Delta Dental";
-				Field<TextBox>(main.Pane, "tbInsCarrierTo").Text = "<ALL>";
-				for (int i = 0; i < 2; i++)
-					Answer<Form>(f => { warned = true; f.Close(); }, f => f.Text == "WebSync Wizard");
-				Click(main.Pane, "bttnNext");
-				after = main.Step;
-				Click(main.Pane, "bttnCancel");
-			}, main => main.Pane != null);
-			new BridaToToolsClass().ShowWebSyncWizard();
-			Dialogs.Forget();
+			Child after = NextFromRanges(Child.InsTrack, out bool warned, "tbProvFrom", "DR01", "tbProvTo", "<ALL>",
+				"tbInsCarrierFrom", "Delta Dental", "tbInsCarrierTo", "<ALL>");
 
 			Assert.False(warned);
 			Assert.Equal(Child.Finish, after);

@@ -864,7 +864,7 @@ namespace Rallato.BridaTo.BridaToTools.SetupWizard
             {
                 return;
             }
-            string goTo = "http://";
+            string goTo = "https://";
             string webServer;
             switch (templateID)
             {

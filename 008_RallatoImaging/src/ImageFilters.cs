@@ -150,7 +150,8 @@ namespace Rallato.Imaging
 					new float[] { 0    , 0    , 0    , 0, 1 }
 				};
 			ColorMatrix greyMatrix = new ColorMatrix (matrix);
-			Image i = (Image)sourceImage.Clone();
+			// An indexed image (an 8-bit GIF, say) takes no Graphics, so it is copied to a 32-bit bitmap.
+			Image i = (sourceImage.PixelFormat & PixelFormat.Indexed) != 0 ? new Bitmap(sourceImage) : (Image)sourceImage.Clone();
 			ApplyColorMatrix(i, greyMatrix);
 			return i;
 		}
@@ -171,7 +172,7 @@ namespace Rallato.Imaging
 					new float[] { 1,    1,    1,    0, 1 }
 				};
 			ColorMatrix invertMatrix = new ColorMatrix(matrix);
-			Image i = (Image)sourceImage.Clone();
+			Image i = (sourceImage.PixelFormat & PixelFormat.Indexed) != 0 ? new Bitmap(sourceImage) : (Image)sourceImage.Clone();
 			ApplyColorMatrix(i, invertMatrix);
 			return i;
 		}
@@ -246,12 +247,14 @@ namespace Rallato.Imaging
 		public static Image AdjustColorValues(Image sourceImage, EAdjustColorValue eAdjustColor, System.Single degree)
 		{
 			ColorMatrix cm = new ColorMatrix(CM_IDENTITY);
-			Image i = (Image)sourceImage.Clone();
+			Image i = (sourceImage.PixelFormat & PixelFormat.Indexed) != 0 ? new Bitmap(sourceImage) : (Image)sourceImage.Clone();
 
-			// Degree is converted to a multiplier or offset first. A result of exactly 0 skips the
-			// matrix and returns an unchanged copy.
+			// Degree is converted to a multiplier or offset first. For the colour shifts and lightness
+			// a result of exactly 0 means no change and skips the matrix; for saturation and contrast
+			// 0 is a full grey or flat image.
 			degree = AdjustColorDegree(eAdjustColor, degree);
-			if (degree != 0f)
+			if (degree != 0f || eAdjustColor == EAdjustColorValue.Saturate || eAdjustColor == EAdjustColorValue.Desaturate ||
+				eAdjustColor == EAdjustColorValue.IncreaseContrast || eAdjustColor == EAdjustColorValue.DecreaseContrast)
 			{
 				switch (eAdjustColor)
 				{
@@ -308,7 +311,7 @@ namespace Rallato.Imaging
 		/// <returns>Image with modified color channel</returns>
 		public static Image AdjustToColor(Image sourceImage, Color adjustColor)
 		{
-			Image i = (Image)sourceImage.Clone();
+			Image i = (sourceImage.PixelFormat & PixelFormat.Indexed) != 0 ? new Bitmap(sourceImage) : (Image)sourceImage.Clone();
 			ColorMatrix colorMatrix = new ColorMatrix(CM_IDENTITY);
 			// Each channel is both scaled and offset by the same fraction. Example: R=255 keeps
 			// red at full scale and adds 1, which saturates it.

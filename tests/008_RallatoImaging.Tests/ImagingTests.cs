@@ -66,6 +66,14 @@ namespace Rallato.Imaging.Tests
 			Assert.True(redder.R > 150 && redder.G < 110);
 			Assert.Equal(128, grey.GetPixel(1, 1).R);
 			Assert.True(tinted.R > 200 && tinted.G < 30 && tinted.B < 30);
+
+			// Full desaturation turns a colour to grey, and an indexed GIF is filtered too.
+			Color desaturated = ((Bitmap)ImageFilters.AdjustColorValues(Filled(4, 4, Color.Red, PixelFormat.Format32bppArgb), EAdjustColorValue.Desaturate, 1f)).GetPixel(1, 1);
+			Assert.True(desaturated.R < 200 && desaturated.R == desaturated.G && desaturated.G == desaturated.B);
+			MemoryStream gif = new MemoryStream();
+			Filled(4, 4, Color.White, PixelFormat.Format24bppRgb).Save(gif, ImageFormat.Gif);
+			Image indexed = Image.FromStream(new MemoryStream(gif.ToArray()));
+			Assert.True(((Bitmap)ImageFilters.InvertColor(indexed)).GetPixel(1, 1).R < 20);
 		}
 
 		[Fact]

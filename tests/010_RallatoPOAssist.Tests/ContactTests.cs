@@ -56,6 +56,9 @@ namespace Rallato.POAssistTests
 			List<InsuranceCarrier> dentals = InsuranceCarrier.LoadInsuranceCarriersByRange("Quarry", "Quarryz", true);
 			Assert.Single(dentals);
 			Assert.Equal(dental.CarrierId, dentals[0].CarrierId);
+			List<InsuranceCarrier> allDentals = InsuranceCarrier.LoadInsuranceCarriersByRange(InsuranceCarrier.ALL_PLACE_HOLDER, InsuranceCarrier.ALL_PLACE_HOLDER, true);
+			Assert.Contains(allDentals, c => c.CarrierId == dental.CarrierId);
+			Assert.DoesNotContain(allDentals, c => c.CarrierId == medical.CarrierId);
 			Assert.Equal(EAttachmentEntityType.DentalCarrier, dental.AttachmentKey.Type);
 			Assert.Equal(EAttachmentEntityType.MedicalCarrier, medical.AttachmentKey.Type);
 		}

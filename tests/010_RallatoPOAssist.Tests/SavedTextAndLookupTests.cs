@@ -54,9 +54,11 @@ namespace Rallato.POAssistTests
 			CNTemplate template = templates.CreateNewTemplate("Complaint 10503", category.Id);
 			template.RegenerateRawText("Patient says \"it aches\".");
 			Assert.Equal(EDBResult.Success, template.DbUpdate().Result);
+			Assert.Contains("it aches", template.DisplayText);
 
 			RallatoSysCache.Refresh();
 			CNTemplate reloaded = Array.Find(RallatoSysCache.ClinicalNoteTemplates.Templates, t => t.Description == "Complaint 10503");
+			Assert.False(reloaded.ContiansPrompt(null));
 			Assert.Equal("Patient says 'it aches'.", reloaded.DisplayText);
 		}
 

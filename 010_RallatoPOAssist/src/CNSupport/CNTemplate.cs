@@ -48,6 +48,10 @@ namespace Rallato.POAssist.CNSupport
 					// Parsing fills m_promptsList through AppendPromptToPrompList, and only when
 					// the XML lists prompt ids that resolve in the cache.
 					XMLParseMonkey.Parse(this);
+					// A template without prompts keeps an empty list, so a later read does not
+					// parse again over an edited raw text.
+					if (m_promptsList == null)
+						m_promptsList = new CNPromptArray(false);
 				}
 
 				// Now let's see if we've gotten something
@@ -179,9 +183,8 @@ namespace Rallato.POAssist.CNSupport
 
 		public bool ContiansPrompt(CNPrompt findMe)
 		{
-            // Reads the field directly, so it fails on a null list if Prompts has never been read
-            // or set.
-            return m_promptsList.Contains(findMe);
+            // Prompts is read first, so the list is parsed when it has not been loaded yet.
+            return Prompts.Length > 0 && m_promptsList.Contains(findMe);
 		}
 
 		public static string GeneratePromptLabel(CNPrompt prompt)
@@ -369,6 +372,10 @@ namespace Rallato.POAssist.CNSupport
 
 						// Fire off our event
 						RallatoSysCache.ClinicalNoteTemplates.OnInfoChanged(eve);				
+					}
+					else
+					{
+						rc.Result=EDBResult.GenericOperationFailure;
 					}
 				}
 			}

@@ -1091,8 +1091,10 @@ namespace Rallato.POAssist.Insurance
             {
                 foreach (InsCarrierRecord icr in InsCarrierRecord.LoadAll())
                 {
-                    // The flag only picks the wrapper type in this branch; LoadAll does not filter
-                    // by kind, so medical records can come back as DentalCarrier.
+                    // LoadAll does not filter by kind, so carriers of the other kind (dental is
+                    // InsuranceType 0) are skipped here.
+                    if ((icr.InsuranceType == 0) != dentalCarrier)
+                        continue;
                     if (dentalCarrier)
                         alCarriers.Add(new DentalCarrier(icr));
                     else

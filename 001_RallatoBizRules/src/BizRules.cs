@@ -137,8 +137,9 @@ namespace Rallato.BizRules
             for (int i = 1; i <= max; i++)
             {
                 // A slot counts as punched only when its time is non-zero, so a punch at exactly
-                // 0:00 counts as empty.
-                if (TCAttachTableUtils.GetPunchTimeByNumber(a_Row, i) != TCAttachTableUtils.EmptyTime)
+                // 0:00 counts as empty. A deleted punch is not counted; the sort puts it last.
+                if (TCAttachTableUtils.GetPunchTimeByNumber(a_Row, i) != TCAttachTableUtils.EmptyTime &&
+                    TCAttachTableUtils.GetPunchTypeByNumber(a_Row, i) != ETCPunchType.DeletedPunch)
                     num++;
             }
             return num;
@@ -212,7 +213,7 @@ namespace Rallato.BizRules
                     ETCPunchType type2 = GetPunchTypeByNumber(a_Row, j);
                     TimeSpan ts2 = GetPunchTimeByNumber(a_Row, j);
                    
-                    if (ts > ts2 || ts == EmptyTime || 
+                    if (ts == EmptyTime || (ts > ts2 && (type == ETCPunchType.DeletedPunch || type2 != ETCPunchType.DeletedPunch)) ||
                         (type == ETCPunchType.DeletedPunch && type2 != ETCPunchType.DeletedPunch))
                     {
                         if (ts2 != EmptyTime)

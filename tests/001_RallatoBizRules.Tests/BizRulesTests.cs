@@ -44,7 +44,11 @@ namespace Rallato.BizRulesTests
 			TCAttachTableUtils.SetPunchTimeAndType(row, 1, new TimeSpan(9, 0, 0), ETCPunchType.DeletedPunch);
 			TCAttachTableUtils.SetPunchTimeAndType(row, 3, new TimeSpan(13, 0, 0), ETCPunchType.ManualPunch);
 			TCAttachTableUtils.SetPunchTimeAndType(row, 4, new TimeSpan(11, 0, 0), ETCPunchType.AutoPunch);
+			TCAttachTableUtils.SetPunchTimeAndType(row, 5, new TimeSpan(12, 0, 0), ETCPunchType.DeletedPunch);
 
+			// The deleted punches are neither counted nor paired.
+			Assert.Equal(new TimeSpan(2, 0, 0), TCAttachTableUtils.CalculateTotalColumn(row));
+			Assert.Equal(new TimeSpan(13, 0, 0), TCAttachTableUtils.GetLastPunchTime(row));
 			TCAttachTableUtils.SortPunches(row);
 
 			Assert.Equal(ETCPunchType.AutoPunch, TCAttachTableUtils.GetPunchTypeByNumber(row, 1));

@@ -3346,14 +3346,16 @@ namespace Rallato.POAssist
                         holderString = newPatientLastName.Substring(0, 2).ToUpper();
                         NotesAutoChartNumberRecord noteRec1 = new NotesAutoChartNumberRecord((short)13, (int)newPatientLastName[0]                    
                         ); // not quite sure what value to place here
-                        if (noteRec1 == null)
+                        // The constructor's load leaves the key unset when the letter has no
+                        // counter record yet; one is then stored with every counter at zero.
+                        if (noteRec1.NoteId != (int)newPatientLastName[0])
                         {
                             char[] cDefaultString = new char[105];
                             noteRec1.Type = 13;
                             noteRec1.NoteId = (int)newPatientLastName[0];
                             for (int i = 0; i < 105; i++)
-                                cDefaultString[i] = '\0';
-                            noteRec1.Text = cDefaultString.ToString();
+                                cDefaultString[i] = '0';
+                            noteRec1.Text = new string(cDefaultString);
                             noteRec1.Save();
                         }
                         oldPatientNumber = StripOutLastUsedNumber(noteRec1.Text, holderString, EAutoChartNumberingStyle.AlphaNumeric);

@@ -59,6 +59,15 @@ namespace Rallato.POAssistTests
 		}
 
 		[Fact]
+		public void AnAlphanumericChartNumberStartsTheCounterOfANewLetter()
+		{
+			TestDatabase.Execute("INSERT INTO Note (NoteId, Type, Text) VALUES (0, 13, '01')");
+
+			Assert.Equal("QU0001", new Patient().CreateChartNumber("Quill"));
+			Assert.Equal("QU0002", new Patient().CreateChartNumber("Quinn"));
+		}
+
+		[Fact]
 		public void APatientsFamilyAndInsuranceComeFromItsRecords()
 		{
 			TestDatabase.Execute("INSERT INTO Pat_dat (PatId, FirstName, LastName, PrimProviderId, GuarantorId, IsGuarantor, PrimInsuredId, PrimMedInsuredId) VALUES (9201, 'Paul', 'Baker', 'DR01', 9201, 1, 9211, 9212)");

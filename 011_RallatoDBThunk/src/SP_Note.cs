@@ -94,7 +94,7 @@ namespace Rallato.DBThunk
 				,  DxTableName.Note, NoteCol.Type, NoteCol.NoteId );
 
 		internal static readonly string UPDATE_NOTETEXT_BYWHOLEKEY = string.Format(
-											"Update {0} SET ( {1} ) VALUES ( ? ) " + 
+											"Update {0} SET {1} = ? " + 
 											"WHERE {2} = ? AND {3} = ? AND {4} = ?"
 				,  DxTableName.Note, NoteCol.Text, 
 									NoteCol.Type, NoteCol.NoteId, NoteCol.Date );

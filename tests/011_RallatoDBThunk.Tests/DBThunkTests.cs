@@ -54,6 +54,9 @@ namespace Rallato.DBThunkTests
 
 			Assert.Equal(1, SP_Note.Sel_GetNoteCount(ENoteRecFlavor.Recall, 7301, tuesday));
 			Assert.Equal("Tuesday", SP_Note.Select_SingleNoteText(ENoteRecFlavor.Recall, 7301, tuesday, 0));
+			Assert.True(SP_Note.Update_SingleNoteText(ENoteRecFlavor.Recall, 7301, tuesday, "Tuesday late", 0));
+			Assert.Equal("Tuesday late", SP_Note.Select_SingleNoteText(ENoteRecFlavor.Recall, 7301, tuesday, 0));
+			Assert.Equal("Monday", SP_Note.Select_SingleNoteText(ENoteRecFlavor.Recall, 7301, monday, 0));
 
 			Assert.True(SP_Note.Delete_SingleNote(ENoteRecFlavor.Recall, 7301, monday, 0));
 			Assert.Equal(0, SP_Note.Sel_GetNoteCount(ENoteRecFlavor.Recall, 7301, monday));

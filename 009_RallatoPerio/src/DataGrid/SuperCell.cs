@@ -271,15 +271,13 @@ namespace Rallato.Perio.DataGrid
 			}
 			Graphics tg = Graphics.FromImage(m_Bmp);
 			tg.FillRectangle( new SolidBrush(Color.Transparent), 0, 0, m_Bmp.Width, m_Bmp.Height);
-			if(layout == GridCellLayout.ShowImageWithText)
+			if(layout == GridCellLayout.ShowImageWithText || layout == GridCellLayout.ShowImage)
 			{
 				if(Image!=null)
 				{
 					tg.CompositingMode = CompositingMode.SourceCopy;
 					tg.DrawImage(Image, 0, 0, m_Bmp.Width, m_Bmp.Height);
 				}
-				// The plain ShowImage layout draws nothing here; only ShowImageWithText blits the
-				// bitmap.
 				g.DrawImage(m_Bmp, this.ImageRect);
 			}
 			tg.Dispose();

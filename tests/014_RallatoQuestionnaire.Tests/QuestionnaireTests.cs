@@ -244,6 +244,26 @@ namespace Rallato.QuestionnaireTests
 		}
 
 		[Fact]
+		public void ThePrintChoiceSavedAsDefaultIsTheNextDialogsChoice()
+		{
+			WriteForm(15100);
+			QuestionnaireManager manager = new QuestionnaireManager();
+			manager.SetQuestionnaireByFormID(15100);
+			Dialogs.Answer(f => f is PrintQuestionnaireDlg, f =>
+			{
+				((RadioButton)f.Controls.Find("radioButtonBlankForm", true)[0]).Checked = true;
+				((CheckBox)f.Controls.Find("checkBoxSaveAsDefault", true)[0]).Checked = true;
+				((Button)f.Controls.Find("buttonOK", true)[0]).PerformClick();
+			});
+			new PrintQuestionnaireDlg(manager, true, false, true).ShowDialog();
+
+			PrintQuestionnaireDlg next = new PrintQuestionnaireDlg(manager, true, false, true);
+			Dialogs.Answer(f => f is PrintQuestionnaireDlg, f => ((Button)f.Controls.Find("buttonOK", true)[0]).PerformClick());
+			next.ShowDialog();
+			Assert.True(next.BlankForm);
+		}
+
+		[Fact]
 		public void ABlankFormIsPrintedThroughTheReportEngine()
 		{
 			WriteForm(15000);

@@ -102,12 +102,11 @@ namespace Rallato.Questionnaire.QManagerForms
         /// </summary>
         private void PrintQuestionnaireDlg_Load( object sender, System.EventArgs e )
         {
-            // Customization.Apply runs before the radio buttons are settled, so anything it
-            // changes in Checked or Enabled is seen by CheckCorrectRadioButton below.
-            Customization.Apply( Password.GetLoggedUserId(), this );
-            // Radio buttons in groupBox1 exclude each other, so this unchecks the other two.
-            // CheckCorrectRadioButton then moves the selection off this button if it is disabled.
+            // With responses is the default choice; radio buttons in groupBox1 exclude each other,
+            // so this unchecks the other two. Customization.Apply then restores a saved choice,
+            // and CheckCorrectRadioButton moves the selection off a disabled button.
             this.radioButtonWithResponses.Checked = true;
+            Customization.Apply( Password.GetLoggedUserId(), this );
             this.CheckCorrectRadioButton();
             // This is needed even when blank form ends up unchecked. CheckedChanged fires only on
             // a change, and the designer leaves the form label and select button enabled.

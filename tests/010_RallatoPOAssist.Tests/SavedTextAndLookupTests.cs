@@ -63,6 +63,24 @@ namespace Rallato.POAssistTests
 		}
 
 		[Fact]
+		public void ATemplateTooLongToSaveGoesBackToItsStoredPrompts()
+		{
+			ClinicalNoteTemplates templates = RallatoSysCache.ClinicalNoteTemplates;
+			CNPromptRecord record = new CNPromptRecord();
+			record.Description = "Tooth 10506";
+			CNPrompt prompt = templates.CreateNewPrompt(record);
+			CNTemplate template = templates.CreateNewTemplate("Long 10506", templates.CreateNewCategory("Long 10506").Id);
+			template.Prompts = new[] { prompt };
+			template.RegenerateRawText("Tooth ~Tooth 10506~");
+			Assert.Equal(EDBResult.Success, template.DbUpdate().Result);
+
+			template.RegenerateRawText(new string('x', CNTemplate.MAX_XLM_LENGTH));
+			Assert.Equal(EDBResult.DataLenghtExceededAllowed, template.DbUpdate().Result);
+			Assert.Equal("Tooth ~Tooth 10506~", template.DisplayText);
+			Assert.Single(template.Prompts);
+		}
+
+		[Fact]
 		public void APromptItemWithAnAmpersandIsKept()
 		{
 			CNPromptRecord record = new CNPromptRecord();

@@ -494,6 +494,7 @@ namespace Rallato.POAssist.CNSupport
 					{
 						// Reset our RawText Parse bits..
 						this.RawText = null;
+						m_promptsList = null;
 				
 						// Fire off an information changed event now
 						POAEventArgs eve = new POAEventArgs(EInfoChangedReason.SpecificDataModified, EPOAEventSpecifics.ExistingItemModified);

@@ -150,8 +150,7 @@ namespace Rallato.Imaging
 					new float[] { 0    , 0    , 0    , 0, 1 }
 				};
 			ColorMatrix greyMatrix = new ColorMatrix (matrix);
-			// An indexed image (an 8-bit GIF, say) takes no Graphics, so it is copied to a 32-bit bitmap.
-			Image i = (sourceImage.PixelFormat & PixelFormat.Indexed) != 0 ? new Bitmap(sourceImage) : (Image)sourceImage.Clone();
+			Image i = DrawableCopy(sourceImage);
 			ApplyColorMatrix(i, greyMatrix);
 			return i;
 		}
@@ -172,7 +171,7 @@ namespace Rallato.Imaging
 					new float[] { 1,    1,    1,    0, 1 }
 				};
 			ColorMatrix invertMatrix = new ColorMatrix(matrix);
-			Image i = (sourceImage.PixelFormat & PixelFormat.Indexed) != 0 ? new Bitmap(sourceImage) : (Image)sourceImage.Clone();
+			Image i = DrawableCopy(sourceImage);
 			ApplyColorMatrix(i, invertMatrix);
 			return i;
 		}
@@ -247,7 +246,7 @@ namespace Rallato.Imaging
 		public static Image AdjustColorValues(Image sourceImage, EAdjustColorValue eAdjustColor, System.Single degree)
 		{
 			ColorMatrix cm = new ColorMatrix(CM_IDENTITY);
-			Image i = (sourceImage.PixelFormat & PixelFormat.Indexed) != 0 ? new Bitmap(sourceImage) : (Image)sourceImage.Clone();
+			Image i = DrawableCopy(sourceImage);
 
 			// Degree is converted to a multiplier or offset first. For the colour shifts and lightness
 			// a result of exactly 0 means no change and skips the matrix; for saturation and contrast
@@ -311,7 +310,7 @@ namespace Rallato.Imaging
 		/// <returns>Image with modified color channel</returns>
 		public static Image AdjustToColor(Image sourceImage, Color adjustColor)
 		{
-			Image i = (sourceImage.PixelFormat & PixelFormat.Indexed) != 0 ? new Bitmap(sourceImage) : (Image)sourceImage.Clone();
+			Image i = DrawableCopy(sourceImage);
 			ColorMatrix colorMatrix = new ColorMatrix(CM_IDENTITY);
 			// Each channel is both scaled and offset by the same fraction. Example: R=255 keeps
 			// red at full scale and adds 1, which saturates it.
@@ -368,6 +367,15 @@ namespace Rallato.Imaging
 			cm[CM_B,CM_R] = dst;
 			cm[CM_B,CM_G] = dst;
 			cm[CM_B,CM_B] = dst + degree;
+		}
+
+		/// <summary>
+		/// A copy of the image that a Graphics can draw on: an indexed image (an 8-bit GIF, say)
+		/// takes no Graphics, so it is copied to a 32-bit bitmap.
+		/// </summary>
+		private static Image DrawableCopy(Image sourceImage)
+		{
+			return (sourceImage.PixelFormat & PixelFormat.Indexed) != 0 ? new Bitmap(sourceImage) : (Image)sourceImage.Clone();
 		}
 
 		/// <summary>

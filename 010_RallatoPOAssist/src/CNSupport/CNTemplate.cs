@@ -48,16 +48,15 @@ namespace Rallato.POAssist.CNSupport
 					// Parsing fills m_promptsList through AppendPromptToPrompList, and only when
 					// the XML lists prompt ids that resolve in the cache.
 					XMLParseMonkey.Parse(this);
-					// A template without prompts keeps an empty list, so a later read does not
-					// parse again over an edited raw text.
-					if (m_promptsList == null)
-						m_promptsList = new CNPromptArray(false);
 				}
 
 				// Now let's see if we've gotten something
 				if (m_promptsList == null)
 				{
-					// If we don't have anything let's return nothing as a value
+					// If we don't have anything let's return nothing as a value. A template without
+					// prompts keeps an empty list, so a later read does not parse again over an
+					// edited raw text.
+					m_promptsList = new CNPromptArray(false);
 					return new CNPrompt[0];
 				}
 				else
@@ -183,8 +182,8 @@ namespace Rallato.POAssist.CNSupport
 
 		public bool ContiansPrompt(CNPrompt findMe)
 		{
-            // Prompts is read first, so the list is parsed when it has not been loaded yet.
-            return Prompts.Length > 0 && m_promptsList.Contains(findMe);
+            // Prompts parses the stored XML when the list has not been loaded yet.
+            return Array.IndexOf(Prompts, findMe) >= 0;
 		}
 
 		public static string GeneratePromptLabel(CNPrompt prompt)
